@@ -1,0 +1,12 @@
+namespace Syritia.ToolMediatorSupport
+{
+    /// <summary>
+    /// A resource name and its device profile, for the diagnostic dump.
+    /// </summary>
+    public interface IResourceInfo : IDumpable
+    {
+        string Name { get; }
+
+        IDeviceProfileInfo DeviceProfileInfo { get; }
+    }
+}

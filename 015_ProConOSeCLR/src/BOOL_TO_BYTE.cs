@@ -1,0 +1,22 @@
+using System;
+
+using System.Iec61131Lib;
+
+namespace ProConOS_eCLR
+{
+    /// <summary>
+    /// Kept so older programs still compile; the conversion to BYTE is generated inline by the
+    /// compiler.
+    /// </summary>
+    [Obsolete("Please use TO_BYTE instead.")]
+    [FUNCTION(("BYTE"), IsInline = true)]
+    public static class BOOL_TO_BYTE
+    {
+        public static Byte __Process([VAR_INPUT("BOOL")]	[NameVisibleAttribute(false)]	Boolean IN)
+            {
+                      
+                // Empty function, rewritten by the compiler at compile-time.
+                return 0;            
+        }
+    }
+}

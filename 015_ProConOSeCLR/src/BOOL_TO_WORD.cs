@@ -1,0 +1,22 @@
+using System;
+
+using System.Iec61131Lib;
+
+namespace ProConOS_eCLR
+{
+    /// <summary>
+    /// Kept so older programs still compile; the conversion to WORD is generated inline by the
+    /// compiler.
+    /// </summary>
+    [Obsolete("Please use TO_WORD instead.")]
+    [FUNCTION(("WORD"), IsInline = true)]
+    public static class BOOL_TO_WORD
+    {
+        public static UInt16 __Process([VAR_INPUT("BOOL")]	[NameVisibleAttribute(false)]	Boolean IN)
+            {
+                       
+                // Empty function, rewritten by the compiler at compile-time.
+                return 0 ;            
+            }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+using System.Iec61131Lib;
+
+namespace ProConOS_eCLR
+{
+    /// <summary>
+    /// Kept so older programs still compile; the conversion to DWORD is generated inline by the
+    /// compiler.
+    /// </summary>
+    [Obsolete("Please use TO_DWORD instead.")]
+    [FUNCTION(("DWORD"), IsInline = true)]
+    public static class BYTE_TO_DWORD
+    {
+        public static UInt32 __Process([VAR_INPUT("BYTE")]	[NameVisibleAttribute(false)]	Byte IN)
+            {
+                      
+                // Empty function, rewritten by the compiler at compile-time.
+                return 0 ; 
+		  
+            }
+    }
+}

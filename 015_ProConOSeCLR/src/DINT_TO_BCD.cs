@@ -1,0 +1,38 @@
+using Eclr;
+using System.Iec61131Lib;
+
+namespace ProConOS_eCLR
+{
+	/// <summary>
+	/// All ones marks an input outside 0..99999999, the eight digits that fit.
+	/// </summary>
+	[FUNCTION("DWORD")]
+	public static class DINT_TO_BCD
+	{
+		
+		public static uint __Process(
+			[VAR_INPUT("DINT"), NameVisible(false)] int IN)
+		{
+			uint res = 0xFFFFFFFF;
+
+			if ((IN >= 0) && (IN <= 99999999))
+			{
+				res = 0;
+				uint nIN = (uint)IN;
+				int nShift = 0;
+				
+				do
+				{
+					// Each decimal digit fills one nibble from the low end, e.g. 1234 gives
+					// 0x1234.
+					res |= ((nIN % 10) << nShift);
+					nIN = (uint)(nIN/10);
+					nShift += 4;
+				}while(nIN !=0);
+			}
+            
+			return res;
+		}
+        
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Iec61131Lib;
+
+namespace ProConOS_eCLR
+{
+#pragma warning disable 612
+    //#_OPT FUNC[DINT_TO_UINT]
+    [FUNCTION("UINT", IsInline = true)]
+    [Obsolete("Please use TO_UINT instead.")]
+    public static class DINT_TO_UINT
+    {
+        // Overrides any function with parameters DINT, UINT
+        public static UInt16 __Process([VAR_INPUT("DINT")][NameVisibleAttribute(false)] Int32 IN) { return 0; }
+    }
+#pragma warning restore 612
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Iec61131Lib;
+
+namespace ProConOS_eCLR
+{
+#pragma warning disable 612
+    //#_OPT FUNC[DWORD_TO_WORD]
+    [FUNCTION("WORD", IsInline = true)]
+    [Obsolete("Please use TO_WORD instead.")]
+    public static class DWORD_TO_WORD
+    {
+        // Overrides any function with parameters DWORD, WORD
+        public static UInt16 __Process([VAR_INPUT("DWORD")] [NameVisibleAttribute(false)] UInt32 IN) { return 0; }
+    }
+#pragma warning restore 612
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Iec61131Lib;
+
+namespace ProConOS_eCLR
+{
+#pragma warning disable 612
+    //#_OPT FUNC[LINT_TO_UDINT]
+    [FUNCTION("UDINT", IsInline = true)]
+    [Obsolete("Please use TO_UDINT instead.")]
+    public static class LINT_TO_UDINT
+    {
+        // Overrides any function with parameters LINT, UDINT
+        public static UInt32 __Process([NameVisibleAttribute(false)] [VAR_INPUT("LINT")] Int64 IN) { return 0; }
+    }
+#pragma warning restore 612
+}

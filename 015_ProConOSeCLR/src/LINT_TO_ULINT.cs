@@ -1,0 +1,16 @@
+using System;
+using System.Iec61131Lib;
+
+namespace ProConOS_eCLR
+{
+#pragma warning disable 612
+    //#_OPT FUNC[LINT_TO_ULINT]
+    [FUNCTION("ULINT", IsInline = true)]
+    [Obsolete("Please use TO_ULINT instead.")]
+    public static class LINT_TO_ULINT
+    {
+        // Overrides any function with parameters LINT, ULINT
+        public static UInt64 __Process([NameVisibleAttribute(false)] [VAR_INPUT("LINT")] Int64 IN) { return 0; }
+    }
+#pragma warning restore 612
+}

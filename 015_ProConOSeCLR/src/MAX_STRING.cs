@@ -1,0 +1,68 @@
+namespace ProConOS_eCLR
+{
+    using ProConOS_eCLR;
+    using System;
+    using System.Iec61131Lib;
+    using System.Runtime.CompilerServices;
+
+    [Obsolete("Please use MAX instead."), FUNCTION("STRING"), Extensible(true)]
+    public static class MAX_STRING
+    {
+        /// <summary>
+        /// Copies the lexically larger input into MAX_STRING. When the two compare equal, IN2 is
+        /// copied. Any fault empties the result, logs the error and aborts the task.
+        /// </summary>
+        public unsafe static void __Process(ref IecStringEx MAX_STRING, [VAR_INPUT("STRING", true), NameVisible(false)] ref IecStringEx IN1, [NameVisible(false), VAR_INPUT("STRING", true)] ref IecStringEx IN2)
+        {
+            byte* iecString = MAX_STRING.GetIecString();
+            byte* bufferToCopy = IN1.GetIecString();
+            byte* otherBuffer = IN2.GetIecString();
+            ushort errorCode = 0;
+            ushort errorSocketDevice = 0;
+            // Only the chosen string's length is checked, so the other input may exceed the result
+            // capacity without causing a fault.
+            if (FWUtils.StringCompare(bufferToCopy, otherBuffer) > 0)
+            {
+                if (IN1.currentLength > MAX_STRING.maximumLength)
+                {
+                    errorSocketDevice = 0x8000;
+                    errorCode = 0x12;
+                }
+                else if (IN1.currentLength < 0)
+                {
+                    errorSocketDevice = 0x8000;
+                    errorCode = 0x13;
+                }
+                else
+                {
+                    MAX_STRING.currentLength = IN1.currentLength;
+                    Eclr.Helper.Copy(iecString, bufferToCopy, (uint) IN1.currentLength);
+                    iecString[IN1.currentLength] = 0;
+                }
+            }
+            else if (IN2.currentLength > MAX_STRING.maximumLength)
+            {
+                errorSocketDevice = 0x8000;
+                errorCode = 0x12;
+            }
+            else if (IN2.currentLength < 0)
+            {
+                errorSocketDevice = 0x8000;
+                errorCode = 0x13;
+            }
+            else
+            {
+                MAX_STRING.currentLength = IN2.currentLength;
+                Eclr.Helper.Copy(iecString, otherBuffer, (uint) IN2.currentLength);
+                iecString[IN2.currentLength] = 0;
+            }
+            if (errorCode != 0)
+            {
+                MAX_STRING.currentLength = 0;
+                iecString[0] = 0;
+                Eclr.ErrorLog.SetError(errorSocketDevice, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
+                Eclr.Pcos.PcosDomain.Abort(9);
+            }
+        }
+    }
+}

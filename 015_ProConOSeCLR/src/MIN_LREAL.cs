@@ -1,0 +1,26 @@
+using Eclr;
+using System.Iec61131Lib;
+using System;
+
+namespace ProConOS_eCLR
+{
+	[ExtensibleAttribute(true)]	
+	[FUNCTION("LREAL")]
+	[Obsolete("Please use MIN instead.")]
+	public static class MIN_LREAL
+	{
+		
+		public static double __Process(
+			[VAR_INPUT("LREAL"), NameVisible(false)] double IN1,
+			[VAR_INPUT("LREAL"), NameVisible(false)] double IN2)
+		{
+			double res = IN1;
+			// Any comparison with NaN is false, so a NaN in IN2 returns IN1.
+			if (IN2 < IN1) {
+				res = IN2;
+			}
+			return res;
+		}
+        
+	}
+}

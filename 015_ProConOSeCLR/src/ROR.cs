@@ -1,0 +1,87 @@
+using System;
+using System.Iec61131Lib;
+
+namespace ProConOS_eCLR
+{
+    /// <summary>
+    /// Bitwise ROR, rotates the bits of the input and stores the result to a.
+    /// </summary>
+    /// <param name="IN">Argument.</param>
+    /// <param name="N">Number of rotations.</param>
+    /// <remarks>Obsolete, please use ROR instead.</remarks>
+    [System.Obsolete("Please use ROR instead.")]
+	[FUNCTION("BYTE")]
+	static public class ROR_BYTE
+	{
+		/// <summary>
+		/// A negative N gives 0; otherwise bits shifted out on the right re-enter on the left.
+		/// </summary>
+		static public Byte __Process([VAR_INPUT("BYTE")] Byte IN, [VAR_INPUT("INT")] Int16 N)
+		{
+			Byte a;
+			if (N < 0)
+			{
+				a = 0;
+			}
+			else
+			{
+				// For example, 0x81 with N=1 gives 0x40 | 0x80 = 0xC0, because the left shift is
+				// cut back to 8 bits.
+				a = (Byte)(IN >> N | IN << (8 - N));
+			}
+			return a;
+		}
+	}
+
+	/// <summary>
+    /// Bitwise ROR, rotates the bits of the input and stores the result to a.
+    /// </summary>
+    /// <param name="IN">Argument.</param>
+    /// <param name="N">Number of rotations.</param>
+    /// <remarks>Obsolete, please use ROR instead.</remarks>
+    [System.Obsolete("Please use ROR instead.")]
+	[FUNCTION("DWORD")]
+	static public class ROR_DWORD
+	{
+		static public UInt32 __Process([VAR_INPUT("DWORD")] UInt32 IN, [VAR_INPUT("INT")] Int16 N)
+		{
+			UInt32 a;
+			if (N < 0)
+			{
+				a = 0;
+			}
+			else
+			{
+                // Shift counts on UInt32 use only the low five bits of the count.
+                a = (UInt32)(IN >> N | IN << (32 - N));
+			}
+			return a;
+		}
+	}
+
+	/// <summary>
+    /// Bitwise ROR, rotates the bits of the input and stores the result to a.
+    /// </summary>
+    /// <param name="IN">Argument.</param>
+    /// <param name="N">Number of rotations.</param>
+    /// <remarks>Obsolete, please use ROR instead.</remarks>
+    [System.Obsolete("Please use ROR instead.")]
+	[FUNCTION("WORD")]
+	static public class ROR_WORD
+	{
+		static public UInt16 __Process([VAR_INPUT("WORD")] UInt16 IN, [VAR_INPUT("INT")] Int16 N)
+		{
+			UInt16 a;
+			if (N < 0)
+			{
+				a = 0;
+			}
+			else
+			{
+                // The UInt16 cast keeps only the low 16 bits of the left-shifted part.
+                a = (UInt16)(IN >> N | IN << (16 - N));
+			}
+			return a;
+		}
+	}
+}

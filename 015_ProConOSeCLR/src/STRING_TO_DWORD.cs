@@ -1,0 +1,31 @@
+using System;
+using System.Iec61131Lib;
+
+namespace ProConOS_eCLR
+{
+    /// <summary>
+    /// Converts a STRING value to a DWORD.
+    /// </summary>
+    [FUNCTION("DWORD")]
+    [System.Obsolete("Please use TO_DWORD instead")]
+    static public class STRING_TO_DWORD
+    {
+        /// <summary>
+        /// Processes STRING_TO_DWORD function.
+        /// </summary>
+        /// <param name="IN">The string to convert.</param>
+        /// <returns>DWORD</returns>
+	    unsafe static public UInt32 __Process([VAR_INPUT("STRING", true)] ref IecStringEx IN)
+        {
+
+            // The local starts at 0 and its address goes to StringToValue with type DWORD, which
+            // must match the 32-bit local.
+            UInt32 usV = 0;
+	        FWUtils.StringToValue(&usV, 
+                                  FWUtils.IecType.DWORD, 
+                                  ref IN);
+            return usV;
+
+        }
+    }
+}
