@@ -665,7 +665,7 @@ namespace ProjectComparerTool
                     var worksheetScript = this.compareManager.Compare(sourceModel, referenceModel, worksheetType);
                     // Modified worksheets get their detailed entries. Otherwise a single "no code
                     // relevant changes" entry is added so the worksheet still shows a child.
-                    if (worksheetScript.EditType == EditType.Modify)
+                    if (worksheetScript.EditType == EditType.Update)
                     {
                         script.AddRange(worksheetScript.Entries);
                     }
@@ -888,7 +888,7 @@ namespace ProjectComparerTool
                 return this.RootScript.Entries
                     .Select(e => this.getCodeWorksheetScript(e))
                     .Where(e => e != null)
-                    .Where(e => e.EditType == EditType.Modify)
+                    .Where(e => e.EditType == EditType.Update)
                     .Except(this.cachedDifferences.Keys).ToList();
             }
         }
@@ -944,7 +944,7 @@ namespace ProjectComparerTool
         {
             var newScript = script.Clone();
             var worksheets = from e in script.Entries
-                             orderby !(this.isWorksheetScript(e) && e.EditType == EditType.Modify)
+                             orderby !(this.isWorksheetScript(e) && e.EditType == EditType.Update)
                              select e;
             foreach (var worksheet in worksheets)
             {

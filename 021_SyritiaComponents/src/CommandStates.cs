@@ -1,0 +1,8 @@
+namespace Syritia.Components
+{
+    public enum CommandStates
+    {
+        Invisible,
+        Enabled
+    }
+}

@@ -1,0 +1,9 @@
+namespace Syritia.Components
+{
+    /// <summary>
+    /// A message log of the host.
+    /// </summary>
+    public interface IMessageLog2
+    {
+    }
+}

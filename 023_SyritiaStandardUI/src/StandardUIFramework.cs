@@ -1,0 +1,304 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using Syritia.Components;
+using Syritia.Documents;
+using Syritia.ProjectCompare;
+using Syritia.UIFramework;
+
+namespace Syritia.StandardUI
+{
+    /// <summary>
+    /// The UI framework component behind the main window. Program.Main gets the window through
+    /// GetMainForm before the framework creates this component from its configuration.
+    /// </summary>
+    public class StandardUIFramework : SyritiaComponent, IUIFramework2, IMarqueeService, ISynchronizeInvoke
+    {
+        private static MainForm mainForm;
+
+        private readonly Dictionary<string, IFrameworkWindow2> controlBars = new Dictionary<string, IFrameworkWindow2>();
+
+        private readonly List<Frame> editors = new List<Frame>();
+
+        private string solutionName;
+
+        private bool tabbed = true;
+
+        public event CancelEventHandler ApplicationClosing;
+
+        public static Form GetMainForm()
+        {
+            return mainForm ?? (mainForm = new MainForm());
+        }
+
+        public override void Initialize()
+        {
+            GetMainForm();
+            foreach (var window in this.ReadWindows("StandardUI.ControlBars"))
+            {
+                var frame = new Frame(this.CreateControl(window), this.ComponentFramework.Localize(window.Caption), null, null);
+                this.controlBars.Add(window.Name, frame);
+                mainForm.Split.Panel1.Controls.Add(frame);
+            }
+
+            mainForm.Split.Panel2.Controls.Add(mainForm.EditorTabs);
+            mainForm.FormClosing += this.mainForm_FormClosing;
+            mainForm.FormClosed += (sender, e) => ((SyritiaComponentFramework)this.ComponentFramework).Terminate();
+            this.ComponentFramework.StartupCompleted += this.ComponentFramework_StartupCompleted;
+        }
+
+        public override IEnumerable Commands
+        {
+            get
+            {
+                yield return new GlobalSyritiaCommand("Window.UnTabbed", () => this.Tabbed = false, () => this.tabbed ? CommandStates.Enabled : CommandStates.Invisible);
+                yield return new GlobalSyritiaCommand("Window.Tabbed", () => this.Tabbed = true, () => this.tabbed ? CommandStates.Invisible : CommandStates.Enabled);
+            }
+        }
+
+        public IDictionary<string, IFrameworkWindow2> ControlBarFrameDictionary
+        {
+            get { return this.controlBars; }
+        }
+
+        public IEnumerable<IEditorFrame2> Editors
+        {
+            get { return this.editors.ToArray(); }
+        }
+
+        public string SolutionName
+        {
+            get
+            {
+                return this.solutionName;
+            }
+
+            set
+            {
+                this.solutionName = value;
+                mainForm.Text = string.IsNullOrEmpty(value) ? Application.ProductName : value + " - " + Application.ProductName;
+            }
+        }
+
+        public string StatusText
+        {
+            get { return mainForm.Status.Text; }
+            set { mainForm.Status.Text = value; }
+        }
+
+        public IWin32Window UIParent
+        {
+            get { return mainForm; }
+        }
+
+        public bool InvokeRequired
+        {
+            get { return mainForm.InvokeRequired; }
+        }
+
+        /// <summary>
+        /// Tabbed shows each editor on a tab page; untabbed shows the active editor alone.
+        /// </summary>
+        private bool Tabbed
+        {
+            set
+            {
+                this.tabbed = value;
+                var active = this.editors.LastOrDefault();
+                mainForm.EditorTabs.TabPages.Clear();
+                mainForm.Split.Panel2.Controls.Clear();
+                if (value)
+                {
+                    mainForm.Split.Panel2.Controls.Add(mainForm.EditorTabs);
+                    this.editors.ForEach(this.Show);
+                }
+                else if (active != null)
+                {
+                    mainForm.Split.Panel2.Controls.Add(active);
+                }
+            }
+        }
+
+        public IEditorFrame2 OpenEditor(string documentType)
+        {
+            return this.OpenEditor(documentType, null);
+        }
+
+        /// <summary>
+        /// A frame with a document runs the IEditorInitializer components on it.
+        /// </summary>
+        public IEditorFrame2 OpenEditor(string documentType, Uri document)
+        {
+            var window = this.ReadWindows("StandardUI.Editors").FirstOrDefault(w => w.DocumentType == documentType);
+            if (window == null)
+            {
+                throw new InvalidOperationException("No editor is registered for the document type '" + documentType + "'.");
+            }
+
+            var editorDocument = document == null ? null : this.GetService<IDocumentHandler>().OpenDocument(documentType, document, false);
+            var frame = new Frame(this.CreateControl(window), this.ComponentFramework.Localize(window.Caption ?? documentType), documentType, editorDocument);
+            frame.Initialized += (sender, e) => this.Show(frame);
+            this.editors.Add(frame);
+            if (editorDocument != null)
+            {
+                foreach (var initializer in this.ComponentFramework.Components.OfType<IEditorInitializer>())
+                {
+                    initializer.Initialize(frame);
+                }
+            }
+
+            return frame;
+        }
+
+        public void CloseEditors(IEnumerable<IEditorFrame2> editors)
+        {
+            foreach (var frame in editors.OfType<Frame>().ToList())
+            {
+                if (frame.QueryClose())
+                {
+                    this.editors.Remove(frame);
+                    if (frame.Parent is TabPage)
+                    {
+                        frame.Parent.Dispose();
+                    }
+
+                    frame.Dispose();
+                }
+            }
+        }
+
+        public IDisposable DisplayWaitCursor()
+        {
+            return new WaitCursor();
+        }
+
+        public void Begin()
+        {
+            mainForm.Marquee.Visible = true;
+        }
+
+        public void End()
+        {
+            mainForm.Marquee.Visible = false;
+        }
+
+        public void SetMessage(string message)
+        {
+            mainForm.MarqueeText.Text = message;
+        }
+
+        public IAsyncResult BeginInvoke(Delegate method, object[] args)
+        {
+            return mainForm.BeginInvoke(method, args);
+        }
+
+        public object EndInvoke(IAsyncResult result)
+        {
+            return mainForm.EndInvoke(result);
+        }
+
+        public object Invoke(Delegate method, object[] args)
+        {
+            return mainForm.Invoke(method, args);
+        }
+
+        private IEnumerable<WindowConfiguration> ReadWindows(string key)
+        {
+            return this.GetService<ISyritiaConfigurationService>().ReadConfigurationList(key).Cast<WindowConfiguration>();
+        }
+
+        private Control CreateControl(WindowConfiguration window)
+        {
+            return (Control)Activator.CreateInstance(Type.GetType(window.Type, true));
+        }
+
+        private void Show(Frame frame)
+        {
+            if (this.tabbed)
+            {
+                var page = new TabPage(frame.Caption);
+                page.Controls.Add(frame);
+                mainForm.EditorTabs.TabPages.Add(page);
+                mainForm.EditorTabs.SelectedTab = page;
+            }
+            else
+            {
+                mainForm.Split.Panel2.Controls.Clear();
+                mainForm.Split.Panel2.Controls.Add(frame);
+            }
+        }
+
+        /// <summary>
+        /// Builds the menu from the commands once every component exists: "Group.Name" goes to
+        /// the menu "Group", captioned with the resource text of the name.
+        /// </summary>
+        private void ComponentFramework_StartupCompleted(object sender, EventArgs e)
+        {
+            var commandManager = this.GetService<ISyritiaCommandManager>();
+            foreach (var group in commandManager.Commands.GroupBy(c => c.Name.Split('.')[0]))
+            {
+                var menu = new ToolStripMenuItem(this.ComponentFramework.Localize(group.Key));
+                foreach (var command in group)
+                {
+                    var name = command.Name;
+                    var item = new ToolStripMenuItem(this.ComponentFramework.Localize(name)) { Tag = name };
+                    item.Click += (s, args) => ((SyritiaComponentFramework)this.ComponentFramework).Run(() => commandManager.Execute(name, null, this.Selection), "Command '" + name + "' failed.");
+                    menu.DropDownItems.Add(item);
+                }
+
+                menu.DropDownOpening += (s, args) =>
+                {
+                    foreach (ToolStripMenuItem item in menu.DropDownItems)
+                    {
+                        item.Visible = commandManager.QueryState((string)item.Tag, null, this.Selection) == CommandStates.Enabled;
+                    }
+                };
+                mainForm.Menu.Items.Add(menu);
+            }
+        }
+
+        /// <summary>
+        /// The command parameter: the selected difference of the window that has the focus.
+        /// </summary>
+        private object Selection
+        {
+            get
+            {
+                Control control = mainForm.ActiveControl;
+                while (control != null && !(control is Frame))
+                {
+                    control = control.Parent;
+                }
+
+                var view = control == null ? null : ((Frame)control).Control as IDifferenceView;
+                return view == null ? null : view.SelectedDifference;
+            }
+        }
+
+        private void mainForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            var args = new CancelEventArgs(e.Cancel);
+            this.ApplicationClosing?.Invoke(this, args);
+            e.Cancel = args.Cancel;
+        }
+
+        private class WaitCursor : IDisposable
+        {
+            public WaitCursor()
+            {
+                mainForm.UseWaitCursor = true;
+                Cursor.Current = Cursors.WaitCursor;
+            }
+
+            public void Dispose()
+            {
+                mainForm.UseWaitCursor = false;
+                Cursor.Current = Cursors.Default;
+            }
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml;
+using Syritia.Components;
+using Syritia.Graphic;
+using Syritia.Project;
+
+namespace Syritia.Documents
+{
+    /// <summary>
+    /// Opens worksheet nodes of the open solutions; ".fbd" and ".ld" documents hold the graphic
+    /// model that IIecGraphicDataFactoryService reads from the node's stream.
+    /// </summary>
+    public class DocumentHandler : SyritiaComponent, IDocumentHandler
+    {
+        private readonly List<Document> documents = new List<Document>();
+
+        public IEnumerable<IDocument> OpenDocuments
+        {
+            get { return this.documents.ToArray(); }
+        }
+
+        public IDocument OpenDocument(string documentType, Uri uri, bool writable)
+        {
+            var document = this.documents.FirstOrDefault(d => d.DocumentType == documentType && d.Uri == uri);
+            if (document == null)
+            {
+                var node = this.GetService<ISolutionManagerService>().OpenSolutions
+                    .Select(s => s.GetContentNode(uri)).FirstOrDefault(n => n != null);
+                if (node == null)
+                {
+                    throw new ArgumentException("No open solution holds '" + uri + "'.", "uri");
+                }
+
+                using (var reader = XmlReader.Create(node.OpenRead()))
+                {
+                    var data = this.GetService<IIecGraphicDataFactoryService>().Read(reader, documentType.TrimStart('.').ToUpperInvariant());
+                    document = new Document(this, documentType, uri, data);
+                }
+
+                this.documents.Add(document);
+            }
+
+            return document;
+        }
+
+        private class Document : IDocument
+        {
+            private readonly DocumentHandler handler;
+
+            public Document(DocumentHandler handler, string documentType, Uri uri, object data)
+            {
+                this.handler = handler;
+                this.DocumentType = documentType;
+                this.Uri = uri;
+                this.Data = data;
+            }
+
+            public string DocumentType { get; private set; }
+
+            public Uri Uri { get; private set; }
+
+            public object Data { get; private set; }
+
+            public void Release()
+            {
+                this.handler.documents.Remove(this);
+            }
+        }
+    }
+}

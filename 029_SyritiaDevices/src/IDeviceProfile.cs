@@ -1,0 +1,13 @@
+namespace Syritia.Devices
+{
+    /// <summary>
+    /// The profile of a device instance (declared by the tool-mediator contracts; no member is used).
+    /// </summary>
+    public interface IDeviceProfile
+    {
+    }
+
+    public interface IDeviceInstanceProfileProvider
+    {
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for Microsoft.Reporting.WinForms.ReportDataSource and its collection of the Microsoft ReportViewer runtime.
+namespace Microsoft.Reporting.WinForms
+{
+    using System.Collections.ObjectModel;
+
+    /// <summary>
+    /// Names the data a report's data set reads.
+    /// </summary>
+    public sealed class ReportDataSource
+    {
+        public ReportDataSource(string name, object dataSourceValue)
+        {
+            this.Name = name;
+            this.Value = dataSourceValue;
+        }
+
+        public string Name { get; set; }
+
+        public object Value { get; set; }
+    }
+
+    /// <summary>
+    /// The data sources of a report.
+    /// </summary>
+    public sealed class ReportDataSourceCollection : Collection<ReportDataSource>
+    {
+    }
+}
