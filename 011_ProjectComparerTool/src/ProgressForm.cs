@@ -26,7 +26,7 @@ namespace ProjectComparerTool
             this.ClientSize = new Size(360, 64);
             this.Padding = new Padding(12);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.ControlBox = false;
             this.ShowInTaskbar = false;
             this.Controls.Add(this.textLabel);

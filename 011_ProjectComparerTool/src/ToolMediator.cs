@@ -509,8 +509,10 @@ namespace ProjectComparerTool
                         if (this.NonComparedWorksheets.Count > 0)
                         {
                             ProgressForm.Run(this.runCodeWorksheetComparison);
+                            this.differenceLog.Publish(this.RootScript, null, null);
                         }
-                    });
+                    },
+                    () => this.RootScript == null ? CommandStates.Invisible : CommandStates.Enabled);
             }
         }
 

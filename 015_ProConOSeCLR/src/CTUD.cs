@@ -32,7 +32,7 @@ namespace ProConOS_eCLR
 		
 		public void __Process()
 		{
-			// Priority is RESET, then LOAD, then up, then down, so only one changes CV per call.
+			// Priority is RESET, then LOAD, then counting; rising CU and CD together cancel out.
 			if (RESET)
 			{
 				CV = 0;
@@ -43,11 +43,11 @@ namespace ProConOS_eCLR
 				{
 					CV = PV;
 				}
-				else if (CU && !bLastCu && CV < PV)
+				else if (CU && !bLastCu && !(CD && !bLastCd) && CV < PV)
 				{
 					CV = (short)(CV + 1);
 				}
-				else if (CD && !bLastCd && CV > 0)
+				else if (CD && !bLastCd && !(CU && !bLastCu) && CV > 0)
 				{
 					CV = (short)(CV - 1);
 				}

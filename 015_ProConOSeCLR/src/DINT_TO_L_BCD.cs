@@ -14,7 +14,7 @@ namespace ProConOS_eCLR
 			/// <summary>
 			///		Fill BCD functions to avoid spreading this code inside the C# CodeGenerator
 			/// </summary>
-			ulong res = 0xFFFFFFFF;
+			ulong res = 0xFFFFFFFFFFFFFFFF;
 
 			// Only negative input is rejected; the largest DINT has ten digits and fits in sixteen
 			// nibbles.

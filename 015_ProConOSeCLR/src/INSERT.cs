@@ -38,7 +38,7 @@ namespace ProConOS_eCLR
                 errorSocketDevice = 0x8000;
                 errorCode = 0x13;
             }
-            else if (position <= 0)
+            else if (position < 0)
             {
                 errorSocketDevice = 0x8000;
                 errorCode = 20;

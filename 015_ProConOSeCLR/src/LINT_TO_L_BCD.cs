@@ -10,8 +10,8 @@ namespace ProConOS_eCLR
 		public static ulong __Process(
 			[VAR_INPUT("LINT"), NameVisible(false)] long IN)
 		{
-			// Out-of-range input returns only 32 set bits here, not all 64.
-			ulong res = 0xFFFFFFFF;
+			// All ones marks out-of-range input.
+			ulong res = 0xFFFFFFFFFFFFFFFF;
 
 			if ((IN >= 0) && (IN <= 9999999999999999))
 			{

@@ -26,7 +26,7 @@ namespace ProConOS_eCLR
 			{
 				// IN is promoted to int, so the Byte cast drops bits above bit 7. For example,
 				// 0x81 with N=1 gives 0x02 | 0x01 = 0x03.
-				a = (Byte)(IN << N | IN >> (8 - N));
+				a = (Byte)(IN << (N % 8) | IN >> (8 - N % 8));
 			}
 			return a;
 		}
@@ -79,7 +79,7 @@ namespace ProConOS_eCLR
 			{
                 // The UInt16 cast drops the bits shifted above bit 15. For example, 0x8001 with
                 // N=1 gives 0x0003.
-                a = (UInt16)(IN << N | IN >> (16 - N));
+                a = (UInt16)(IN << (N % 16) | IN >> (16 - N % 16));
 			}
 			return a;
 		}

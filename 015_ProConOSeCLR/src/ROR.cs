@@ -27,7 +27,7 @@ namespace ProConOS_eCLR
 			{
 				// For example, 0x81 with N=1 gives 0x40 | 0x80 = 0xC0, because the left shift is
 				// cut back to 8 bits.
-				a = (Byte)(IN >> N | IN << (8 - N));
+				a = (Byte)(IN >> (N % 8) | IN << (8 - N % 8));
 			}
 			return a;
 		}
@@ -79,7 +79,7 @@ namespace ProConOS_eCLR
 			else
 			{
                 // The UInt16 cast keeps only the low 16 bits of the left-shifted part.
-                a = (UInt16)(IN >> N | IN << (16 - N));
+                a = (UInt16)(IN >> (N % 16) | IN << (16 - N % 16));
 			}
 			return a;
 		}

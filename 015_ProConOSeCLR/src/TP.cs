@@ -93,9 +93,9 @@ namespace ProConOS_eCLR
 				{
 					GetElapsedTime();
 				}
-				else
+				else if (IN == false)
 				{
-					// ET returns to 0 only after the pulse has ended.
+					// After the pulse, ET holds PT while IN is TRUE and is 0 once IN is FALSE.
 					ET = 0;
 				}
 			}

@@ -108,7 +108,7 @@ namespace ProConOS_eCLR
 				{
 					GetElapsedTime();
 				}
-				else 
+				else if (IN == false)
 				{
 					__R->ET = 0;
 				}

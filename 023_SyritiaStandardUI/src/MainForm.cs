@@ -14,7 +14,6 @@ namespace Syritia.StandardUI
             this.Size = new Size(1200, 800);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Split.Dock = DockStyle.Fill;
-            this.Split.SplitterDistance = 420;
             this.Marquee.Style = ProgressBarStyle.Marquee;
             this.Marquee.Visible = false;
             this.Status.Spring = true;
@@ -24,6 +23,12 @@ namespace Syritia.StandardUI
             this.Controls.Add(this.StatusBar);
             this.Controls.Add(this.Menu);
             this.MainMenuStrip = this.Menu;
+        }
+
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
+            this.Split.SplitterDistance = this.ClientSize.Width / 3;
         }
 
         public new MenuStrip Menu { get; } = new MenuStrip();

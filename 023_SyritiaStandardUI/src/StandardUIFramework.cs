@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Syritia.Components;
 using Syritia.Documents;
@@ -23,6 +24,8 @@ namespace Syritia.StandardUI
         private readonly Dictionary<string, IFrameworkWindow2> controlBars = new Dictionary<string, IFrameworkWindow2>();
 
         private readonly List<Frame> editors = new List<Frame>();
+
+        private readonly List<Frame> shown = new List<Frame>();
 
         private string solutionName;
 
@@ -101,25 +104,15 @@ namespace Syritia.StandardUI
         }
 
         /// <summary>
-        /// Tabbed shows each editor on a tab page; untabbed shows the active editor alone.
+        /// Tabbed shows each shown editor on a tab page; untabbed shows them all, one below the
+        /// other.
         /// </summary>
         private bool Tabbed
         {
             set
             {
                 this.tabbed = value;
-                var active = this.editors.LastOrDefault();
-                mainForm.EditorTabs.TabPages.Clear();
-                mainForm.Split.Panel2.Controls.Clear();
-                if (value)
-                {
-                    mainForm.Split.Panel2.Controls.Add(mainForm.EditorTabs);
-                    this.editors.ForEach(this.Show);
-                }
-                else if (active != null)
-                {
-                    mainForm.Split.Panel2.Controls.Add(active);
-                }
+                this.Arrange();
             }
         }
 
@@ -141,7 +134,14 @@ namespace Syritia.StandardUI
 
             var editorDocument = document == null ? null : this.GetService<IDocumentHandler>().OpenDocument(documentType, document, false);
             var frame = new Frame(this.CreateControl(window), this.ComponentFramework.Localize(window.Caption ?? documentType), documentType, editorDocument);
-            frame.Initialized += (sender, e) => this.Show(frame);
+            frame.Initialized += (sender, e) =>
+            {
+                if (!this.shown.Contains(frame))
+                {
+                    this.shown.Add(frame);
+                    this.Arrange();
+                }
+            };
             this.editors.Add(frame);
             if (editorDocument != null)
             {
@@ -161,11 +161,8 @@ namespace Syritia.StandardUI
                 if (frame.QueryClose())
                 {
                     this.editors.Remove(frame);
-                    if (frame.Parent is TabPage)
-                    {
-                        frame.Parent.Dispose();
-                    }
-
+                    this.shown.Remove(frame);
+                    this.Arrange();
                     frame.Dispose();
                 }
             }
@@ -216,36 +213,64 @@ namespace Syritia.StandardUI
             return (Control)Activator.CreateInstance(Type.GetType(window.Type, true));
         }
 
-        private void Show(Frame frame)
+        private void Arrange()
         {
+            this.shown.ForEach(f => f.Parent = null);
+            while (mainForm.EditorTabs.TabPages.Count > 0)
+            {
+                mainForm.EditorTabs.TabPages[0].Dispose();
+            }
+
+            mainForm.Split.Panel2.Controls.OfType<TableLayoutPanel>().ToList().ForEach(t => t.Dispose());
+            mainForm.Split.Panel2.Controls.Clear();
             if (this.tabbed)
             {
-                var page = new TabPage(frame.Caption);
-                page.Controls.Add(frame);
-                mainForm.EditorTabs.TabPages.Add(page);
-                mainForm.EditorTabs.SelectedTab = page;
+                mainForm.Split.Panel2.Controls.Add(mainForm.EditorTabs);
+                foreach (var frame in this.shown)
+                {
+                    var page = new TabPage(frame.Caption);
+                    page.Controls.Add(frame);
+                    mainForm.EditorTabs.TabPages.Add(page);
+                    mainForm.EditorTabs.SelectedTab = page;
+                }
             }
             else
             {
-                mainForm.Split.Panel2.Controls.Clear();
-                mainForm.Split.Panel2.Controls.Add(frame);
+                var tiles = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 1 };
+                foreach (var frame in this.shown)
+                {
+                    tiles.RowStyles.Add(new RowStyle(SizeType.Percent, 100f / this.shown.Count));
+                    tiles.Controls.Add(frame);
+                }
+
+                mainForm.Split.Panel2.Controls.Add(tiles);
             }
         }
 
         /// <summary>
         /// Builds the menu from the commands once every component exists: "Group.Name" goes to
-        /// the menu "Group", captioned with the resource text of the name.
+        /// the menu "Group", captioned with the resource text of the name (or the words of the
+        /// name without its group); other menus stand
+        /// between View and Window.
         /// </summary>
         private void ComponentFramework_StartupCompleted(object sender, EventArgs e)
         {
             var commandManager = this.GetService<ISyritiaCommandManager>();
-            foreach (var group in commandManager.Commands.GroupBy(c => c.Name.Split('.')[0]))
+            var order = new[] { "File", "Edit", "View", string.Empty, "Window", "Help" };
+            foreach (var group in commandManager.Commands.GroupBy(c => c.Name.Split('.')[0])
+                .OrderBy(g => Array.IndexOf(order, Array.IndexOf(order, g.Key) < 0 ? string.Empty : g.Key)))
             {
                 var menu = new ToolStripMenuItem(this.ComponentFramework.Localize(group.Key));
                 foreach (var command in group)
                 {
                     var name = command.Name;
-                    var item = new ToolStripMenuItem(this.ComponentFramework.Localize(name)) { Tag = name };
+                    var caption = this.ComponentFramework.Localize(name);
+                    if (caption == name)
+                    {
+                        caption = Regex.Replace(name.Substring(name.IndexOf('.') + 1), "(?<=[a-z])(?=[A-Z])", " ");
+                    }
+
+                    var item = new ToolStripMenuItem(caption) { Tag = name };
                     item.Click += (s, args) => ((SyritiaComponentFramework)this.ComponentFramework).Run(() => commandManager.Execute(name, null, this.Selection), "Command '" + name + "' failed.");
                     menu.DropDownItems.Add(item);
                 }

@@ -109,8 +109,8 @@ namespace Microsoft.Reporting.WinForms
                 {
                     foreach (var textbox in pageHeader.Descendants(ns + "Textbox"))
                     {
-                        drawTextbox(page, textbox, data, null, 
-                                    left + inches(textbox.Element(ns + "Left").Value), 
+                        drawTextbox(page, textbox, data, null,
+                                    left + inches(textbox.Element(ns + "Left").Value),
                                     top + inches(textbox.Element(ns + "Top").Value));
                     }
                 }
@@ -136,8 +136,13 @@ namespace Microsoft.Reporting.WinForms
             warnings = new Warning[0];
         }
 
+        /// <summary>
+        /// Lets go of the definition and the data.
+        /// </summary>
         public void Dispose()
         {
+            this.definition = null;
+            this.dataSources.Clear();
         }
 
         /// <summary>
@@ -163,7 +168,7 @@ namespace Microsoft.Reporting.WinForms
                 return value;
             }
             var source = match.Groups[1].Success ? data.FirstOrDefault() : row;
-            return source == null ? string.Empty 
+            return source == null ? string.Empty
                                   : Convert.ToString(source.GetType().GetProperty(match.Groups[2].Value).GetValue(source, null), CultureInfo.CurrentCulture);
         }
 

@@ -14,9 +14,9 @@ namespace Microsoft.Reporting.WinForms
             this.Value = dataSourceValue;
         }
 
-        public string Name { get; set; }
+        public string Name { get; private set; }
 
-        public object Value { get; set; }
+        public object Value { get; private set; }
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ namespace System.ServiceModel
     /// <summary>
     /// Serves one existing object. Each connection carries one call. Calls run on the
     /// synchronization context current at Open, as WCF does for a host opened on a UI thread;
-    /// without one they run one at a time on a pool thread.
+    /// without one they run one at a time on the connection's thread.
     /// </summary>
     public class ServiceHost
     {
