@@ -29,7 +29,9 @@ namespace Syritia.Tests
         {
             Ui(() =>
             {
+                // The main window and the compare result are static: one a program.
                 typeof(StandardUIFramework).GetField("mainForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                typeof(ToolMediator).GetField("rootScript", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 this.MainForm = StandardUIFramework.GetMainForm();
                 this.Framework = new SyritiaComponentFramework(ProgramConfiguration);
                 this.Framework.Terminated += (s, e) => this.Terminated = true;

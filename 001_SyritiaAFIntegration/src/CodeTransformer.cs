@@ -896,8 +896,9 @@ namespace Syritia.AFIntegration
             this.destinationWorksheet.Statements.Add(network);
 
             vertex = new Vertex(functionBlockCallStatement.Name, VertexType.Call);
-            // The vertex is built with the instance name and then renamed to the block's type
-            // name.
+            // The vertex is built with the instance name, kept as InstanceName, and then renamed
+            // to the block's type name.
+            vertex.InstanceName = functionBlockCallStatement.Name;
             vertex.Name = functionBlockCallStatement.TypeName;
             network.Vertices.Add(vertex);
             vertex.Predecessors.Clear();

@@ -160,8 +160,8 @@ namespace Syritia.SafetyParserImpl
                     {
                         if (bi.Uri == buildItem.Uri)
                         {
-                            bi.Data = null;
                             Stream stream = bi.Data as Stream;
+                            bi.Data = null;
                             stream.Position = 0;
                             using (StreamReader streamReader = new StreamReader(stream, Encoding.UTF8))
                             {
@@ -267,7 +267,7 @@ namespace Syritia.SafetyParserImpl
                             }
                             else
                             {
-                                this.ErrorMessage(Properties.Resources.IDS_ERROR_CRC, null);
+                                this.ErrorMessage(string.Format(CultureInfo.CurrentCulture, Properties.Resources.IDS_ERROR_CRC, buildItem.Name), null);
                             }
                         }
                         else
@@ -931,10 +931,10 @@ namespace Syritia.SafetyParserImpl
                         }
                     }
 
-                    // A single opening parenthesis and the spaces after the left operand are
-                    // skipped before the text is tested for "AND". Anything else is recorded as
-                    // "&".
-                    if (source.StartsWith("(", StringComparison.OrdinalIgnoreCase))
+                    // A single closing parenthesis of a bracketed left operand and the spaces
+                    // after the left operand are skipped before the text is tested for "AND".
+                    // Anything else is recorded as "&".
+                    if (source.StartsWith(")", StringComparison.OrdinalIgnoreCase))
                     {
                         source = source.Remove(0, 1).TrimStart(new char[] { ' ' });
                     }

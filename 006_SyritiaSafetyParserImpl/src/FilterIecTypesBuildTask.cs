@@ -146,7 +146,7 @@ namespace Syritia.SafetyParserImpl
                 {
                     // Cuts the assembly's file name to get its folder; IEC.POU is expected in a
                     // plc subfolder beside it.
-                    int lastBackSlashInPath = exeLocation.LastIndexOf(@"\", System.StringComparison.OrdinalIgnoreCase);
+                    int lastBackSlashInPath = exeLocation.LastIndexOf(Path.DirectorySeparatorChar);
                     if (lastBackSlashInPath != -1)
                     {
                         try

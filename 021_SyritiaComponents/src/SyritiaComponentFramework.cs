@@ -41,7 +41,9 @@ namespace Syritia.Components
             this.services.AddService(typeof(IServiceContainer), this.services);
             this.services.AddService(typeof(ISyritiaComponentFramework), this);
             this.services.AddService(typeof(ISyritiaConfigurationService), new ConfigurationService(configuration));
-            this.services.AddService(typeof(ICommonResourceService2), new CommonResourceService(configuration));
+            var resources = new CommonResourceService(configuration);
+            this.services.AddService(typeof(ICommonResourceService2), resources);
+            this.services.AddService(typeof(IMessageLogs2), new MessageLogs(resources));
             this.services.AddService(typeof(ISyritiaCommandManager), new CommandManager(this));
         }
 

@@ -1,14 +1,20 @@
 using System;
 using System.ComponentModel;
+using System.IO;
 
 namespace Syritia.UIFramework
 {
     /// <summary>
     /// An editor window of one document type.
     /// </summary>
-    public interface IEditorFrame2 : IFrameworkWindow2
+    public interface IEditorFrame2 : IFrameworkWindow2, IServiceProvider
     {
         event CancelEventHandler Closing;
+
+        /// <summary>
+        /// Raised once the frame is closed.
+        /// </summary>
+        event EventHandler Closed;
 
         string DocumentType { get; }
 
@@ -28,5 +34,15 @@ namespace Syritia.UIFramework
     public interface IEditorDocument
     {
         Uri Uri { get; }
+
+        /// <summary>
+        /// The document's model, e.g. an IGraphicDataAccess for ".fbd".
+        /// </summary>
+        object Data { get; }
+
+        /// <summary>
+        /// The document's content as the editor holds it.
+        /// </summary>
+        Stream GetStream();
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Windows.Forms;
 using Syritia.UIFramework;
 
@@ -8,9 +9,11 @@ namespace Syritia.StandardUI
     /// <summary>
     /// A control bar or editor window: a caption line above the window's control.
     /// </summary>
-    internal class Frame : Panel, IEditorFrame2
+    internal class Frame : Panel, IEditorFrame2, IServiceContainer
     {
         private readonly Label captionLabel = new Label { Dock = DockStyle.Top, Height = 20, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
+
+        private readonly ServiceContainer services = new ServiceContainer();
 
         public Frame(Control control, string caption, string documentType, IEditorDocument document)
         {
@@ -27,6 +30,8 @@ namespace Syritia.StandardUI
         public event CancelEventHandler Closing;
 
         public event EventHandler Initialized;
+
+        public event EventHandler Closed;
 
         public string Caption
         {
@@ -48,6 +53,44 @@ namespace Syritia.StandardUI
         }
 
         /// <summary>
+        /// The services added to the frame, e.g. by editor initializers.
+        /// </summary>
+        public new object GetService(Type serviceType)
+        {
+            return this.services.GetService(serviceType);
+        }
+
+        public void AddService(Type serviceType, object serviceInstance)
+        {
+            this.services.AddService(serviceType, serviceInstance);
+        }
+
+        public void AddService(Type serviceType, object serviceInstance, bool promote)
+        {
+            this.services.AddService(serviceType, serviceInstance, promote);
+        }
+
+        public void AddService(Type serviceType, ServiceCreatorCallback callback)
+        {
+            this.services.AddService(serviceType, callback);
+        }
+
+        public void AddService(Type serviceType, ServiceCreatorCallback callback, bool promote)
+        {
+            this.services.AddService(serviceType, callback, promote);
+        }
+
+        public void RemoveService(Type serviceType)
+        {
+            this.services.RemoveService(serviceType);
+        }
+
+        public void RemoveService(Type serviceType, bool promote)
+        {
+            this.services.RemoveService(serviceType, promote);
+        }
+
+        /// <summary>
         /// Asks the Closing handlers; true when none cancels.
         /// </summary>
         public bool QueryClose()
@@ -55,6 +98,16 @@ namespace Syritia.StandardUI
             var e = new CancelEventArgs();
             this.Closing?.Invoke(this, e);
             return !e.Cancel;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                this.Closed?.Invoke(this, EventArgs.Empty);
+            }
+
+            base.Dispose(disposing);
         }
     }
 }

@@ -16,6 +16,8 @@ namespace Syritia.Project
 
         private readonly Func<ContentNode, Stream> openRead;
 
+        private ISolution solution;
+
         /// <param name="openRead">Opens the node's stream; null for a node without one.</param>
         public ContentNode(string name, string nodeType, Func<ContentNode, Stream> openRead)
         {
@@ -23,7 +25,13 @@ namespace Syritia.Project
             this.NodeType = nodeType;
             this.openRead = openRead;
             this.UserData = new Dictionary<string, object>();
+            this.Metadata = new Dictionary<string, string>();
         }
+
+        /// <summary>
+        /// Raised when the node's stored content changes.
+        /// </summary>
+        public event EventHandler StreamChanged;
 
         public string Name { get; set; }
 
@@ -49,6 +57,40 @@ namespace Syritia.Project
         }
 
         public IDictionary<string, object> UserData { get; private set; }
+
+        /// <summary>
+        /// The node's properties for the build, e.g. "Kind" of a POU or "DefaultTargets" of a
+        /// project.
+        /// </summary>
+        public IDictionary<string, string> Metadata { get; private set; }
+
+        /// <summary>
+        /// The time the node's content was last stored.
+        /// </summary>
+        public DateTime Timestamp { get; set; }
+
+        /// <summary>
+        /// The solution the node belongs to.
+        /// </summary>
+        public ISolution Solution
+        {
+            get { return this.Parent == null ? this.solution : this.Parent.Solution; }
+            internal set { this.solution = value; }
+        }
+
+        public string GetMetadataValue(string key)
+        {
+            string value;
+            this.Metadata.TryGetValue(key, out value);
+            return value;
+        }
+
+        public object GetUserDataValue(string key)
+        {
+            object value;
+            this.UserData.TryGetValue(key, out value);
+            return value;
+        }
 
         public void Add(ContentNode node)
         {
@@ -113,5 +155,7 @@ namespace Syritia.Project
     public interface IProjectContentProviderContentNode
     {
         string Name { get; set; }
+
+        ISolution Solution { get; }
     }
 }

@@ -14,6 +14,13 @@ namespace Syritia.Project
         /// </summary>
         ContentNode GetContentNode(Uri uri);
 
+        ISolutionStorage SolutionStorage { get; }
+
+        /// <summary>
+        /// Stores the content tree.
+        /// </summary>
+        void Save();
+
         void Close();
     }
 
@@ -22,5 +29,16 @@ namespace Syritia.Project
     /// </summary>
     public interface ISolutionStorage
     {
+        /// <summary>
+        /// The file of the solution.
+        /// </summary>
+        string StoragePath { get; }
+
+        /// <summary>
+        /// Whether a node's content is stored under a stream name "/project/folder/.../name".
+        /// </summary>
+        bool ExistsStream(string streamName);
+
+        DateTime GetStreamDate(string streamName);
     }
 }

@@ -9,6 +9,11 @@ namespace Syritia.Project
 
         ISolution ActiveSolution { get; set; }
 
+        /// <summary>
+        /// Properties of the program for every solution's build, e.g. "LibrariesPath".
+        /// </summary>
+        IDictionary<string, string> GlobalProperties { get; }
+
         ISolution OpenSolution(ISolutionStorage storage);
     }
 

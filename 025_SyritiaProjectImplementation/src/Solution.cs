@@ -12,9 +12,15 @@ namespace Syritia.Project.Implementation
             this.manager = manager;
             this.Storage = storage;
             this.Content = storage.ReadContent();
+            this.Content.Solution = this;
         }
 
         public FileBasedSolutionStorage Storage { get; private set; }
+
+        public ISolutionStorage SolutionStorage
+        {
+            get { return this.Storage; }
+        }
 
         public ContentNode Content { get; private set; }
 
@@ -37,6 +43,11 @@ namespace Syritia.Project.Implementation
             }
 
             return this.Content.Find(names.Skip(1));
+        }
+
+        public void Save()
+        {
+            this.Storage.WriteContent(this.Content);
         }
 
         public void Close()

@@ -19,6 +19,8 @@ namespace Syritia.Project.Implementation
 
         public ISolution ActiveSolution { get; set; }
 
+        public IDictionary<string, string> GlobalProperties { get; } = new Dictionary<string, string>();
+
         public ISolutionStorage OpenStorage(string storageType, string path, FileMode mode, FileAccess access, FileShare share)
         {
             if (storageType != FileBasedSolutionStorage.StorageType)

@@ -36,7 +36,7 @@ namespace Syritia.Documents
                 using (var reader = XmlReader.Create(node.OpenRead()))
                 {
                     var data = this.GetService<IIecGraphicDataFactoryService>().Read(reader, documentType.TrimStart('.').ToUpperInvariant());
-                    document = new Document(this, documentType, uri, data);
+                    document = new Document(this, documentType, uri, data, node);
                 }
 
                 this.documents.Add(document);
@@ -49,9 +49,12 @@ namespace Syritia.Documents
         {
             private readonly DocumentHandler handler;
 
-            public Document(DocumentHandler handler, string documentType, Uri uri, object data)
+            private readonly ContentNode node;
+
+            public Document(DocumentHandler handler, string documentType, Uri uri, object data, ContentNode node)
             {
                 this.handler = handler;
+                this.node = node;
                 this.DocumentType = documentType;
                 this.Uri = uri;
                 this.Data = data;
@@ -62,6 +65,14 @@ namespace Syritia.Documents
             public Uri Uri { get; private set; }
 
             public object Data { get; private set; }
+
+            /// <summary>
+            /// The stored content: documents are not edited.
+            /// </summary>
+            public System.IO.Stream GetStream()
+            {
+                return this.node.OpenRead();
+            }
 
             public void Release()
             {

@@ -22,11 +22,6 @@ namespace Syritia.Documents
     {
         string DocumentType { get; }
 
-        /// <summary>
-        /// The document's model, e.g. an IGraphicDataAccess for ".fbd".
-        /// </summary>
-        object Data { get; }
-
         void Release();
     }
 }

@@ -1,14 +1,21 @@
-using System.Collections.Generic;
+using System;
 
 namespace Syritia.Compiler.Model
 {
-    public class CompilerProject
+    /// <summary>
+    /// A compiled project, or a library of one: its POUs and the libraries it references by name.
+    /// </summary>
+    [Serializable]
+    public class CompilerProject : CompilerProjectNode
     {
         public CompilerProject()
         {
-            this.ProgramOrganizationUnits = new List<ProgramOrganizationUnit>();
+            this.ProgramOrganizationUnits = new CompilerProjectNodeCollection<ProgramOrganizationUnit>(this);
+            this.Libraries = new CompilerProjectNodeCollection<CompilerProject>(this);
         }
 
-        public IList<ProgramOrganizationUnit> ProgramOrganizationUnits { get; private set; }
+        public CompilerProjectNodeCollection<ProgramOrganizationUnit> ProgramOrganizationUnits { get; private set; }
+
+        public CompilerProjectNodeCollection<CompilerProject> Libraries { get; private set; }
     }
 }

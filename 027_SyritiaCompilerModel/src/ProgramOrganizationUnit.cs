@@ -1,20 +1,26 @@
+using System;
 using System.Collections.Generic;
 
 namespace Syritia.Compiler.Model
 {
     public enum PouKind
     {
-        FunctionBlock
+        Function,
+        FunctionBlock,
+        Program
     }
 
     /// <summary>
     /// A program organization unit of the compiler's object model.
     /// </summary>
-    public class ProgramOrganizationUnit
+    [Serializable]
+    public class ProgramOrganizationUnit : IecType
     {
         public ProgramOrganizationUnit()
         {
             this.Pragmas = new Dictionary<string, object>();
+            this.VariableWorksheets = new CompilerProjectNodeCollection<VariableWorksheet>(this);
+            this.Methods = new CompilerProjectNodeCollection<Method>(this);
         }
 
         public ProgramOrganizationUnit(string name, PouKind kind)
@@ -24,14 +30,21 @@ namespace Syritia.Compiler.Model
             this.Kind = kind;
         }
 
-        public string Name { get; set; }
-
         public PouKind Kind { get; set; }
+
+        public override IecTypeKind IecTypeKind
+        {
+            get { return this.Kind == PouKind.Function ? IecTypeKind.Function : this.Kind == PouKind.FunctionBlock ? IecTypeKind.FunctionBlock : IecTypeKind.Program; }
+        }
 
         /// <summary>
         /// Pragmas by name, e.g. "Standard" for a POU of the standard library.
         /// </summary>
         public IDictionary<string, object> Pragmas { get; private set; }
+
+        public CompilerProjectNodeCollection<VariableWorksheet> VariableWorksheets { get; private set; }
+
+        public CompilerProjectNodeCollection<Method> Methods { get; private set; }
 
         public override string ToString()
         {

@@ -1,0 +1,184 @@
+// Stand-in: the engineering program's side of the safety build. It registers its build engine,
+// CRC utility and PRM store with the framework and with AFHost, prints the message logs, and runs
+// the build jobs on a project: build, background check, cancel, build information, and the ST
+// editor's storing of a worksheet's source CRC.
+using System;
+using System.ComponentModel.Design;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Syritia.AFIntegration;
+using Syritia.Compiler;
+using Syritia.Components;
+using Syritia.Prm;
+using Syritia.Project;
+using Syritia.Project.Implementation;
+using Syritia.ST.AFIntegration;
+using Syritia.ST.CommonServices;
+using Syritia.Utilities;
+
+namespace EngineeringHost
+{
+    internal static class SafetyBuild
+    {
+        private static SyritiaComponentFramework framework;
+
+        private static PrmStore prmStore;
+
+        /// <summary>
+        /// Adds the host's build services, its solution manager and the plug-in's PlcMediator;
+        /// called before the framework initializes the components.
+        /// </summary>
+        public static void Register(SyritiaComponentFramework componentFramework)
+        {
+            framework = componentFramework;
+            framework.Add(new SolutionManager());
+            framework.Add(new PlcMediator());
+            prmStore = new PrmStore(framework);
+            var engine = new BuildEngine(framework);
+            engine.AfterCompile += (s, e) => prmStore.Save();
+            var container = framework.GetService<IServiceContainer>();
+            container.AddService(typeof(ICompilerManager), engine);
+            container.AddService(typeof(IUtility), new Utility());
+            container.AddService(typeof(IPrmStore), prmStore);
+            container.AddService(typeof(IAFIntegrationHelper), new SolutionPath());
+            AFHost.ServiceProvider = framework;
+            ((MessageLogs)framework.GetService<IMessageLogs2>()).MessageWritten += (s, m) => Console.WriteLine(((MessageLogs.MessageLog)s).Name + ": " + m);
+        }
+
+        /// <summary>
+        /// build &lt;project&gt; [target]: builds the target, by default the project's first.
+        /// </summary>
+        public static void Build(string[] args)
+        {
+            Open(args[0]);
+            var target = args.ElementAtOrDefault(1) ?? framework.GetService<IBuildInformationService>().GetDefaultTargets().First();
+            Console.WriteLine("Build " + target + ": " + (framework.GetService<ICompilerService>().Compile(target) ? "succeeded" : "failed"));
+        }
+
+        /// <summary>
+        /// check &lt;project&gt;: starts the background syntax check.
+        /// </summary>
+        public static void Check(string[] args)
+        {
+            Open(args[0]);
+            framework.GetService<ICompilerService>().StartCompiler("BackgroundSyntaxCheck");
+        }
+
+        public static void Cancel(string[] args)
+        {
+            framework.GetService<ICompilerService>().CancelBackgroundCompiler();
+        }
+
+        /// <summary>
+        /// wait: until the queued builds are done.
+        /// </summary>
+        public static void Wait(string[] args)
+        {
+            ((BuildEngine)framework.GetService<ICompilerManager>()).WaitIdle();
+        }
+
+        /// <summary>
+        /// log &lt;name&gt;: the messages of a log since it was last cleared.
+        /// </summary>
+        public static void Log(string[] args)
+        {
+            foreach (var message in ((MessageLogs.MessageLog)framework.GetService<IMessageLogs2>().GetMessageLog(args[0])).Messages)
+            {
+                Console.WriteLine(message);
+            }
+        }
+
+        /// <summary>
+        /// buildinfo &lt;project&gt;: the properties, targets, imports and items the build gets.
+        /// </summary>
+        public static void BuildInfo(string[] args)
+        {
+            Open(args[0]);
+            var information = framework.GetService<IBuildInformationService>();
+            Console.WriteLine(string.Join(Environment.NewLine, information.GetProperties().Select(p => p.Key + " = " + p.Value)));
+            Console.WriteLine("DefaultTargets = " + string.Join(";", information.GetDefaultTargets()));
+            Console.WriteLine("Imports = " + string.Join(";", information.GetImports()));
+            foreach (var item in information.GetBuildItems())
+            {
+                var text = string.Empty;
+                if (item.BuildItemType.EndsWith("Worksheet", StringComparison.Ordinal))
+                {
+                    information.QueryBuildItemData(item);
+                    using (var reader = new StreamReader((Stream)item.Data, Encoding.UTF8))
+                    {
+                        text = " (" + reader.ReadToEnd().Length + " characters)";
+                    }
+                }
+
+                Console.WriteLine(item.BuildItemType + " " + item.Name + " " + item.Uri + text);
+            }
+        }
+
+        /// <summary>
+        /// store-crc &lt;project&gt;: stores the source CRC of each ST worksheet, as the ST editor
+        /// does when it saves one: CRC-32 of the text without comments.
+        /// </summary>
+        public static void StoreCrc(string[] args)
+        {
+            Open(args[0]);
+            var solution = framework.GetService<ISolutionManagerService>().ActiveSolution;
+            foreach (var node in solution.Content.TraverseTree().Where(n => n.NodeType == "CodeWorksheet" && (string)n.GetUserDataValue("Type") == ".st"))
+            {
+                var utility = new Utility();
+                using (var reader = new StreamReader(node.OpenRead(), Encoding.UTF8))
+                {
+                    utility.CalculateCrc32FromUnicodeString(Regex.Replace(reader.ReadToEnd(), @"\(\*[\d\D]*?\*\)", string.Empty));
+                }
+
+                unsafe
+                {
+                    prmStore.GetNode(Path.GetFileNameWithoutExtension(node.Parent.Name), node.Name)->Crc = utility.ActualCrc32;
+                }
+
+                Console.WriteLine(node.CreateUri() + ": " + utility.ActualCrc32);
+            }
+
+            prmStore.Save();
+        }
+
+        /// <summary>
+        /// Makes the project file the active solution, unless it is, with the POE folder of each
+        /// POU for its graphical data.
+        /// </summary>
+        private static void Open(string path)
+        {
+            var solutions = framework.GetService<ISolutionManagerService>();
+            if (solutions.ActiveSolution != null && solutions.ActiveSolution.SolutionStorage.StoragePath == Path.GetFullPath(path))
+            {
+                return;
+            }
+
+            solutions.ActiveSolution?.Close();
+            var storage = framework.GetService<ISolutionStorageService>().OpenStorage("FileBased", path, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+            solutions.ActiveSolution = solutions.OpenSolution(storage);
+            foreach (var pou in solutions.ActiveSolution.Content.TraverseTree().Where(n => n.NodeType == "ProgramOrganizationUnit"))
+            {
+                Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(storage.StoragePath), "POE", Path.GetFileNameWithoutExtension(pou.Name)));
+            }
+        }
+
+        /// <summary>
+        /// Stands in for part 001's AFIntegrationHelper and SolutionManagerHost, which are not in
+        /// the build yet: the file of the active solution.
+        /// </summary>
+        private class SolutionPath : IAFIntegrationHelper, ISolutionManager
+        {
+            public ISolutionManager SolutionManager
+            {
+                get { return this; }
+            }
+
+            public string ActiveSolutionPath
+            {
+                get { return framework.GetService<ISolutionManagerService>().ActiveSolution.SolutionStorage.StoragePath; }
+            }
+        }
+    }
+}

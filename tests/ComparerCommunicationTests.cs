@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Design;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.ServiceModel;
+using System.Threading;
+using System.Xml;
+using PrjCmp;
+using Syritia.Components;
+using Syritia.ProjectComparerCom;
+using Xunit;
+
+namespace Syritia.Tests
+{
+    /// <summary>
+    /// The engineering program's side (the host stand-in, ProjectComparerCommunication,
+    /// CJumpService) and the comparer talking over their pipes.
+    /// </summary>
+    public class ComparerCommunicationTests
+    {
+        private static readonly string Projects = Path.Combine(ComparerSession.Folder, "data", "projects");
+
+        private static readonly string HostFolder = Path.GetDirectoryName(ComparerSession.Folder);
+
+        [Fact]
+        public void CompareStartsTheComparerForwardsWhileItRunsAndStartsAnotherAfterItExits()
+        {
+            var host = Process.Start(new ProcessStartInfo(Path.Combine(HostFolder, "EngineeringHost.exe"))
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                WorkingDirectory = Projects,
+            });
+            try
+            {
+                host.StandardInput.WriteLine("compare ref/Plant.plcproj new/Plant2.plcproj");
+                ComparerSession.WaitFor(() => Comparers(host).Any());
+                var first = Comparers(host).Single();
+                Assert.EndsWith(@"ProjectComparer\ProjectComparer.exe /project ref/Plant.plcproj /compareto new/Plant2.plcproj", CommandLine(first));
+
+                host.StandardInput.WriteLine("compare new/Plant2.plcproj ref/Plant.plcproj");
+                host.StandardInput.WriteLine("compare \"\" ref/Plant.plcproj");
+                Assert.Equal("ArgumentNullException: Value cannot be null.", host.StandardOutput.ReadLine());
+                Assert.Equal(new[] { first }, Comparers(host));
+
+                Process.GetProcessById(first).Kill();
+                Process.GetProcessById(first).WaitForExit();
+                // The host learns of the exit from its Exited event.
+                Thread.Sleep(1000);
+                host.StandardInput.WriteLine("compare ref/Plant.plcproj new/Plant2.plcproj");
+                ComparerSession.WaitFor(() => Comparers(host).Any(id => id != first));
+            }
+            finally
+            {
+                host.StandardInput.WriteLine("quit");
+                host.WaitForExit();
+            }
+        }
+
+        [Fact]
+        public void EditSourceSendsTheLinkOfTheWorksheetAndOfTheObjectAndIsHiddenWithoutHost()
+        {
+            var links = new List<string>();
+            var host = Host(links);
+            Assert.IsType<CJumpService>(host.GetService<IJumpService>());
+            var communication = host.GetComponent("ProjectComparerCommunication");
+            var jumpHost = (ServiceHost)typeof(ProjectComparerCommunication).GetMethod("openJumpService", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(communication, new object[] { Process.GetCurrentProcess().Id.ToString() });
+            using (var session = new ComparerSession())
+            {
+                session.Compare(Path.Combine(Projects, "ref/Plant.plcproj"), Path.Combine(Projects, "new/Plant2.plcproj"));
+                var worksheet = ComparerSession.Ui(() => session.Mediator.RootScript.Entries.First());
+                var block = ComparerSession.Ui(() => worksheet.Entries.Single(e => e.Description == "Inserting Function block 'F_TRIG_1 : F_TRIG'"));
+                var commands = session.Framework.GetService<ISyritiaCommandManager>();
+
+                ComparerSession.Ui(() => commands.Execute("Edit.EditSource", null, worksheet));
+                ComparerSession.Ui(() => commands.Execute("Edit.EditSource", null, block));
+                Assert.Equal(new[] { "adeproject:///Plant2/POE/Main/Main.gb", "adeproject:///Plant2/POE/Main/Main.gb#9" }, links);
+
+                jumpHost.Close();
+                ComparerSession.Ui(() => commands.Execute("Edit.EditSource", null, worksheet));
+                Assert.Equal(CommandStates.Invisible, ComparerSession.Ui(() => commands.QueryState("Edit.EditSource", null, worksheet)));
+                Assert.Equal(2, links.Count);
+            }
+        }
+
+        [Theory]
+        [InlineData("syritiaproject:///Plant/Plant/Logical Elements/Main.pou/Main.fbd#12", "adeproject:///Plant/POE/Main/Main.gb#12")]
+        [InlineData("syritiaproject:///Plant/Plant/Logical Elements/Main.pou/Main.fbd#", "adeproject:///Plant/POE/Main/Main.gb")]
+        [InlineData("SyritiaProject:///Plant(2)/Plant/Logical%20Elements/Motors/Lamp.pou/Lamp.ld#3", "adeproject:///Plant/POE/Motors/Lamp/Lamp.gb#3")]
+        public void JumpOpensTheEngineeringProgramsLinkOfTheWorksheet(string destinationUri, string link)
+        {
+            var links = new List<string>();
+
+            ((IJumpService)Host(links).GetComponent("CJumpService")).Jump(destinationUri);
+
+            Assert.Equal(new[] { link }, links);
+        }
+
+        /// <summary>
+        /// The host stand-in's framework, whose link service records what it is asked to open.
+        /// </summary>
+        private static SyritiaComponentFramework Host(List<string> links)
+        {
+            var document = new XmlDocument();
+            document.Load(Path.Combine(HostFolder, "EngineeringHost.exe.config"));
+            var host = new SyritiaComponentFramework(document.DocumentElement["syritia"]);
+            host.GetService<IServiceContainer>().AddService(typeof(IProjectLinkService), new LinkRecorder(links));
+            host.Init();
+            return host;
+        }
+
+        /// <summary>
+        /// The comparers the host started: its child processes running ProjectComparer.exe.
+        /// </summary>
+        private static List<int> Comparers(Process host)
+        {
+            var comparers = new List<int>();
+            foreach (var folder in Directory.GetDirectories("/proc"))
+            {
+                int id;
+                try
+                {
+                    if (int.TryParse(Path.GetFileName(folder), out id) && CommandLine(id).Contains("ProjectComparer.exe")
+                        && File.ReadAllText(Path.Combine(folder, "stat")).Split(')').Last().Split(' ')[2] == host.Id.ToString())
+                    {
+                        comparers.Add(id);
+                    }
+                }
+                catch (IOException)
+                {
+                }
+            }
+
+            return comparers;
+        }
+
+        private static string CommandLine(int id)
+        {
+            return File.ReadAllText("/proc/" + id + "/cmdline").Replace('\0', ' ').Trim();
+        }
+
+        private class LinkRecorder : IProjectLinkService
+        {
+            private readonly List<string> links;
+
+            public LinkRecorder(List<string> links)
+            {
+                this.links = links;
+            }
+
+            public void Open(string link)
+            {
+                this.links.Add(link);
+            }
+        }
+    }
+}
