@@ -44,7 +44,9 @@ namespace Syritia.Tests
 
                 host.StandardInput.WriteLine("compare new/Plant2.plcproj ref/Plant.plcproj");
                 host.StandardInput.WriteLine("compare \"\" ref/Plant.plcproj");
-                Assert.Equal("ArgumentNullException: Value cannot be null.", host.StandardOutput.ReadLine());
+                var line = host.StandardOutput.ReadLineAsync();
+                Assert.True(line.Wait(20000), "The host did not answer.");
+                Assert.Equal("ArgumentNullException: Value cannot be null.", line.Result);
                 Assert.Equal(new[] { first }, Comparers(host));
 
                 Process.GetProcessById(first).Kill();
@@ -56,8 +58,11 @@ namespace Syritia.Tests
             }
             finally
             {
-                host.StandardInput.WriteLine("quit");
-                host.WaitForExit();
+                if (!host.HasExited)
+                {
+                    host.StandardInput.WriteLine("quit");
+                    host.WaitForExit();
+                }
             }
         }
 
@@ -102,13 +107,22 @@ namespace Syritia.Tests
         }
 
         /// <summary>
-        /// The host stand-in's framework, whose link service records what it is asked to open.
+        /// The host stand-in's framework with its two comparer components in the order its .config
+        /// lists them; its link service records what it is asked to open.
         /// </summary>
         private static SyritiaComponentFramework Host(List<string> links)
         {
             var document = new XmlDocument();
             document.Load(Path.Combine(HostFolder, "EngineeringHost.exe.config"));
-            var host = new SyritiaComponentFramework(document.DocumentElement["syritia"]);
+            var configuration = document.CreateElement("syritia");
+            var components = configuration.AppendChild(document.CreateElement("components"));
+            foreach (var component in document.DocumentElement["syritia"]["components"].ChildNodes.OfType<XmlElement>()
+                .Where(c => c.GetAttribute("name") == "CJumpService" || c.GetAttribute("name") == "ProjectComparerCommunication").ToList())
+            {
+                components.AppendChild(component);
+            }
+
+            var host = new SyritiaComponentFramework(configuration);
             host.GetService<IServiceContainer>().AddService(typeof(IProjectLinkService), new LinkRecorder(links));
             host.Init();
             return host;

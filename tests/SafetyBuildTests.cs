@@ -78,9 +78,9 @@ namespace Syritia.Tests
         {
             var project = Copy();
             var file = Path.Combine(project, Code);
-            File.WriteAllText(file, File.ReadAllText(file).Replace("alarm := ok;", "alarm := okay;"));
+            // A long worksheet keeps the first check running while the cancel comes.
+            File.WriteAllText(file, File.ReadAllText(file).Replace("alarm := ok;", "alarm := okay;") + string.Concat(Enumerable.Repeat("count := count + 1;\n", 20000)));
 
-            // The first check of the host is the slowest: the cancel comes while it runs.
             var output = Host(project, "check Safety.plcproj", "check Safety.plcproj", "cancel", "wait", "log ErrorList", "check Safety.plcproj", "wait", "check Safety.plcproj", "wait", "log ErrorList");
             var logs = output.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Where(l => !l.Contains(": Info:") && !l.Contains(": Error:"));
             Assert.Equal(new[] { "Info: Build cancelled.", "Info: Build failed." }, logs);

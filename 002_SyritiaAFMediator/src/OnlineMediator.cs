@@ -1,7 +1,9 @@
 #define CODE_ANALYSIS
 
 using System;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using System.Linq;
 using System.Runtime.InteropServices;
 using Syritia.Online.Services;
 using Syritia.UIFramework;
@@ -17,6 +19,8 @@ namespace Syritia.AFMediator
         private unsafe IOnlDebug* m_pDebugObject;
 
         private IEditorFrame2 m_iEditorFrame;
+
+        private string[] m_variableGroup = new string[0];
 
         public unsafe OnlineMediator()
             : base()
@@ -58,6 +62,52 @@ namespace Syritia.AFMediator
             }
         }
 
+        /// <summary>
+        /// Reads the group's values from the debug object and sends them to the subscriptions;
+        /// the view calls it when the debugger reports changed values.
+        /// </summary>
+        public unsafe void OnlineValuesChanged()
+        {
+            if (this.m_pDebugObject != null)
+            {
+                var values = this.m_pDebugObject->ReadVariables(this.m_variableGroup);
+                this.VariableValues.Clear();
+                for (var index = 0; index < values.Length; index++)
+                {
+                    // A variable without a value is left out; its items show "???".
+                    if (values[index] != null)
+                    {
+                        this.VariableValues.Add(index, new VariableValue(values[index], this.m_variableGroup[index]));
+                    }
+                }
+            }
+
+            this.RaiseSubscriptionNotification();
+        }
+
+        /// <summary>
+        /// Makes the items' variables the group the debug object watches.
+        /// </summary>
+        public override unsafe void CreateVariableGroup(IList<IOnlineItem> onlineItems)
+        {
+            this.m_variableGroup = onlineItems.Select(item => item.ItemId).ToArray();
+            if (this.m_pDebugObject != null)
+            {
+                this.m_pDebugObject->CreateVariableGroup(this.m_variableGroup);
+            }
+        }
+
+        /// <summary>
+        /// Writes the values to the PLC through the debug object.
+        /// </summary>
+        public override unsafe void OverwriteVariableValues(IList<VariableValue> overwriteValues)
+        {
+            if (this.m_pDebugObject != null)
+            {
+                this.m_pDebugObject->WriteVariables(overwriteValues.Select(value => value.ItemId).ToArray(), overwriteValues.Select(value => value.Value).ToArray());
+            }
+        }
+
         public virtual object GetService(Type serviceType)
         {
 			bool expected = true;
@@ -85,7 +135,7 @@ namespace Syritia.AFMediator
 			}
 		}
 
-		public sealed override void Dispose()
+		public void Dispose()
         {
 			this.Dispose(true);
 			GC.SuppressFinalize(this);

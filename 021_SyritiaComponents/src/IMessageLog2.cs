@@ -7,7 +7,12 @@ namespace Syritia.Components
         Info,
         Warning,
         Error,
-        Fatal
+        Fatal,
+
+        /// <summary>
+        /// Progress details, e.g. the tasks a build runs.
+        /// </summary>
+        Verbose
     }
 
     /// <summary>

@@ -20,6 +20,11 @@ namespace Syritia.UIFramework
         IEnumerable<IEditorFrame2> Editors { get; }
 
         /// <summary>
+        /// The editor frame that holds the focus, or null.
+        /// </summary>
+        IFrameworkWindow2 FocusedFrameworkWindow { get; }
+
+        /// <summary>
         /// The solution part of the main window's title.
         /// </summary>
         string SolutionName { get; set; }

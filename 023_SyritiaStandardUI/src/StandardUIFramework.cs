@@ -73,6 +73,11 @@ namespace Syritia.StandardUI
             get { return this.editors.ToArray(); }
         }
 
+        public IFrameworkWindow2 FocusedFrameworkWindow
+        {
+            get { return this.editors.FirstOrDefault(frame => frame.ContainsFocus); }
+        }
+
         public string SolutionName
         {
             get
@@ -293,14 +298,18 @@ namespace Syritia.StandardUI
         {
             get
             {
-                Control control = mainForm.ActiveControl;
-                while (control != null && !(control is Frame))
+                Control control = mainForm;
+                while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
+                {
+                    control = ((ContainerControl)control).ActiveControl;
+                }
+
+                while (control != null && !(control is Frame && ((Frame)control).Control is IDifferenceView))
                 {
                     control = control.Parent;
                 }
 
-                var view = control == null ? null : ((Frame)control).Control as IDifferenceView;
-                return view == null ? null : view.SelectedDifference;
+                return control == null ? null : ((IDifferenceView)((Frame)control).Control).SelectedDifference;
             }
         }
 

@@ -14,22 +14,18 @@ namespace Syritia.Project
 
         private readonly List<ContentNode> nodes = new List<ContentNode>();
 
-        private readonly Func<ContentNode, Stream> openRead;
-
         private ISolution solution;
 
-        /// <param name="openRead">Opens the node's stream; null for a node without one.</param>
-        public ContentNode(string name, string nodeType, Func<ContentNode, Stream> openRead)
+        public ContentNode(string name, string nodeType)
         {
             this.Name = name;
             this.NodeType = nodeType;
-            this.openRead = openRead;
             this.UserData = new Dictionary<string, object>();
             this.Metadata = new Dictionary<string, string>();
         }
 
         /// <summary>
-        /// Raised when the node's stored content changes.
+        /// Raised when the node's stored content changes: when a stream of OpenWrite is closed.
         /// </summary>
         public event EventHandler StreamChanged;
 
@@ -54,6 +50,14 @@ namespace Syritia.Project
         public IList<ContentNode> Nodes
         {
             get { return this.nodes.AsReadOnly(); }
+        }
+
+        /// <summary>
+        /// The position among the parent's nodes.
+        /// </summary>
+        public int Index
+        {
+            get { return this.Parent == null ? 0 : this.Parent.nodes.IndexOf(this); }
         }
 
         public IDictionary<string, object> UserData { get; private set; }
@@ -98,15 +102,91 @@ namespace Syritia.Project
             this.nodes.Add(node);
         }
 
+        /// <summary>
+        /// Inserts a node with its subtree below this one: before the node at index, or last.
+        /// </summary>
+        public void Insert(ContentNode node, int index = -1)
+        {
+            node.Parent = this;
+            this.nodes.Insert(index < 0 ? this.nodes.Count : index, node);
+        }
+
+        /// <summary>
+        /// A copy of the node and its subtree, below no node.
+        /// </summary>
+        public ContentNode Clone()
+        {
+            var clone = new ContentNode(this.Name, this.NodeType) { Timestamp = this.Timestamp };
+            foreach (var value in this.UserData)
+            {
+                clone.UserData.Add(value);
+            }
+
+            foreach (var value in this.Metadata)
+            {
+                clone.Metadata.Add(value);
+            }
+
+            foreach (var node in this.nodes)
+            {
+                clone.Add(node.Clone());
+            }
+
+            return clone;
+        }
+
+        /// <summary>
+        /// A name is allowed if it is a file name that no sibling has (ignoring case).
+        /// </summary>
+        public bool CanRename(string name)
+        {
+            return !string.IsNullOrEmpty(name) && name.IndexOfAny(Path.GetInvalidFileNameChars()) < 0
+                && (this.Parent == null || !this.Parent.nodes.Any(n => n != this && string.Equals(n.Name, name, StringComparison.OrdinalIgnoreCase)));
+        }
+
+        /// <summary>
+        /// Renames the node and its stored content; the solution is saved, so that it names the
+        /// content where it now is.
+        /// </summary>
+        public void Rename(string name)
+        {
+            this.Solution.SolutionStorage.Move(this, name);
+            this.Name = name;
+            this.Solution.Save();
+        }
+
+        /// <summary>
+        /// Every node but the solution and the project can be deleted.
+        /// </summary>
+        public bool CanDelete()
+        {
+            return this.Parent != null && this.NodeType != "Project";
+        }
+
+        /// <summary>
+        /// Removes the node with its subtree and stored content; the solution is saved.
+        /// </summary>
+        public void Delete()
+        {
+            var solution = this.Solution;
+            solution.SolutionStorage.Delete(this);
+            this.Parent.nodes.Remove(this);
+            this.Parent = null;
+            solution.Save();
+        }
+
         /// <exception cref="FileNotFoundException">The node has no stream.</exception>
         public Stream OpenRead()
         {
-            if (this.openRead == null)
-            {
-                throw new FileNotFoundException("The node '" + this.Name + "' has no content.");
-            }
+            return this.Solution.SolutionStorage.OpenRead(this);
+        }
 
-            return this.openRead(this);
+        /// <summary>
+        /// Replaces the stored content; StreamChanged is raised when the stream is closed.
+        /// </summary>
+        public Stream OpenWrite()
+        {
+            return this.Solution.SolutionStorage.OpenWrite(this);
         }
 
         /// <summary>
@@ -146,6 +226,11 @@ namespace Syritia.Project
         public override string ToString()
         {
             return this.Name;
+        }
+
+        internal void OnStreamChanged()
+        {
+            this.StreamChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 
 namespace Syritia.Project
 {
@@ -21,7 +22,10 @@ namespace Syritia.Project
         /// </summary>
         void Save();
 
-        void Close();
+        /// <summary>
+        /// Closes the solution and its storage without saving; true when it is closed.
+        /// </summary>
+        bool Close();
     }
 
     /// <summary>
@@ -34,11 +38,37 @@ namespace Syritia.Project
         /// </summary>
         string StoragePath { get; }
 
+        bool IsWritable { get; }
+
         /// <summary>
         /// Whether a node's content is stored under a stream name "/project/folder/.../name".
         /// </summary>
         bool ExistsStream(string streamName);
 
         DateTime GetStreamDate(string streamName);
+
+        /// <exception cref="FileNotFoundException">The node has no content.</exception>
+        Stream OpenRead(ContentNode node);
+
+        /// <summary>
+        /// Creates or replaces the node's content; closing the stream raises the node's
+        /// StreamChanged.
+        /// </summary>
+        Stream OpenWrite(ContentNode node);
+
+        /// <summary>
+        /// Moves the node's content to where the node is with a new name.
+        /// </summary>
+        void Move(ContentNode node, string name);
+
+        /// <summary>
+        /// Deletes the content of the node and its subtree.
+        /// </summary>
+        void Delete(ContentNode node);
+
+        /// <summary>
+        /// Releases the storage's file.
+        /// </summary>
+        void Close();
     }
 }

@@ -16,12 +16,18 @@ namespace Syritia.Project.Implementation
     {
         public const string StorageType = "FileBased";
 
+        /// <summary>
+        /// The project file stays open, as mode, access and share say, until Close.
+        /// </summary>
+        private readonly FileStream file;
+
         public FileBasedSolutionStorage(string path, FileMode mode, FileAccess access, FileShare share)
         {
             this.Path = System.IO.Path.GetFullPath(path);
             this.Mode = mode;
             this.Access = access;
             this.Share = share;
+            this.file = new FileStream(this.Path, mode, access, share);
         }
 
         public string Path { get; private set; }
@@ -37,6 +43,11 @@ namespace Syritia.Project.Implementation
 
         public FileShare Share { get; private set; }
 
+        public bool IsWritable
+        {
+            get { return (this.Access & FileAccess.Write) != 0; }
+        }
+
         /// <summary>
         /// The folder that holds the nodes' files.
         /// </summary>
@@ -50,15 +61,12 @@ namespace Syritia.Project.Implementation
         /// </summary>
         public ContentNode ReadContent()
         {
-            XElement project;
-            using (var stream = new FileStream(this.Path, this.Mode, FileAccess.Read, this.Share))
-            {
-                project = XDocument.Load(stream).Root;
-            }
+            this.file.Position = 0;
+            var project = XDocument.Load(this.file).Root;
 
             var solutionName = System.IO.Path.GetFileNameWithoutExtension(this.Path);
-            var solution = new ContentNode(solutionName, "Solution", null);
-            var projectNode = new ContentNode((string)project.Attribute("Name") ?? solutionName, "Project", null);
+            var solution = new ContentNode(solutionName, "Solution");
+            var projectNode = new ContentNode((string)project.Attribute("Name") ?? solutionName, "Project");
             solution.Add(projectNode);
             ReadAttributes(project.Element("Metadata"), projectNode.Metadata);
             this.ReadNodes(project, projectNode);
@@ -73,7 +81,9 @@ namespace Syritia.Project.Implementation
             var project = solution.Nodes[0];
             var root = new XElement("Project", new XAttribute("Name", project.Name), WriteAttributes("Metadata", project.Metadata));
             WriteNodes(root, project);
-            new XDocument(root).Save(this.Path);
+            this.file.SetLength(0);
+            new XDocument(root).Save(this.file);
+            this.file.Flush();
         }
 
         public bool ExistsStream(string streamName)
@@ -84,6 +94,98 @@ namespace Syritia.Project.Implementation
         public DateTime GetStreamDate(string streamName)
         {
             return File.GetLastWriteTime(this.StreamPath(streamName));
+        }
+
+        public Stream OpenRead(ContentNode node)
+        {
+            if (node.NodeType == "Solution" || node.NodeType == "Project")
+            {
+                throw new FileNotFoundException("The node '" + node.Name + "' has no content.");
+            }
+
+            return File.OpenRead(this.FilePath(node));
+        }
+
+        public Stream OpenWrite(ContentNode node)
+        {
+            var path = this.FilePath(node);
+            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            return new NodeStream(path, node);
+        }
+
+        /// <summary>
+        /// The project's content stays in the folder named after the project file.
+        /// </summary>
+        public void Move(ContentNode node, string name)
+        {
+            if (node.NodeType != "Project")
+            {
+                var path = this.FilePath(node);
+                var target = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), name);
+                if (Directory.Exists(path))
+                {
+                    Directory.Move(path, target);
+                }
+                else if (File.Exists(path))
+                {
+                    File.Move(path, target);
+                }
+            }
+        }
+
+        public void Delete(ContentNode node)
+        {
+            var path = this.FilePath(node);
+            if (Directory.Exists(path))
+            {
+                Directory.Delete(path, true);
+            }
+            else if (File.Exists(path))
+            {
+                File.Delete(path);
+            }
+        }
+
+        public void Close()
+        {
+            this.file.Dispose();
+        }
+
+        /// <summary>
+        /// Replaces the target's project file and content folder with copies of this storage's.
+        /// </summary>
+        public void CopyTo(FileBasedSolutionStorage target)
+        {
+            this.file.Position = 0;
+            target.file.SetLength(0);
+            this.file.CopyTo(target.file);
+            target.file.Flush();
+            if (Directory.Exists(target.ContentFolder))
+            {
+                Directory.Delete(target.ContentFolder, true);
+            }
+
+            CopyFiles(this.ContentFolder, target.ContentFolder);
+        }
+
+        /// <summary>
+        /// Copies a file, or a folder with everything in it.
+        /// </summary>
+        internal static void CopyFiles(string source, string target)
+        {
+            if (File.Exists(source))
+            {
+                Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
+                File.Copy(source, target, true);
+            }
+            else if (Directory.Exists(source))
+            {
+                Directory.CreateDirectory(target);
+                foreach (var entry in Directory.GetFileSystemEntries(source))
+                {
+                    CopyFiles(entry, System.IO.Path.Combine(target, System.IO.Path.GetFileName(entry)));
+                }
+            }
         }
 
         private static void ReadAttributes(XElement element, System.Collections.Generic.IDictionary<string, string> values)
@@ -124,7 +226,7 @@ namespace Syritia.Project.Implementation
         {
             foreach (var child in element.Elements("Node"))
             {
-                var node = new ContentNode((string)child.Attribute("Name"), (string)child.Attribute("Type"), this.OpenRead);
+                var node = new ContentNode((string)child.Attribute("Name"), (string)child.Attribute("Type"));
                 var userData = child.Element("UserData");
                 if (userData != null)
                 {
@@ -141,12 +243,10 @@ namespace Syritia.Project.Implementation
             }
         }
 
-        private Stream OpenRead(ContentNode node)
-        {
-            return File.OpenRead(this.FilePath(node));
-        }
-
-        private string FilePath(ContentNode node)
+        /// <summary>
+        /// The file or folder of a node below the project.
+        /// </summary>
+        internal string FilePath(ContentNode node)
         {
             var names = new System.Collections.Generic.List<string>();
             for (var n = node; n.NodeType != "Project"; n = n.Parent)
@@ -155,6 +255,34 @@ namespace Syritia.Project.Implementation
             }
 
             return System.IO.Path.Combine(new[] { this.ContentFolder }.Concat(names).ToArray());
+        }
+
+        /// <summary>
+        /// A node's content being written: closing it stamps the node and raises its
+        /// StreamChanged.
+        /// </summary>
+        private class NodeStream : FileStream
+        {
+            private readonly ContentNode node;
+
+            private bool closed;
+
+            public NodeStream(string path, ContentNode node)
+                : base(path, FileMode.Create, FileAccess.Write)
+            {
+                this.node = node;
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                base.Dispose(disposing);
+                if (disposing && !this.closed)
+                {
+                    this.closed = true;
+                    this.node.Timestamp = File.GetLastWriteTime(this.Name);
+                    this.node.OnStreamChanged();
+                }
+            }
         }
     }
 }

@@ -50,9 +50,11 @@ namespace Syritia.Project.Implementation
             this.Storage.WriteContent(this.Content);
         }
 
-        public void Close()
+        public bool Close()
         {
             this.manager.Remove(this);
+            this.Storage.Close();
+            return true;
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Syritia.Components;
 
 namespace Syritia.Project.Implementation
@@ -31,11 +32,50 @@ namespace Syritia.Project.Implementation
             return new FileBasedSolutionStorage(path, mode, access, share);
         }
 
+        public ISolutionStorage OpenStorage(string storageType, string path, FileMode mode, FileAccess access, FileShare share, IDictionary<string, string> options)
+        {
+            return this.OpenStorage(storageType, path, mode, access, share);
+        }
+
+        public ISolutionStorage OpenStorage(string storageType, string path, FileMode mode, IDictionary<string, string> options)
+        {
+            return this.OpenStorage(storageType, path, mode, FileAccess.ReadWrite, FileShare.Read);
+        }
+
+        public ISolutionStorage OpenStorage(string storageType, string path, IDictionary<string, string> options)
+        {
+            return this.OpenStorage(storageType, path, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
+        }
+
+        public void CopyStorage(ISolutionStorage source, ISolutionStorage target)
+        {
+            ((FileBasedSolutionStorage)source).CopyTo((FileBasedSolutionStorage)target);
+        }
+
         public ISolution OpenSolution(ISolutionStorage storage)
         {
             var solution = new Solution(this, (FileBasedSolutionStorage)storage);
             this.openSolutions.Add(solution);
             return solution;
+        }
+
+        /// <exception cref="ArgumentException">The command is unknown.</exception>
+        public bool ExecuteCommand(string command, params object[] arguments)
+        {
+            switch (command)
+            {
+                case "Copy":
+                    Copy((ContentNode)arguments[0], (ContentNode)arguments[1]);
+                    return true;
+                case "Rename":
+                    var nodes = (ContentNode[])arguments[0];
+                    var name = (string)arguments[1];
+                    var renamed = nodes.Where(n => n.CanRename(name)).ToList();
+                    renamed.ForEach(n => n.Rename(name));
+                    return renamed.Count == nodes.Length;
+                default:
+                    throw new ArgumentException("Unknown command '" + command + "'.", "command");
+            }
         }
 
         internal void Remove(ISolution solution)
@@ -45,6 +85,24 @@ namespace Syritia.Project.Implementation
             {
                 this.ActiveSolution = null;
             }
+        }
+
+        /// <summary>
+        /// The copy gets the source's name, numbered ("Main_1.pou") if the place has it already;
+        /// the target's solution is saved.
+        /// </summary>
+        private static void Copy(ContentNode source, ContentNode target)
+        {
+            var copy = source.Clone();
+            var parent = target.NodeType == source.NodeType ? target.Parent : target;
+            for (var number = 1; parent.Nodes.Any(n => string.Equals(n.Name, copy.Name, StringComparison.OrdinalIgnoreCase)); number++)
+            {
+                copy.Name = Path.GetFileNameWithoutExtension(source.Name) + "_" + number + Path.GetExtension(source.Name);
+            }
+
+            parent.Insert(copy, parent == target ? -1 : target.Index);
+            FileBasedSolutionStorage.CopyFiles(((Solution)source.Solution).Storage.FilePath(source), ((Solution)target.Solution).Storage.FilePath(copy));
+            target.Solution.Save();
         }
     }
 }

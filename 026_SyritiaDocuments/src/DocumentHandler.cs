@@ -1,16 +1,20 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text;
 using System.Xml;
 using Syritia.Components;
 using Syritia.Graphic;
 using Syritia.Project;
+using Syritia.Text;
 
 namespace Syritia.Documents
 {
     /// <summary>
     /// Opens worksheet nodes of the open solutions; ".fbd" and ".ld" documents hold the graphic
-    /// model that IIecGraphicDataFactoryService reads from the node's stream.
+    /// model that IIecGraphicDataFactoryService reads from the node's stream, ".st" documents the
+    /// node's text.
     /// </summary>
     public class DocumentHandler : SyritiaComponent, IDocumentHandler
     {
@@ -33,10 +37,20 @@ namespace Syritia.Documents
                     throw new ArgumentException("No open solution holds '" + uri + "'.", "uri");
                 }
 
-                using (var reader = XmlReader.Create(node.OpenRead()))
+                if (documentType == ".st")
                 {
-                    var data = this.GetService<IIecGraphicDataFactoryService>().Read(reader, documentType.TrimStart('.').ToUpperInvariant());
-                    document = new Document(this, documentType, uri, data, node);
+                    using (var reader = new StreamReader(node.OpenRead(), Encoding.UTF8))
+                    {
+                        document = new Document(this, documentType, uri, new TextEditorModel { Text = reader.ReadToEnd() }, node);
+                    }
+                }
+                else
+                {
+                    using (var reader = XmlReader.Create(node.OpenRead()))
+                    {
+                        var data = this.GetService<IIecGraphicDataFactoryService>().Read(reader, documentType.TrimStart('.').ToUpperInvariant());
+                        document = new Document(this, documentType, uri, data, node);
+                    }
                 }
 
                 this.documents.Add(document);

@@ -30,6 +30,17 @@ namespace Syritia.Compiler.Model
             this.Kind = kind;
         }
 
+        /// <summary>
+        /// A POU with its hidden flags in user data: "Syritia.Compiler.IsEditorHidden" hides it
+        /// from the editors, "Syritia.ST.IsCompilerHidden" from the compiler.
+        /// </summary>
+        public ProgramOrganizationUnit(string name, PouKind kind, bool isEditorHidden, bool isCompilerHidden)
+            : this(name, kind)
+        {
+            this.UserData["Syritia.Compiler.IsEditorHidden"] = isEditorHidden;
+            this.UserData["Syritia.ST.IsCompilerHidden"] = isCompilerHidden;
+        }
+
         public PouKind Kind { get; set; }
 
         public override IecTypeKind IecTypeKind

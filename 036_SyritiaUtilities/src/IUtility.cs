@@ -1,7 +1,9 @@
+using System.Drawing;
+
 namespace Syritia.Utilities
 {
     /// <summary>
-    /// The host's utility service: a running CRC-32.
+    /// The host's utility service: a running CRC-32 and the product's own icons.
     /// </summary>
     public interface IUtility
     {
@@ -36,5 +38,11 @@ namespace Syritia.Utilities
         /// Adds the characters as UTF-16 bytes, lowest first.
         /// </summary>
         void CalculateCrc32FromUnicodeString(string text);
+
+        /// <summary>
+        /// The product's icon for a native resource id, closest to a size (0: its first image),
+        /// or null when the product has none.
+        /// </summary>
+        Icon GetIconUIAdaption(int resourceId, int width, int height);
     }
 }

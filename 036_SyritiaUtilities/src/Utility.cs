@@ -1,10 +1,12 @@
 using System;
+using System.Drawing;
 using System.Text;
 
 namespace Syritia.Utilities
 {
     /// <summary>
-    /// The CRC-32 of IEEE 802.3 (polynomial 0xEDB88320, reflected), as zlib computes it.
+    /// The CRC-32 of IEEE 802.3 (polynomial 0xEDB88320, reflected), as zlib computes it; the
+    /// product's icons are embedded as "Syritia.Utilities.UIAdaption.&lt;id&gt;.ico".
     /// </summary>
     public class Utility : IUtility
     {
@@ -48,6 +50,14 @@ namespace Syritia.Utilities
         public void CalculateCrc32FromUnicodeString(string text)
         {
             this.CalculateCrc32FromBytes(Encoding.Unicode.GetBytes(text));
+        }
+
+        public Icon GetIconUIAdaption(int resourceId, int width, int height)
+        {
+            using (var stream = typeof(Utility).Assembly.GetManifestResourceStream("Syritia.Utilities.UIAdaption." + resourceId + ".ico"))
+            {
+                return stream == null ? null : width == 0 || height == 0 ? new Icon(stream) : new Icon(stream, width, height);
+            }
         }
 
         private static uint[] CreateTable()

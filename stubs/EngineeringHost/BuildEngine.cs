@@ -1,7 +1,7 @@
 // Stand-in: the engineering program's build engine behind ICompilerManager. It builds one target
 // of the open project after another on its build thread: the items, properties and imports come
 // from IBuildInformationService; the imported targets files (Syritia.PlcProject.targets) give each
-// target's tasks in order, with their parameters.
+// target's tasks in order, with their parameters; each task run is traced as a Verbose message.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -42,6 +42,11 @@ namespace EngineeringHost
         public event EventHandler<EventArgs> AfterCompile;
 
         public CompilerProject CurrentCompilerProject { get; private set; }
+
+        /// <summary>
+        /// The project tree as the last build left it.
+        /// </summary>
+        public ContentNodeDescription CurrentProjectStructure { get; private set; }
 
         public CompilerState CurrentState
         {
@@ -189,6 +194,8 @@ namespace EngineeringHost
 
             var information = (IBuildInformationService)this.services.GetService(typeof(IBuildInformationService));
             var context = new BuildContext(this, build.Log, information.GetProperties());
+            // The program's background syntax check is the build of that target.
+            context.Properties["BackgroundSyntaxCheckActive"] = (build.Target == "BackgroundSyntaxCheck").ToString();
             foreach (var property in build.Properties ?? new Dictionary<string, string>())
             {
                 context.Properties[property.Key] = property.Value;
@@ -215,6 +222,11 @@ namespace EngineeringHost
             if (context.Items.TryGetValue("CompilerProject", out projects))
             {
                 this.CurrentCompilerProject = (CompilerProject)projects[0].Data;
+            }
+
+            if (context.Items.TryGetValue("ProjectStructure", out projects))
+            {
+                this.CurrentProjectStructure = (ContentNodeDescription)projects[0].Data;
             }
 
             build.Log.Message(build.Cancelled ? "Build cancelled." : success ? "Build succeeded." : "Build failed.");
@@ -251,6 +263,7 @@ namespace EngineeringHost
                         : (object)(context.Items.TryGetValue(items.Groups[1].Value, out list) ? list.ToArray() : new BuildItem[0]);
                 }
 
+                context.MessageLog.Message(element.Name.LocalName, MessageSeverity.Verbose);
                 if (build.Cancelled || !task.Execute(context))
                 {
                     return false;

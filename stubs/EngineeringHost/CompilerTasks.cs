@@ -121,10 +121,15 @@ namespace EngineeringHost
     /// <summary>
     /// Compiles the POUs of the build into the "CompilerProject" item, whose libraries are the
     /// resolved references, and each ST code worksheet into a "CompiledCodeWorksheet" item. A
-    /// syntax error is logged at its worksheet and fails the task.
+    /// syntax error is logged at its worksheet, with its help topic, and fails the task.
     /// </summary>
     public class CompileTask : IBuildTask
     {
+        /// <summary>
+        /// The help topic of the ST parser's syntax errors.
+        /// </summary>
+        private static readonly Uri SyntaxErrorHelp = new Uri("help://StCompiler/stp/#SyntaxError");
+
         public bool Execute(IBuildContext buildContext)
         {
             var information = (IBuildInformationService)buildContext.GetService(typeof(IBuildInformationService));
@@ -160,7 +165,7 @@ namespace EngineeringHost
                     }
                     catch (FormatException e)
                     {
-                        buildContext.MessageLog.Message(item.Name + ": " + e.Message, item.Uri, MessageSeverity.Error);
+                        buildContext.MessageLog.Message(item.Name + ": " + e.Message, null, item.Uri, SyntaxErrorHelp, MessageSeverity.Error);
                         success = false;
                     }
                 }

@@ -30,7 +30,19 @@ namespace EngineeringHost
             { "wait", new Verb(string.Empty, SafetyBuild.Wait) },
             { "log", new Verb("<Build|ErrorList>", SafetyBuild.Log) },
             { "buildinfo", new Verb("<project.plcproj>", SafetyBuild.BuildInfo) },
+            { "library", new Verb("<library>", SafetyBuild.Library) },
             { "store-crc", new Verb("<project.plcproj>", SafetyBuild.StoreCrc) },
+            {
+                "editor",
+                new Verb("open <project.plcproj> <node path>[?InstancePath=<path>] | edit <old> <new> | save | revert | close | text | contexts", SafetyEditor.Editor)
+            },
+            { "value", new Verb("<from|from-eu|to|to-eu> <data type> <text>", SafetyEditor.Value) },
+            { "resource", new Verb("<icon <id> [<width> <height>]|string <id>>", SafetyEditor.Resource) },
+            {
+                "solution",
+                new Verb("template <file> | open <file> [Read|ReadWrite] | save | saveas <file> [true] | close | add-pou <kind> <language> <parent> | add-worksheet <language> <target> | add-library <name> <parent> | read <node> | write <node> <text>", SafetyEditor.Solution)
+            },
+            { "convert-fbd", new Verb("<file.fbd>", SafetyEditor.ConvertFbd) },
             {
                 "authorize",
                 new Verb("<ProjectPasswordAuthorization|UserManagerAuthorization> <activity> <level>", PartVerbs.Authorize)
@@ -42,6 +54,14 @@ namespace EngineeringHost
             {
                 "formats",
                 new Verb("<assembly file> <type>", PartVerbs.Formats)
+            },
+            {
+                "st",
+                new Verb("open <project.plcproj> <node path> | drop <POU> <.pt file> <line> <column> [format ...] | type <line> <column> <keys> | wait <ms> | hash <line> | checked | passed | readonly | writable | writeaccess <true|false> | viewstate [value] | marks | online [variable ...] | print [preview|host] | addin", StWorkbench.St)
+            },
+            {
+                "online",
+                new Verb("<subscribe|delete> <variable>... | <set|write> <variable> <value> | values", OnlineDebugger.Online)
             },
         };
 

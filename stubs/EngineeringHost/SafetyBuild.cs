@@ -1,8 +1,9 @@
 // Stand-in: the engineering program's side of the safety build. It registers its build engine,
-// CRC utility and PRM store with the framework and with AFHost, prints the message logs, and runs
-// the build jobs on a project: build, background check, cancel, build information, and the ST
-// editor's storing of a worksheet's source CRC.
+// CRC utility, PRM store and storage access with the framework and with AFHost, prints the
+// message logs, and runs the build jobs on a project: build, background check, cancel, build
+// information, a library the build read, and the ST editor's storing of a worksheet's source CRC.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.IO;
 using System.Linq;
@@ -27,14 +28,15 @@ namespace EngineeringHost
         private static PrmStore prmStore;
 
         /// <summary>
-        /// Adds the host's build services, its solution manager and the plug-in's PlcMediator;
-        /// called before the framework initializes the components.
+        /// Adds the host's build services, its solution manager and the plug-in's PlcMediator and
+        /// AFIntegrationHelper; called before the framework initializes the components.
         /// </summary>
         public static void Register(SyritiaComponentFramework componentFramework)
         {
             framework = componentFramework;
             framework.Add(new SolutionManager());
             framework.Add(new PlcMediator());
+            framework.Add(new AFIntegrationHelper());
             prmStore = new PrmStore(framework);
             var engine = new BuildEngine(framework);
             engine.AfterCompile += (s, e) => prmStore.Save();
@@ -42,7 +44,8 @@ namespace EngineeringHost
             container.AddService(typeof(ICompilerManager), engine);
             container.AddService(typeof(IUtility), new Utility());
             container.AddService(typeof(IPrmStore), prmStore);
-            container.AddService(typeof(IAFIntegrationHelper), new SolutionPath());
+            container.AddService(typeof(ICompilerUtilityService), new CompilerUtilities(engine));
+            container.AddService(typeof(IUtilityStorageAccess), new StorageAccess());
             AFHost.ServiceProvider = framework;
             ((MessageLogs)framework.GetService<IMessageLogs2>()).MessageWritten += (s, m) => Console.WriteLine(((MessageLogs.MessageLog)s).Name + ": " + m);
         }
@@ -117,6 +120,30 @@ namespace EngineeringHost
         }
 
         /// <summary>
+        /// library &lt;name&gt;: a library as the last build knows it: its node in the project tree
+        /// and its POUs with their kind, safe-type flag and variables.
+        /// </summary>
+        public static void Library(string[] args)
+        {
+            var engine = (BuildEngine)framework.GetService<ICompilerManager>();
+            Func<ContentNodeDescription, IEnumerable<ContentNodeDescription>> tree = null;
+            tree = n => new[] { n }.Concat(n.Childs.SelectMany(tree));
+            foreach (var node in tree(engine.CurrentProjectStructure).Where(n => n.Name == args[0] && n.Type.EndsWith("Reference", StringComparison.Ordinal)))
+            {
+                Console.WriteLine(node.Type + " " + node.Uri);
+            }
+
+            foreach (var pou in engine.CurrentCompilerProject.Libraries[args[0]].ProgramOrganizationUnits)
+            {
+                Console.WriteLine(pou.Kind + " " + pou.Name + (pou.IsSafeType ? " safe" : string.Empty));
+                foreach (var variable in pou.VariableWorksheets.SelectMany(w => w.Variables))
+                {
+                    Console.WriteLine("    " + variable.Kind + " " + variable + " " + variable.Address);
+                }
+            }
+        }
+
+        /// <summary>
         /// store-crc &lt;project&gt;: stores the source CRC of each ST worksheet, as the ST editor
         /// does when it saves one: CRC-32 of the text without comments.
         /// </summary>
@@ -147,7 +174,7 @@ namespace EngineeringHost
         /// Makes the project file the active solution, unless it is, with the POE folder of each
         /// POU for its graphical data.
         /// </summary>
-        private static void Open(string path)
+        internal static void Open(string path)
         {
             var solutions = framework.GetService<ISolutionManagerService>();
             if (solutions.ActiveSolution != null && solutions.ActiveSolution.SolutionStorage.StoragePath == Path.GetFullPath(path))
@@ -161,23 +188,6 @@ namespace EngineeringHost
             foreach (var pou in solutions.ActiveSolution.Content.TraverseTree().Where(n => n.NodeType == "ProgramOrganizationUnit"))
             {
                 Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(storage.StoragePath), "POE", Path.GetFileNameWithoutExtension(pou.Name)));
-            }
-        }
-
-        /// <summary>
-        /// Stands in for part 001's AFIntegrationHelper and SolutionManagerHost, which are not in
-        /// the build yet: the file of the active solution.
-        /// </summary>
-        private class SolutionPath : IAFIntegrationHelper, ISolutionManager
-        {
-            public ISolutionManager SolutionManager
-            {
-                get { return this; }
-            }
-
-            public string ActiveSolutionPath
-            {
-                get { return framework.GetService<ISolutionManagerService>().ActiveSolution.SolutionStorage.StoragePath; }
             }
         }
     }

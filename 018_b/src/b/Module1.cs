@@ -47,258 +47,259 @@ namespace b
 		[FixedAddressValueType]
 		internal static int s_lockRefCount;
 
-		[DllImport("", EntryPoint = "SysAllocString", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("oleaut32.dll", EntryPoint = "SysAllocString", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern char* SysAllocString(char* text);
 
-		[DllImport("", EntryPoint = "AfxDeactivateActCtx", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("mfc90.dll", EntryPoint = "AfxDeactivateActCtx", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern int AfxDeactivateActCtx(uint flags, uint cookie);
 
-		[DllImport("", EntryPoint = "AfxGetAppModuleState", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("mfc90.dll", EntryPoint = "AfxGetAppModuleState", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern AFX_MODULE_STATE* AfxGetAppModuleState();
 
-		[DllImport("", EntryPoint = "??0AFX_MAINTAIN_STATE2@@QAE@W4AFX_MODULE_STATE_TYPE@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "??0AFX_MAINTAIN_STATE2@@QAE@W4AFX_MODULE_STATE_TYPE@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern AFX_MAINTAIN_STATE2* xc(AFX_MAINTAIN_STATE2* instance, AFX_MODULE_STATE* moduleState);
 
-		[DllImport("", EntryPoint = "__CxxUnregisterExceptionObject", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "__CxxUnregisterExceptionObject", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void __CxxUnregisterExceptionObject(void* exceptionObject, int rethrow);
 
-		[DllImport("", EntryPoint = "__CxxQueryExceptionSize", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "__CxxQueryExceptionSize", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern int __CxxQueryExceptionSize();
 
-		[DllImport("", EntryPoint = "__CxxDetectRethrow", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "__CxxDetectRethrow", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int __CxxDetectRethrow(void* exceptionPointers);
 
-		[DllImport("", EntryPoint = "__CxxRegisterExceptionObject", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "__CxxRegisterExceptionObject", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int __CxxRegisterExceptionObject(void* exceptionPointers, void* storage);
 
-		[DllImport("", EntryPoint = "__CxxExceptionFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "__CxxExceptionFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int __CxxExceptionFilter(void* exceptionPointers, void* type, int adjectives, void* buildObject);
 
-		[DllImport("", EntryPoint = "AfxThrowInvalidArgException", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("mfc90.dll", EntryPoint = "AfxThrowInvalidArgException", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void AfxThrowInvalidArgException();
 
-		[DllImport("", EntryPoint = "??1CSimpleStringT@ATL@@QAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "??1CSimpleStringT@ATL@@QAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern ATL.ay* xd(ATL.ay* instance);
 
-		[DllImport("", EntryPoint = "DeleteCriticalSection", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("kernel32.dll", EntryPoint = "DeleteCriticalSection", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* criticalSection);
 
-		[DllImport("", EntryPoint = "AfxThrowOleException", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("mfc90.dll", EntryPoint = "AfxThrowOleException", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void AfxThrowOleException(int hresult);
 
-		[DllImport("", EntryPoint = "delete", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "delete", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void delete(void* pointer);
 
-		[DllImport("", EntryPoint = "??3@YAXPAX@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "??3@YAXPAX@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void xe(void* pointer);
 
-		[DllImport("", EntryPoint = "AfxThrowMemoryException", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("mfc90.dll", EntryPoint = "AfxThrowMemoryException", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void AfxThrowMemoryException();
 
-		[DllImport("", EntryPoint = "PostMessageA", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("user32.dll", EntryPoint = "PostMessageA", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int PostMessageA(HWND__* window, uint message, uint wParam, int lParam);
 
-		[DllImport("", EntryPoint = "?GetAtString@CStringT@ATL@@QBEDH@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?GetAtString@CStringT@ATL@@QBEDH@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern sbyte xf(ATL.be* instance, int index);
 
-		[DllImport("", EntryPoint = "??1CStringT@ATL@@QAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "??1CStringT@ATL@@QAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void xg(ATL.be* instance, ATL.be* other);
 
-		[DllImport("", EntryPoint = "?Append@CSimpleStringT@ATL@@QAEXPBD@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?Append@CSimpleStringT@ATL@@QAEXPBD@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern ATL.ay* xh(ATL.ay* instance, sbyte* text);
 
-		[DllImport("", EntryPoint = "?Find@CSimpleStringT@ATL@@QBEPBDPBD@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?Find@CSimpleStringT@ATL@@QBEPBDPBD@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int xi(ATL.ay* instance, sbyte* text);
 
-		[DllImport("", EntryPoint = "?Find@CSimpleStringT@ATL@@QBEPBDPBD0@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?Find@CSimpleStringT@ATL@@QBEPBDPBD0@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int xj(ATL.ay* instance, sbyte* text, sbyte* start);
 
-		[DllImport("", EntryPoint = "?Find@CSimpleStringT@ATL@@QBEPBDPBDH@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?Find@CSimpleStringT@ATL@@QBEPBDPBDH@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int xk(ATL.ay* instance, sbyte* text, int start);
 
-		[DllImport("", EntryPoint = "?Truncate@CSimpleStringT@ATL@@QAEXHH@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?Truncate@CSimpleStringT@ATL@@QAEXHH@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern ATL.ay* xl(ATL.ay* instance, ATL.ay* result, int start, int count);
 
-		[DllImport("", EntryPoint = "?SetString@CSimpleStringT@ATL@@QAEXPB_W@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?SetString@CSimpleStringT@ATL@@QAEXPB_W@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern ATL.ay* xm(ATL.ay* instance, char* text);
 
-		[DllImport("", EntryPoint = "?Append@CSimpleStringT@ATL@@QAEXABU12@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?Append@CSimpleStringT@ATL@@QAEXABU12@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern ATL.ay* xd(ATL.ay* instance, ATL.ay* other);
 
-		[DllImport("", EntryPoint = "?SetString@CSimpleStringT@ATL@@QAEXABU12@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?SetString@CSimpleStringT@ATL@@QAEXABU12@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern ATL.ay* xm(ATL.ay* instance, ATL.ay* other);
 
-		[DllImport("", EntryPoint = "?Update@CUtlCrc@@AAEXPBXI@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("UtlCLib.dll", EntryPoint = "?Update@CUtlCrc@@AAEXPBXI@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void xo(CUtlCrc* instance, void* data, uint length);
 
-		[DllImport("", EntryPoint = "??0CUtlCrc@@QAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("UtlCLib.dll", EntryPoint = "??0CUtlCrc@@QAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void xp(CUtlCrc* instance);
 
-		[DllImport("", EntryPoint = "?getCrc@CUtlCrc@@QAEKXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("UtlCLib.dll", EntryPoint = "?getCrc@CUtlCrc@@QAEKXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CUtlCrc* xq(CUtlCrc* instance);
 
-		[DllImport("", EntryPoint = "_prdSingleWorksheets@0", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("Mwtutl.dll", EntryPoint = "_prdSingleWorksheets@0", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern int prdSingleWorksheets();
 
-		[DllImport("", EntryPoint = "hdwClose", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("Hdw.dll", EntryPoint = "hdwClose", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern int hdwClose(int handle);
 
-		[DllImport("", EntryPoint = "?c_str@?$basic_string@GU?$char_traits@G@std@@V?$allocator@G@2@@std@@QBEPBGXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("msvcp90.dll", EntryPoint = "?c_str@?$basic_string@GU?$char_traits@G@std@@V?$allocator@G@2@@std@@QBEPBGXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern char* xr(std.bf* instance);
 
-		[DllImport("", EntryPoint = "hdwWrite", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("Hdw.dll", EntryPoint = "hdwWrite", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int hdwWrite(int handle, void* buffer, uint length);
 
-		[DllImport("", EntryPoint = "?_Xran@?$basic_string@GU?$char_traits@G@std@@V?$allocator@G@2@@std@@IBEXXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("msvcp90.dll", EntryPoint = "?_Xran@?$basic_string@GU?$char_traits@G@std@@V?$allocator@G@2@@std@@IBEXXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void xs(std.bf* instance);
 
-		[DllImport("", EntryPoint = "??8?$basic_string@GU?$char_traits@G@std@@V?$allocator@G@2@@std@@QAEAAV01@PBG@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("msvcp90.dll", EntryPoint = "??8?$basic_string@GU?$char_traits@G@std@@V?$allocator@G@2@@std@@QAEAAV01@PBG@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern std.bf* xt(std.bf* instance, char* text);
 
-		[DllImport("", EntryPoint = "hdwOpen", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("Hdw.dll", EntryPoint = "hdwOpen", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int hdwOpen(sbyte* fileName, int mode, int flags);
 
-		[DllImport("", EntryPoint = "?OnFinalRelease@CCmdTarget@@MAEXXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?OnFinalRelease@CCmdTarget@@MAEXXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void xu(CCmdTarget* instance);
 
-		[DllImport("", EntryPoint = "AfxMessageBox", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("mfc90.dll", EntryPoint = "AfxMessageBox", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int AfxMessageBox(sbyte* text, uint type, uint helpId);
 
-		[DllImport("", EntryPoint = "??_GCCmdTarget@@UAEPAXI@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "??_GCCmdTarget@@UAEPAXI@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void xv(CCmdTarget* instance);
 
-		[DllImport("", EntryPoint = "MessageBoxA", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("user32.dll", EntryPoint = "MessageBoxA", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int MessageBoxA(HWND__* window, sbyte* text, sbyte* caption, uint type);
 
-		[DllImport("", EntryPoint = "_prjLibName@4", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("Mwtutl.dll", EntryPoint = "_prjLibName@4", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern sbyte* prjLibName(uint index);
 
-		[DllImport("", EntryPoint = "?IsModified@CNetView@@MAE_NXZ", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("MwtNet.dll", EntryPoint = "?IsModified@CNetView@@MAE_NXZ", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe static extern bool xw(CNetView* instance);
 
-		[DllImport("", EntryPoint = "?CheckInCsvFile@CNetDocument@@MAEXXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("MwtNet.dll", EntryPoint = "?CheckInCsvFile@CNetDocument@@MAEXXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void xx(CNetDocument* instance);
 
-		[DllImport("", EntryPoint = "?GetNetEditorFrame@CNetView@@MAEPAVIEditorFrame2@Syritia@@XZ", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("MwtNet.dll", EntryPoint = "?GetNetEditorFrame@CNetView@@MAEPAVIEditorFrame2@Syritia@@XZ", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
+		[return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(GcRootMarshaler))]
 		public unsafe static extern IEditorFrame2 xy(CNetView* instance);
 
-		[DllImport("", EntryPoint = "?GetString@CStringT@ATL@@QBEPBDXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?GetString@CStringT@ATL@@QBEPBDXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern sbyte* xz(ATL.be* instance);
 
-		[DllImport("", EntryPoint = "_prdGetProductName@0", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("Mwtutl.dll", EntryPoint = "_prdGetProductName@0", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern sbyte* prdGetProductName();
 
-		[DllImport("", EntryPoint = "?SafeMessageBox@@YAHPAUHWND__@@PBD1I@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("MfcUtl.dll", EntryPoint = "?SafeMessageBox@@YAHPAUHWND__@@PBD1I@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int SafeMessageBox(HWND__* window, sbyte* text, sbyte* caption, uint type);
 
-		[DllImport("", EntryPoint = "??1CMfcUtlResTxtSingle@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("MfcUtl.dll", EntryPoint = "??1CMfcUtlResTxtSingle@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void ya(CMfcUtlResTxtSingle* instance);
 
-		[DllImport("", EntryPoint = "??_ECMfcUtlResTxtSingle@@UAEPAXI@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("MfcUtl.dll", EntryPoint = "??_ECMfcUtlResTxtSingle@@UAEPAXI@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CMfcUtlResTxtSingle* yb(CMfcUtlResTxtSingle* instance, uint flags);
 
-		[DllImport("", EntryPoint = "?GetData@UtlResTxtSingle@@QBEPBDXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("UtlCLib.dll", EntryPoint = "?GetData@UtlResTxtSingle@@QBEPBDXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern sbyte* yc(UtlResTxtSingle* instance);
@@ -307,304 +308,304 @@ namespace b
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CUtlModule* UtlGetUtlModule();
 
-		[DllImport("", EntryPoint = "?Resolve@?$CUtlModule@V?$CUtlDllName@GU?$char_traits@G@std@@@@@@QAEPAUHINSTANCE__@@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("UtlCLib.dll", EntryPoint = "?Resolve@?$CUtlModule@V?$CUtlDllName@GU?$char_traits@G@std@@@@@@QAEPAUHINSTANCE__@@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern HINSTANCE__* yd(CUtlModule* instance);
 
-		[DllImport("", EntryPoint = "AfxGetModuleState", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("mfc90.dll", EntryPoint = "AfxGetModuleState", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern AFX_MODULE_STATE* AfxGetModuleState();
 
-		[DllImport("", EntryPoint = "_prdResetSingleton@8", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("Mwtutl.dll", EntryPoint = "_prdResetSingleton@8", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int ye(int kind, void** instance);
 
-		[DllImport("", EntryPoint = "?GetFbDependency@CNetDocument@@QAE_NPBDAAV?$CSimpleStringT@D$0A@@ATL@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("MwtNet.dll", EntryPoint = "?GetFbDependency@CNetDocument@@QAE_NPBDAAV?$CSimpleStringT@D$0A@@ATL@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe static extern bool yf(CNetDocument* instance, sbyte* name, ATL.ay* dependency);
 
-		[DllImport("", EntryPoint = "__RTDynamicCast", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "__RTDynamicCast", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void* __RTDynamicCast(void* pointer, int offset, void* sourceType, void* targetType, int isReference);
 
-		[DllImport("", EntryPoint = "??_GCNetDocument@@UAEPAXI@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("MwtNet.dll", EntryPoint = "??_GCNetDocument@@UAEPAXI@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CNetDocument* yg(CNetDocument* instance);
 
-		[DllImport("", EntryPoint = "_CNetDocument_CDynamicClassCreator@@CGPAUCRuntimeClass@@XZ", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("MwtNet.dll", EntryPoint = "_CNetDocument_CDynamicClassCreator@@CGPAUCRuntimeClass@@XZ", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CRuntimeClass* yh();
 
-		[DllImport("", EntryPoint = "??2@YAPAXI@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "??2@YAPAXI@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void* @new(uint size);
 
-		[DllImport("", EntryPoint = "??_ECNetDocument@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("MwtNet.dll", EntryPoint = "??_ECNetDocument@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void yi(CNetDocument* instance);
 
-		[DllImport("", EntryPoint = "MultiByteToWideChar", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("kernel32.dll", EntryPoint = "MultiByteToWideChar", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int MultiByteToWideChar(uint codePage, uint flags, sbyte* multiByteText, int multiByteLength, char* wideText, int wideLength);
 
-		[DllImport("", EntryPoint = "lstrlenA", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("kernel32.dll", EntryPoint = "lstrlenA", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int lstrlenA(sbyte* text);
 
-		[DllImport("", EntryPoint = "?GetLength@CStringT@ATL@@QBEHXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?GetLength@CStringT@ATL@@QBEHXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int yj(ATL.be* instance);
 
-		[DllImport("", EntryPoint = "?Append@CSimpleStringT@ATL@@QAEXPBD@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?Append@CSimpleStringT@ATL@@QAEXPBD@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern ATL.ay* xd(ATL.ay* instance, sbyte* text);
 
-		[DllImport("", EntryPoint = "?GetBuffer@?$StringData@G@ATL@@QAEPAGH@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?GetBuffer@?$StringData@G@ATL@@QAEPAGH@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void yk(ATL.ay* instance);
 
-		[DllImport("", EntryPoint = "??0?$CStringT@DV?$StrTraitMFC@D@ATL@@@ATL@@QAE@PAVIAtlStringMgr@1@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "??0?$CStringT@DV?$StrTraitMFC@D@ATL@@@ATL@@QAE@PAVIAtlStringMgr@1@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern ATL.be* yl(ATL.be* instance, ATL.IAtlStringMgr* stringManager);
 
-		[DllImport("", EntryPoint = "AfxGetStringManager", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("mfc90.dll", EntryPoint = "AfxGetStringManager", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern ATL.IAtlStringMgr* AfxGetStringManager();
 
-		[DllImport("", EntryPoint = "??1?$CStringT@DV?$StrTraitMFC@D@ATL@@@ATL@@QAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "??1?$CStringT@DV?$StrTraitMFC@D@ATL@@@ATL@@QAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void ym(ATL.be* instance);
 
-		[DllImport("", EntryPoint = "?SetString@CSimpleStringT@ATL@@QAEXPBD@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?SetString@CSimpleStringT@ATL@@QAEXPBD@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern ATL.ay* xm(ATL.ay* instance, sbyte* text);
 
-		[DllImport("", EntryPoint = "??0CNetMultiDocTemplate@@QAE@IPAUCRuntimeClass@@W4ChildFrameType@@0@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("MwtNet.dll", EntryPoint = "??0CNetMultiDocTemplate@@QAE@IPAUCRuntimeClass@@W4ChildFrameType@@0@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CMwtMultiDocTemplate* yn(CMwtMultiDocTemplate* instance, uint resourceId, CRuntimeClass* documentClass, ChildFrameType frameType, CRuntimeClass* viewClass);
 
-		[DllImport("", EntryPoint = "CoTaskMemAlloc", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("ole32.dll", EntryPoint = "CoTaskMemAlloc", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void* CoTaskMemAlloc(uint size);
 
-		[DllImport("", EntryPoint = "_wcsicmp", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "_wcsicmp", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int _wcsicmp(char* first, char* second);
 
-		[DllImport("", EntryPoint = "CoTaskMemFree", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("ole32.dll", EntryPoint = "CoTaskMemFree", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void CoTaskMemFree(void* pointer);
 
-		[DllImport("", EntryPoint = "??1CVarUtil@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("UtlCLib.dll", EntryPoint = "??1CVarUtil@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void yo(CVarUtil* instance);
 
-		[DllImport("", EntryPoint = "?getInstance@CVarUtil@@CAPAV1@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("UtlCLib.dll", EntryPoint = "?getInstance@CVarUtil@@CAPAV1@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CVarUtil* yp(CVarUtil* instance);
 
-		[DllImport("", EntryPoint = "?UtlHelpRequest@@YAXPAUHWND__@@I@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("UtlCLib.dll", EntryPoint = "?UtlHelpRequest@@YAXPAUHWND__@@I@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void UtlHelpRequest(HWND__* window, uint helpId);
 
-		[DllImport("", EntryPoint = "AfxGetThread", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("mfc90.dll", EntryPoint = "AfxGetThread", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CWinThread* AfxGetThread();
 
-		[DllImport("", EntryPoint = "EnableWindow", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("user32.dll", EntryPoint = "EnableWindow", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int EnableWindow(HWND__* window, int enable);
 
-		[DllImport("", EntryPoint = "?GetWindowTextA@CWnd@@QBEXAAV?$CSimpleStringT@D$0A@@ATL@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?GetWindowTextA@CWnd@@QBEXAAV?$CSimpleStringT@D$0A@@ATL@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void yq(CWnd* instance, ATL.ay* text);
 
-		[DllImport("", EntryPoint = "ACRT_AllocCheck", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("mfc90.dll", EntryPoint = "ACRT_AllocCheck", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CRuntimeClass* yr();
 
-		[DllImport("", EntryPoint = "?IsKindOf@CObject@@QBEHPBUCRuntimeClass@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?IsKindOf@CObject@@QBEHPBUCRuntimeClass@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int ys(CObject* instance, CRuntimeClass* runtimeClass);
 
-		[DllImport("", EntryPoint = "?FromHandle@CWnd@@SAPAV1@PAUHWND__@@@Z", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?FromHandle@CWnd@@SAPAV1@PAUHWND__@@@Z", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CWnd* yt(HWND__* window);
 
-		[DllImport("", EntryPoint = "GetParent", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("user32.dll", EntryPoint = "GetParent", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern HWND__* GetParent(HWND__* window);
 
-		[DllImport("", EntryPoint = "?PreTranslateMessage@CWnd@@UAEHPAUtagMSG@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?PreTranslateMessage@CWnd@@UAEHPAUtagMSG@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int yu(CWnd* instance, tagMSG* message);
 
-		[DllImport("", EntryPoint = "?SetNetEditorFrame@CNetView@@MAEXPAVIEditorFrame2@Syritia@@@Z", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("MwtNet.dll", EntryPoint = "?SetNetEditorFrame@CNetView@@MAEXPAVIEditorFrame2@Syritia@@@Z", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
-		public unsafe static extern void yv(CNetView* instance, IEditorFrame2 editorFrame);
+		public unsafe static extern void yv(CNetView* instance, [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(GcRootMarshaler))] IEditorFrame2 editorFrame);
 
-		[DllImport("", EntryPoint = "?FromHandle@CGdiObject@@SAPAV1@PAX@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?FromHandle@CGdiObject@@SAPAV1@PAX@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int yw(CGdiObject* instance);
 
-		[DllImport("", EntryPoint = "?GetSecurityManagerInterface@@YGJPAPAUISecurityManager@@I@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("SecurityManager.dll", EntryPoint = "?GetSecurityManagerInterface@@YGJPAPAUISecurityManager@@I@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int GetSecurityManagerInterface(ISecurityManager** securityManager);
 
-		[DllImport("", EntryPoint = "?Attach@CGdiObject@@QAEHPAX@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?Attach@CGdiObject@@QAEHPAX@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int yx(CGdiObject* instance, void* handle);
 
-		[DllImport("", EntryPoint = "CreateFontA", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("gdi32.dll", EntryPoint = "CreateFontA", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern HFONT__* CreateFontA(int height, int width, int escapement, int orientation, int weight, uint italic, uint underline, uint strikeOut, uint charSet, uint outPrecision, uint clipPrecision, uint quality, uint pitchAndFamily, sbyte* faceName);
 
-		[DllImport("", EntryPoint = "??1CStringList@@QAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "??1CStringList@@QAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void yy(CStringList* instance);
 
-		[DllImport("", EntryPoint = "??_GCStringList@@UAEPAXI@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "??_GCStringList@@UAEPAXI@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CStringList* yz(CStringList* instance, int flags);
 
-		[DllImport("", EntryPoint = "??_ECNetView@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("MwtNet.dll", EntryPoint = "??_ECNetView@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CNetView* za(CNetView* instance);
 
-		[DllImport("", EntryPoint = "_CNetView_CDynamicClassCreator@@CGPAUCRuntimeClass@@XZ", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("MwtNet.dll", EntryPoint = "_CNetView_CDynamicClassCreator@@CGPAUCRuntimeClass@@XZ", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern CRuntimeClass* zb();
 
-		[DllImport("", EntryPoint = "??1CNetView@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("MwtNet.dll", EntryPoint = "??1CNetView@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void zc(CNetView* instance);
 
-		[DllImport("", EntryPoint = "?IsEmpty@CStringT@ATL@@QBE_NXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?IsEmpty@CStringT@ATL@@QBE_NXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe static extern bool zd(ATL.be* instance);
 
-		[DllImport("", EntryPoint = "?Tokenize@CSimpleStringT@ATL@@QBE?AU12@PBDAAH@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?Tokenize@CSimpleStringT@ATL@@QBE?AU12@PBDAAH@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern ATL.ay* ze(ATL.ay* instance, ATL.ay* result, sbyte* tokens, int* start);
 
-		[DllImport("", EntryPoint = "?Detach@?$StringData@G@ATL@@QAEXXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?Detach@?$StringData@G@ATL@@QAEXXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern ATL.ay* zf(ATL.ay* instance);
 
-		[DllImport("", EntryPoint = "??1CDC@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "??1CDC@@UAE@XZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int zg(CDC* instance, int flags);
 
-		[DllImport("", EntryPoint = "GetTextColor", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("gdi32.dll", EntryPoint = "GetTextColor", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern uint GetTextColor(HDC__* deviceContext);
 
-		[DllImport("", EntryPoint = "?Release@MwtUnknown@std@@AAGKXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("Mwtutl.dll", EntryPoint = "?Release@MwtUnknown@std@@AAGKXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern uint zh(IMwtUnknown* instance);
 
-		[DllImport("", EntryPoint = "?OnPreparePrinting@CView@@MAEHPAUCPrintInfo@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?OnPreparePrinting@CView@@MAEHPAUCPrintInfo@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int zi(CView* instance, CPrintInfo* printInfo);
 
-		[DllImport("", EntryPoint = "SelectClipRgn", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("gdi32.dll", EntryPoint = "SelectClipRgn", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int SelectClipRgn(HDC__* deviceContext, HRGN__* region);
 
-		[DllImport("", EntryPoint = "LPtoDP", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("gdi32.dll", EntryPoint = "LPtoDP", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int LPtoDP(HDC__* deviceContext, tagPOINT* points, int count);
 
-		[DllImport("", EntryPoint = "?SelectClipRgn@CDC@@QBEHPAVCRgn@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?SelectClipRgn@CDC@@QBEHPAVCRgn@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int zj(CDC* instance, CRgn* region);
 
-		[DllImport("", EntryPoint = "CreateRectRgn", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("gdi32.dll", EntryPoint = "CreateRectRgn", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern HRGN__* CreateRectRgn(int left, int top, int right, int bottom);
 
-		[DllImport("", EntryPoint = "?AddTail@CStringList@@QAEPAU__POSITION@@ABUCString@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?AddTail@CStringList@@QAEPAU__POSITION@@ABUCString@@@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern __POSITION* zk(CStringList* instance, ATL.ay* text);
 
-		[DllImport("", EntryPoint = "?RemoveAll@CStringList@@QAEXXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?RemoveAll@CStringList@@QAEXXZ", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void zl(CStringList* instance);
 
-		[DllImport("", EntryPoint = "GetObjectA", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("gdi32.dll", EntryPoint = "GetObjectA", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int GetObjectA(void* handle, int size, void* buffer);
 
-		[DllImport("", EntryPoint = "GetDeviceCaps", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("gdi32.dll", EntryPoint = "GetDeviceCaps", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int GetDeviceCaps(HDC__* deviceContext, int index);
 
-		[DllImport("", EntryPoint = "?CreateEx@CWnd@@UAEHABKPBD1KABUtagRECT@@PAV1@IPAX@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?CreateEx@CWnd@@UAEHABKPBD1KABUtagRECT@@PAV1@IPAX@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int zm(CWnd* instance, sbyte* className, sbyte* windowName, uint style);
 
-		[DllImport("", EntryPoint = "?LoadString@CSimpleStringT@ATL@@QAEHI@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+		[DllImport("mfc90.dll", EntryPoint = "?LoadString@CSimpleStringT@ATL@@QAEHI@Z", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int zn(ATL.ay* instance, uint resourceId);
@@ -613,7 +614,7 @@ namespace b
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void* _getFiberPtrId();
 
-		[DllImport("", EntryPoint = "_amsg_exit", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "_amsg_exit", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void _amsg_exit(int message);
@@ -622,62 +623,62 @@ namespace b
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void __security_init_cookie();
 
-		[DllImport("", EntryPoint = "_Sleep@4", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("kernel32.dll", EntryPoint = "_Sleep@4", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void Sleep(uint milliseconds);
 
-		[DllImport("", EntryPoint = "__clrcall_native_doexit(_1)", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcm90.dll", EntryPoint = "__clrcall_native_doexit(_1)", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void zo(string message, Exception innerException);
 
-		[DllImport("", EntryPoint = "__clrcall_native_doexit(_1)", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcm90.dll", EntryPoint = "__clrcall_native_doexit(_1)", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void zo(string message);
 
-		[DllImport("", EntryPoint = "__clrcall_native_doexit(_1)", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcm90.dll", EntryPoint = "__clrcall_native_doexit(_1)", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void zp();
 
-		[DllImport("", EntryPoint = "__clrcall_native_doexit(_1)", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcm90.dll", EntryPoint = "__clrcall_native_doexit(_1)", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void zq(Exception innerException, Exception cleanupException);
 
-		[DllImport("", EntryPoint = "__clrcall_native_doexit(_1)", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcm90.dll", EntryPoint = "__clrcall_native_doexit(_1)", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void zr(EventHandler handler);
 
-		[DllImport("", EntryPoint = "_cexit", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "_cexit", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void _cexit();
 
-		[DllImport("", EntryPoint = "___FrameUnwindFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "___FrameUnwindFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
 
-		[DllImport("", EntryPoint = "_encode_pointer", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "_encode_pointer", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void* _encode_pointer(void* pointer);
 
-		[DllImport("", EntryPoint = "_decode_pointer", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "_decode_pointer", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void* _decode_pointer(void* pointer);
 
-		[DllImport("", EntryPoint = "_decode_pointer", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcr90.dll", EntryPoint = "_decode_pointer", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public unsafe static extern void* _encoded_null();
 
-		[DllImport("", EntryPoint = "__clrcall_magic_am_managed_exit(_2)", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+		[DllImport("msvcm90.dll", EntryPoint = "__clrcall_magic_am_managed_exit(_2)", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern void terminate();
