@@ -218,11 +218,13 @@ internal struct CDataExchange
 }
 
 /// <summary>
-/// A message map: the base class's map and the entries, ended by one with message 0.
+/// A message map: the function that gives the base class's map (an AFX_MSGMAP* function; Mono
+/// cannot lay out a struct whose function pointer names the struct) and the entries, ended by one
+/// with message 0.
 /// </summary>
 internal unsafe struct AFX_MSGMAP
 {
-    public delegate*<AFX_MSGMAP*> pfnGetBaseMap;
+    public void* pfnGetBaseMap;
 
     public AFX_MSGMAP_ENTRY* lpEntries;
 }
@@ -307,8 +309,6 @@ internal class Progress
 {
     internal enum State
     {
-        Started = 1,
-        Finished
     }
 }
 

@@ -17,7 +17,7 @@ namespace Syritia.Text
         public TextEditor()
         {
             this.Language.Formats.Add(new ConfigFormat("KeyWord", Color.Blue, Color.Empty));
-            this.Language.Formats.Add(new ConfigFormat("Variable", Color.DarkCyan, Color.LightCyan));
+            this.Language.Formats.Add(new ConfigFormat("Variable", Color.DarkCyan, Color.LightSkyBlue));
             this.Language.Formats.Add(new ConfigFormat("SafetyVariable", Color.DarkRed, Color.Khaki));
             foreach (var keyword in Keywords.Split(' '))
             {

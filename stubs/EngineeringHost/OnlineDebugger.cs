@@ -69,11 +69,19 @@ namespace EngineeringHost
                     break;
             }
 
-            // The view's message loop handles the posted message.
+            // The posted message goes through the debug event object of the open ST view (018) to
+            // its window; without the view, it is handled here as the view's message loop would.
             if (posted)
             {
                 posted = false;
-                mediator.OnlineValuesChanged();
+                if (mediator == StWorkbench.ViewMediator)
+                {
+                    StWorkbench.RefreshView();
+                }
+                else
+                {
+                    mediator.OnlineValuesChanged();
+                }
             }
         }
 
@@ -89,7 +97,7 @@ namespace EngineeringHost
                 debugObject->CreateVariableGroupEntry = (IntPtr)(delegate*<string[], void>)&createVariableGroup;
                 debugObject->ReadVariablesEntry = (IntPtr)(delegate*<string[], object[]>)&readVariables;
                 debugObject->WriteVariablesEntry = (IntPtr)(delegate*<string[], object[], void>)&writeVariables;
-                mediator = new OnlineMediator();
+                mediator = StWorkbench.ViewMediator ?? new OnlineMediator();
                 mediator.AdviseDebugObject(debugObject);
                 subscription = mediator.CreateSubscription("View");
                 subscription.Notification += (s, e) => Console.WriteLine(subscription.Name + ": " + string.Join(" ", e.Notification.Values.Select(value => value.ItemId + "=" + value.Value)));

@@ -57,7 +57,7 @@ namespace EngineeringHost
             },
             {
                 "st",
-                new Verb("open <project.plcproj> <node path> | drop <POU> <.pt file> <line> <column> [format ...] | type <line> <column> <keys> | wait <ms> | hash <line> | checked | passed | readonly | writable | writeaccess <true|false> | viewstate [value] | marks | online [variable ...] | print [preview|host] | addin", StWorkbench.St)
+                new Verb("open <project.plcproj> <node path> | drop <POU> <.pt file> <line> <column> [format ...] | type <line> <column> <keys> | wait <ms> | hash <line> | checked | passed | readonly | writable | writeaccess <true|false> | viewstate [value] | marks | online | print [preview|host] | addin", StWorkbench.St)
             },
             {
                 "online",

@@ -16,7 +16,6 @@ using Syritia.Prm;
 using Syritia.Project;
 using Syritia.Project.Implementation;
 using Syritia.ST.AFIntegration;
-using Syritia.ST.CommonServices;
 using Syritia.Utilities;
 
 namespace EngineeringHost

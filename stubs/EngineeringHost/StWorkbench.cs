@@ -17,8 +17,8 @@ using System.Threading;
 using System.Windows.Forms;
 using b;
 using Syritia.AFIntegration;
+using Syritia.AFMediator;
 using Syritia.Components;
-using Syritia.Online.Services;
 using Syritia.Project;
 using Syritia.ST;
 using Syritia.ST.AFIntegration;
@@ -51,7 +51,7 @@ namespace EngineeringHost
             { "writeaccess", a => Show("SetWriteAccess", Module1.DocumentSetWriteAccess(DocumentInterface, bool.Parse(a[0]))) },
             { "viewstate", ViewState },
             { "marks", Marks },
-            { "online", Online },
+            { "online", a => RefreshView() },
             { "print", Print },
             { "addin", AddIn },
         };
@@ -87,6 +87,22 @@ namespace EngineeringHost
         private static CStDocument* DocumentInterface
         {
             get { return (CStDocument*)((nint)document + 88); }
+        }
+
+        /// <summary>
+        /// The open view's online mediator, or null.
+        /// </summary>
+        internal static OnlineMediator ViewMediator
+        {
+            get { return view == null ? null : Module1.GetOnlineMediator((bo*)((nint)view + 196)); }
+        }
+
+        /// <summary>
+        /// The online debugger's event object tells the view that values changed.
+        /// </summary>
+        internal static void RefreshView()
+        {
+            Show("RefreshView", Module1.DebugEventRefreshView(debugEvent));
         }
 
         /// <summary>
@@ -281,27 +297,6 @@ namespace EngineeringHost
         }
 
         /// <summary>
-        /// online [variable ...]: the view's subscription gets the variables; the online debugger
-        /// tells the view that values changed.
-        /// </summary>
-        private static void Online(string[] a)
-        {
-            if (a.Length > 0)
-            {
-                var subscription = ((IDataAccessService2)Module1.GetOnlineMediator((bo*)((nint)view + 196))).CreateSubscription("View");
-                subscription.Notification += (s, e) => Console.WriteLine("View: " + string.Join(" ", e.Notification.Values.Select(v => v.ItemId + "=" + v.Value)));
-                foreach (var variable in a)
-                {
-                    subscription.AddItem(variable, variable);
-                }
-
-                subscription.Active = true;
-            }
-
-            Show("RefreshView", Module1.DebugEventRefreshView(debugEvent));
-        }
-
-        /// <summary>
         /// print [preview|host]: MFC's printing of the view, or the host's through the view's
         /// printing interface; the view's window takes no input while it prints.
         /// </summary>
@@ -361,10 +356,8 @@ namespace EngineeringHost
         /// </summary>
         private static void PostMessage(IntPtr window, uint message, uint wParam, int lParam)
         {
-            Console.WriteLine("DBG post " + window + " " + message); Console.Out.Flush();
             Control.FromHandle(window).BeginInvoke((Action)(() =>
             {
-                Console.WriteLine("DBG dispatch"); Console.Out.Flush();
                 for (var entry = Module1.GetViewMessageMap(view)->lpEntries; entry->nMessage != 0; entry++)
                 {
                     if (entry->nMessage == message)
