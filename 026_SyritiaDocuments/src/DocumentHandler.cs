@@ -81,11 +81,12 @@ namespace Syritia.Documents
             public object Data { get; private set; }
 
             /// <summary>
-            /// The stored content: documents are not edited.
+            /// A text as its editor holds it; graphic documents are not edited: the stored content.
             /// </summary>
             public System.IO.Stream GetStream()
             {
-                return this.node.OpenRead();
+                var model = this.Data as TextEditorModel;
+                return model == null ? this.node.OpenRead() : new MemoryStream(Encoding.UTF8.GetBytes(model.Text));
             }
 
             public void Release()

@@ -1,10 +1,8 @@
-// Stand-in: the engineering program's ST editor window and the safety editor (SafetyAF) that
-// calls the program's services: an editor opened on a worksheet is set up by the program's
-// editor initializers; the verbs convert online values, ask for resources, manage solutions
-// through IAFIntegrationHelper and convert FBD files, as the safety editor does.
+// Stand-in: the safety editor (SafetyAF) calling the engineering program's services: it opens
+// the main window's ST editor (".st") on a worksheet, which the program's editor initializers
+// set up, converts online values, asks for resources, manages solutions through
+// IAFIntegrationHelper and converts FBD files.
 using System;
-using System.ComponentModel;
-using System.ComponentModel.Design;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -12,6 +10,7 @@ using System.Text;
 using System.Windows.Forms;
 using Syritia.Compiler;
 using Syritia.Components;
+using Syritia.Documents;
 using Syritia.Online;
 using Syritia.Plc.Internal;
 using Syritia.Project;
@@ -25,9 +24,11 @@ namespace EngineeringHost
     internal static class SafetyEditor
     {
         /// <summary>
-        /// The open ST editor, or null.
+        /// The open ST editor's frame in the main window, or null, and its worksheet.
         /// </summary>
-        private static EditorFrame editor;
+        private static IEditorFrame2 frame;
+
+        private static ContentNode node;
 
         /// <summary>
         /// The program's framework, as the plug-ins find it.
@@ -43,48 +44,48 @@ namespace EngineeringHost
         /// </summary>
         public static void Editor(string[] args)
         {
+            var editor = frame == null ? null : (TextEditor)frame.Control;
             switch (args[0])
             {
                 case "open":
                     SafetyBuild.Open(args[1]);
                     var solution = framework.GetService<ISolutionManagerService>().ActiveSolution;
                     var path = args[2].Split('?');
-                    var node = solution.GetContentNode(new Uri(solution.Content.Nodes[0].CreateUri().OriginalString + "/" + path[0].TrimStart('/')));
-                    editor = new EditorFrame(new Uri(node.CreateUri().OriginalString + (path.Length > 1 ? "?" + path[1] : string.Empty)), node);
-                    foreach (var initializer in framework.Components.OfType<IEditorInitializer>())
-                    {
-                        initializer.Initialize(editor);
-                    }
-
-                    editor.EndInit();
+                    node = solution.GetContentNode(new Uri(solution.Content.Nodes[0].CreateUri().OriginalString + "/" + path[0].TrimStart('/')));
+                    frame = framework.GetService<IUIFramework2>().OpenEditor(".st", new Uri(node.CreateUri().OriginalString + (path.Length > 1 ? "?" + path[1] : string.Empty)));
+                    ((TextEditor)frame.Control).Model = (TextEditorModel)frame.Document.Data;
+                    frame.EndInit();
+                    Console.WriteLine("Editor " + node.Name + " opened on " + frame.Document.Uri);
                     Editor(new[] { "contexts" });
                     break;
                 case "edit":
-                    editor.Model.Text = editor.Model.Text.Replace(args[1], args[2]);
-                    editor.EditorControl.IsModified = true;
+                    editor.Text = editor.Text.Replace(args[1], args[2]);
                     break;
                 case "save":
-                    using (var writer = new StreamWriter(editor.Node.OpenWrite(), Encoding.UTF8))
+                    using (var writer = new StreamWriter(node.OpenWrite(), Encoding.UTF8))
                     {
-                        writer.Write(editor.Model.Text);
+                        writer.Write(editor.Text);
                     }
 
-                    editor.EditorControl.IsModified = false;
                     break;
                 case "revert":
-                    editor.Model.Text = Read(editor.Node);
-                    editor.EditorControl.IsModified = false;
+                    using (var reader = new StreamReader(node.OpenRead(), Encoding.UTF8))
+                    {
+                        editor.Text = reader.ReadToEnd();
+                    }
+
                     break;
                 case "close":
-                    editor.Close();
-                    editor = null;
+                    framework.GetService<IUIFramework2>().CloseEditors(new[] { frame });
+                    ((IDocument)frame.Document).Release();
+                    frame = null;
                     break;
                 case "text":
-                    Console.WriteLine(editor.Model.Text);
+                    Console.WriteLine(editor.Text);
                     break;
                 default:
-                    var compiler = (ICompilerContext)editor.GetService(typeof(ICompilerContext));
-                    var online = (OnlineContext)editor.GetService(typeof(IOnlineContext));
+                    var compiler = (ICompilerContext)frame.GetService(typeof(ICompilerContext));
+                    var online = (OnlineContext)frame.GetService(typeof(IOnlineContext));
                     Console.WriteLine("Compiler context: " + (compiler == null ? "none" : "POU " + compiler.ProgramOrganizationUnit.Name + ", worksheet " + compiler.WorksheetName));
                     Console.WriteLine("Online context: " + (online == null ? "none" : "instance path prefix " + (online.InstancePathPrefix ?? "none")));
                     break;
@@ -188,14 +189,6 @@ namespace EngineeringHost
             return node == null ? "none" : node.Name + " " + node.UriPath;
         }
 
-        private static string Read(ContentNode node)
-        {
-            using (var reader = new StreamReader(node.OpenRead(), Encoding.UTF8))
-            {
-                return reader.ReadToEnd();
-            }
-        }
-
         /// <summary>
         /// The program's console shows each message box a call opens and answers it with OK.
         /// </summary>
@@ -214,108 +207,6 @@ namespace EngineeringHost
                 };
                 timer.Start();
                 return call();
-            }
-        }
-
-        /// <summary>
-        /// An ST editor window on a worksheet: its document model is the text.
-        /// </summary>
-        private class EditorFrame : ServiceContainer, IEditorFrame2, IEditorDocument
-        {
-            public EditorFrame(Uri uri, ContentNode node)
-            {
-                this.Uri = uri;
-                this.Node = node;
-                this.Model = new TextEditorModel { Text = Read(node) };
-                this.EditorControl = new StEditorControl();
-                this.Caption = node.Name;
-            }
-
-            public event CancelEventHandler Closing;
-
-            public event EventHandler Closed;
-
-            public ContentNode Node { get; private set; }
-
-            public TextEditorModel Model { get; private set; }
-
-            public StEditorControl EditorControl { get; private set; }
-
-            public string Caption { get; set; }
-
-            public Control Control
-            {
-                get { return this.EditorControl; }
-            }
-
-            public string DocumentType
-            {
-                get { return ".st"; }
-            }
-
-            public string IconName { get; set; }
-
-            public IEditorDocument Document
-            {
-                get { return this; }
-            }
-
-            public Uri Uri { get; private set; }
-
-            public object Data
-            {
-                get { return this.Model; }
-            }
-
-            /// <summary>
-            /// The text as the editor holds it.
-            /// </summary>
-            public Stream GetStream()
-            {
-                return new MemoryStream(Encoding.UTF8.GetBytes(this.Model.Text));
-            }
-
-            public void EndInit()
-            {
-                Console.WriteLine("Editor " + this.Caption + " opened on " + this.Uri);
-            }
-
-            /// <summary>
-            /// Closes unless a Closing handler cancels.
-            /// </summary>
-            public void Close()
-            {
-                var e = new CancelEventArgs();
-                this.Closing?.Invoke(this, e);
-                if (!e.Cancel)
-                {
-                    this.Closed?.Invoke(this, EventArgs.Empty);
-                    this.EditorControl.Dispose();
-                }
-            }
-        }
-
-        private class StEditorControl : Control, IEditorControl
-        {
-            private bool modified;
-
-            public event EventHandler IsModifiedChanged;
-
-            public bool IsModified
-            {
-                get
-                {
-                    return this.modified;
-                }
-
-                set
-                {
-                    if (this.modified != value)
-                    {
-                        this.modified = value;
-                        this.IsModifiedChanged?.Invoke(this, EventArgs.Empty);
-                    }
-                }
             }
         }
     }

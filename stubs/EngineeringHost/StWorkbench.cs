@@ -174,7 +174,7 @@ namespace EngineeringHost
             view = (CStView*)Module1.CreateStView();
             frame = Framework.GetService<IUIFramework2>().OpenEditor(".st", uri);
             editor = (TextEditor)frame.Control;
-            editor.Text = ((TextEditorModel)frame.Document.Data).Text;
+            editor.Model = (TextEditorModel)frame.Document.Data;
             frame.EndInit();
 
             // The view's window and document, as CView's creation and CDocument::AddView set them.

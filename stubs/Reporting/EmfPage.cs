@@ -87,18 +87,21 @@ namespace Microsoft.Reporting.WinForms
         public void Save(Stream stream)
         {
             this.record(EmrEof, 0, 16, 20);
+            var millimetresX = (int)(this.widthInches * 25.4f + 0.5f);
+            var millimetresY = (int)(this.heightInches * 25.4f + 0.5f);
             var output = new BinaryWriter(stream);
             output.Write(EmrHeader);
             output.Write(88);
-            // Bounds in device units and frame in 0.01 mm, both inclusive.
+            // Bounds in device units and frame in 0.01 mm, both inclusive. The frame is measured in
+            // the device's own millimetres a pixel (below), from which players derive the pixel size.
             output.Write(0);
             output.Write(0);
             output.Write(this.width - 1);
             output.Write(this.height - 1);
             output.Write(0);
             output.Write(0);
-            output.Write((int)(this.widthInches * 2540) - 1);
-            output.Write((int)(this.heightInches * 2540) - 1);
+            output.Write((this.width - 1) * millimetresX * 100 / this.width);
+            output.Write((this.height - 1) * millimetresY * 100 / this.height);
             output.Write(0x464D4520);
             output.Write(0x10000);
             output.Write(88 + (int)this.records.Length);
@@ -112,8 +115,8 @@ namespace Microsoft.Reporting.WinForms
             // The reference device: the page in pixels and in millimetres.
             output.Write(this.width);
             output.Write(this.height);
-            output.Write((int)(this.widthInches * 25.4f + 0.5f));
-            output.Write((int)(this.heightInches * 25.4f + 0.5f));
+            output.Write(millimetresX);
+            output.Write(millimetresY);
             output.Write(this.records.GetBuffer(), 0, (int)this.records.Length);
             output.Flush();
         }
