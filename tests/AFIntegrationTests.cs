@@ -163,18 +163,7 @@ namespace Syritia.Tests
 
         private static string Copy()
         {
-            var target = Path.Combine(Path.GetTempPath(), "afintegration" + Guid.NewGuid().ToString("N"));
-            foreach (var data in new[] { "safety", "afintegration" }.Select(d => Path.Combine(ComparerSession.Folder, "data", d)))
-            {
-                foreach (var file in Directory.GetFiles(data, "*", SearchOption.AllDirectories))
-                {
-                    var copy = target + file.Substring(data.Length);
-                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                    File.Copy(file, copy);
-                }
-            }
-
-            return target;
+            return HostProcess.CopyData("safety", "afintegration");
         }
 
         /// <summary>
@@ -182,20 +171,7 @@ namespace Syritia.Tests
         /// </summary>
         private static string Host(string folder, params string[] verbs)
         {
-            using (var host = Process.Start(new ProcessStartInfo(Path.Combine(Path.GetDirectoryName(ComparerSession.Folder), "EngineeringHost.exe"))
-            {
-                UseShellExecute = false,
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                WorkingDirectory = folder,
-            }))
-            {
-                host.StandardInput.Write(string.Join("\n", verbs) + "\n");
-                host.StandardInput.Close();
-                var output = host.StandardOutput.ReadToEnd();
-                host.WaitForExit();
-                return string.Join(Environment.NewLine, Lines(output).Where(l => !l.StartsWith("Build: Info:", StringComparison.Ordinal) && !l.StartsWith("ErrorList: Info:  ", StringComparison.Ordinal)));
-            }
+            return string.Join(Environment.NewLine, Lines(HostProcess.Run(folder, verbs)).Where(l => !l.StartsWith("Build: Info:", StringComparison.Ordinal) && !l.StartsWith("ErrorList: Info:  ", StringComparison.Ordinal)));
         }
     }
 }

@@ -94,16 +94,7 @@ namespace Syritia.Tests
         /// </summary>
         public static string CopyProjects()
         {
-            var target = Path.Combine(Path.GetTempPath(), "comparer-" + Guid.NewGuid().ToString("N"));
-            var source = Path.Combine(Folder, "data", "projects");
-            foreach (var file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
-            {
-                var copy = target + file.Substring(source.Length);
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.Copy(file, copy);
-            }
-
-            return target;
+            return HostProcess.CopyData("projects");
         }
 
         public static void Ui(Action action)

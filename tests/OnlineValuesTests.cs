@@ -140,19 +140,7 @@ namespace Syritia.Tests
         /// </summary>
         private static string[] Host(params string[] verbs)
         {
-            using (var host = Process.Start(new ProcessStartInfo(Path.Combine(Path.GetDirectoryName(ComparerSession.Folder), "EngineeringHost.exe"))
-            {
-                UseShellExecute = false,
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-            }))
-            {
-                host.StandardInput.Write(string.Join("\n", verbs) + "\n");
-                host.StandardInput.Close();
-                var output = host.StandardOutput.ReadToEnd();
-                host.WaitForExit();
-                return output.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
-            }
+            return HostProcess.Run(null, verbs).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
         }
     }
 }

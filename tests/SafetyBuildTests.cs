@@ -78,10 +78,10 @@ namespace Syritia.Tests
         {
             var project = Copy();
             var file = Path.Combine(project, Code);
-            // A long worksheet keeps the first check running while the cancel comes.
+            // A long worksheet keeps the first check running while the cancel comes a second later.
             File.WriteAllText(file, File.ReadAllText(file).Replace("alarm := ok;", "alarm := okay;") + string.Concat(Enumerable.Repeat("count := count + 1;\n", 20000)));
 
-            var output = Host(project, "check Safety.plcproj", "check Safety.plcproj", "cancel", "wait", "log ErrorList", "check Safety.plcproj", "wait", "check Safety.plcproj", "wait", "log ErrorList");
+            var output = Host(project, "check Safety.plcproj", "check Safety.plcproj", HostProcess.Pause, "cancel", "wait", "log ErrorList", "check Safety.plcproj", "wait", "check Safety.plcproj", "wait", "log ErrorList");
             var logs = output.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Where(l => !l.Contains(": Info:") && !l.Contains(": Error:"));
             Assert.Equal(new[] { "Info: Build cancelled.", "Info: Build failed." }, logs);
         }
@@ -100,36 +100,12 @@ namespace Syritia.Tests
 
         private static string Copy()
         {
-            var target = Path.Combine(Path.GetTempPath(), "safety" + Guid.NewGuid().ToString("N"));
-            foreach (var file in Directory.GetFiles(Path.Combine(ComparerSession.Folder, "data", "safety"), "*", SearchOption.AllDirectories))
-            {
-                var copy = target + file.Substring(Path.Combine(ComparerSession.Folder, "data", "safety").Length);
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.Copy(file, copy);
-            }
-
-            return target;
+            return HostProcess.CopyData("safety");
         }
 
-        /// <summary>
-        /// Runs the host's verbs in a project folder; returns what it printed.
-        /// </summary>
         private static string Host(string folder, params string[] verbs)
         {
-            using (var host = Process.Start(new ProcessStartInfo(Path.Combine(HostFolder, "EngineeringHost.exe"))
-            {
-                UseShellExecute = false,
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                WorkingDirectory = folder,
-            }))
-            {
-                host.StandardInput.Write(string.Join("\n", verbs) + "\n");
-                host.StandardInput.Close();
-                var output = host.StandardOutput.ReadToEnd();
-                host.WaitForExit();
-                return output;
-            }
+            return HostProcess.Run(folder, verbs);
         }
     }
 }

@@ -116,15 +116,7 @@ namespace Syritia.Tests
 
         private static string Copy()
         {
-            var source = Path.Combine(ComparerSession.Folder, "data", "steditor");
-            var target = Path.Combine(Path.GetTempPath(), "steditor" + Guid.NewGuid().ToString("N"));
-            foreach (var file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(target + file.Substring(source.Length)));
-                File.Copy(file, target + file.Substring(source.Length));
-            }
-
-            return target;
+            return HostProcess.CopyData("steditor");
         }
 
         /// <summary>
@@ -133,21 +125,8 @@ namespace Syritia.Tests
         /// </summary>
         private static string Host(string folder, params string[] verbs)
         {
-            using (var host = Process.Start(new ProcessStartInfo(Path.Combine(Path.GetDirectoryName(ComparerSession.Folder), "EngineeringHost.exe"))
-            {
-                UseShellExecute = false,
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                WorkingDirectory = folder,
-            }))
-            {
-                host.StandardInput.Write(string.Join("\n", verbs) + "\n");
-                host.StandardInput.Close();
-                var output = host.StandardOutput.ReadToEnd();
-                host.WaitForExit();
-                return string.Join("\n", output.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries)
-                    .Where(l => !l.StartsWith("Build", StringComparison.Ordinal) && !l.StartsWith("ErrorList", StringComparison.Ordinal) && !l.StartsWith("syritiaproject", StringComparison.Ordinal)));
-            }
+            return string.Join("\n", HostProcess.Run(folder, verbs).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries)
+                .Where(l => !l.StartsWith("Build", StringComparison.Ordinal) && !l.StartsWith("ErrorList", StringComparison.Ordinal) && !l.StartsWith("syritiaproject", StringComparison.Ordinal)));
         }
     }
 }

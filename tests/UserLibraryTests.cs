@@ -114,20 +114,7 @@ namespace Syritia.Tests
             change(library);
             try
             {
-                using (var host = Process.Start(new ProcessStartInfo(Path.Combine(HostFolder, "EngineeringHost.exe"))
-                {
-                    UseShellExecute = false,
-                    RedirectStandardInput = true,
-                    RedirectStandardOutput = true,
-                    WorkingDirectory = project,
-                }))
-                {
-                    host.StandardInput.Write(string.Join("\n", verbs.Select(v => string.Format(v, name))) + "\n");
-                    host.StandardInput.Close();
-                    var output = host.StandardOutput.ReadToEnd();
-                    host.WaitForExit();
-                    return output.Replace(Environment.NewLine, "\n");
-                }
+                return HostProcess.Run(project, verbs.Select(v => string.Format(v, name)).ToArray()).Replace(Environment.NewLine, "\n");
             }
             finally
             {
