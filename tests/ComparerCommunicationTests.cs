@@ -21,20 +21,10 @@ namespace Syritia.Tests
     /// </summary>
     public class ComparerCommunicationTests
     {
-        private static readonly string Projects = Path.Combine(ComparerSession.Folder, "data", "projects");
-
-        private static readonly string HostFolder = Path.GetDirectoryName(ComparerSession.Folder);
-
         [Fact]
         public void CompareStartsTheComparerForwardsWhileItRunsAndStartsAnotherAfterItExits()
         {
-            var host = Process.Start(new ProcessStartInfo(Path.Combine(HostFolder, "EngineeringHost.exe"))
-            {
-                UseShellExecute = false,
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                WorkingDirectory = Projects,
-            });
+            var host = HostProcess.Start(ComparerSession.Projects);
             try
             {
                 host.StandardInput.WriteLine("compare ref/Plant.plcproj new/Plant2.plcproj");
@@ -77,7 +67,7 @@ namespace Syritia.Tests
                 .Invoke(communication, new object[] { Process.GetCurrentProcess().Id.ToString() });
             using (var session = new ComparerSession())
             {
-                session.Compare(Path.Combine(Projects, "ref/Plant.plcproj"), Path.Combine(Projects, "new/Plant2.plcproj"));
+                session.Compare(Path.Combine(ComparerSession.Projects, "ref/Plant.plcproj"), Path.Combine(ComparerSession.Projects, "new/Plant2.plcproj"));
                 var worksheet = ComparerSession.Ui(() => session.Mediator.RootScript.Entries.First());
                 var block = ComparerSession.Ui(() => worksheet.Entries.Single(e => e.Description == "Inserting Function block 'F_TRIG_1 : F_TRIG'"));
                 var commands = session.Framework.GetService<ISyritiaCommandManager>();
@@ -113,7 +103,7 @@ namespace Syritia.Tests
         private static SyritiaComponentFramework Host(List<string> links)
         {
             var document = new XmlDocument();
-            document.Load(Path.Combine(HostFolder, "EngineeringHost.exe.config"));
+            document.Load(Path.Combine(HostProcess.Folder, "EngineeringHost.exe.config"));
             var configuration = document.CreateElement("syritia");
             var components = configuration.AppendChild(document.CreateElement("components"));
             foreach (var component in document.DocumentElement["syritia"]["components"].ChildNodes.OfType<XmlElement>()

@@ -45,6 +45,14 @@ namespace Syritia.Tests
             get { return Path.GetDirectoryName(typeof(ComparerSession).Assembly.Location); }
         }
 
+        /// <summary>
+        /// The sample project pairs under tests/data.
+        /// </summary>
+        public static string Projects
+        {
+            get { return Path.Combine(Folder, "data", "projects"); }
+        }
+
         public static XmlElement ProgramConfiguration
         {
             get

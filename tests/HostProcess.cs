@@ -38,9 +38,9 @@ namespace Syritia.Tests
         }
 
         /// <summary>
-        /// Runs the verbs in a folder (or the current one), as typed; returns what the host printed.
+        /// Starts the host in a folder (or the current one), its console redirected.
         /// </summary>
-        public static string Run(string folder, params string[] verbs)
+        public static Process Start(string folder)
         {
             var start = new ProcessStartInfo(Path.Combine(Folder, "EngineeringHost.exe"))
             {
@@ -53,7 +53,15 @@ namespace Syritia.Tests
                 start.WorkingDirectory = folder;
             }
 
-            using (var host = Process.Start(start))
+            return Process.Start(start);
+        }
+
+        /// <summary>
+        /// Runs the verbs in a folder (or the current one), as typed; returns what the host printed.
+        /// </summary>
+        public static string Run(string folder, params string[] verbs)
+        {
+            using (var host = Start(folder))
             {
                 foreach (var verb in verbs)
                 {

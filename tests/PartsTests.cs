@@ -1,10 +1,7 @@
 using System;
 using System.ComponentModel;
-using System.IO;
 using System.Linq;
-using System.Xml;
 using Syritia.Graphic;
-using Syritia.ProjectCompare;
 using Syritia.ToolMediatorSupport;
 using VariableFormatExtensions;
 using Xunit;
@@ -41,19 +38,6 @@ namespace Syritia.Tests
         }
 
         [Fact]
-        public void ConnectionFromAPowerRailIsIdentifiedByTheRailsFirstLink()
-        {
-            const string Body = "<FBD><leftPowerRail localId=\"1\"><connectionPointOut formalParameter=\"a\"/><connectionPointOut formalParameter=\"b\"/></leftPowerRail>"
-                + "<contact localId=\"2\"><connectionPointIn><connection refLocalId=\"1\" formalParameter=\"b\"/></connectionPointIn><variable>S</variable></contact></FBD>";
-            using (var session = new ComparerSession())
-            {
-                var script = ComparerSession.Ui(() => session.Framework.GetService<ICompareManagerService>().Compare(Read(Body), Read(Body.Replace("<connection refLocalId=\"1\" formalParameter=\"b\"/>", string.Empty)), ".fbd"));
-
-                Assert.Equal("2#3", script.Entries.Single().Location.Source.ToString());
-            }
-        }
-
-        [Fact]
         public void EthernetStopsAndDisposesWhenNotRunning()
         {
             var ethernet = (IDisposable)Activator.CreateInstance(Type.GetType("CEthernet, Syritia"), true);
@@ -72,11 +56,6 @@ namespace Syritia.Tests
             Assert.Equal("Pumps", formats.OfType<GroupNameAttribute>().Single().GroupName);
             Assert.True(formats.OfType<SafeAdrAttribute>().Single().IsSafety);
             Assert.False(formats.OfType<FeedbackAttribute>().Single().Feedback);
-        }
-
-        private static IGraphicDataAccess Read(string body)
-        {
-            return new IecGraphicDataFactory().Read(XmlReader.Create(new StringReader(body)), "FBD");
         }
 
         [Feedback(true)]

@@ -54,8 +54,7 @@ namespace Syritia.Tests
                 var manager = session.Framework.GetService<ISyritiaCommandManager>();
                 Assert.All(commands, c => Assert.Equal(CommandStates.Invisible, ComparerSession.Ui(() => manager.QueryState(c, null, null))));
 
-                var projects = Path.Combine(ComparerSession.Folder, "data", "projects");
-                session.Compare(Path.Combine(projects, "ref/Plant.plcproj"), Path.Combine(projects, "new/Plant2.plcproj"));
+                session.Compare(Path.Combine(ComparerSession.Projects, "ref/Plant.plcproj"), Path.Combine(ComparerSession.Projects, "new/Plant2.plcproj"));
 
                 Assert.All(commands, c => Assert.Equal(CommandStates.Enabled, ComparerSession.Ui(() => manager.QueryState(c, null, null))));
             }

@@ -13,11 +13,9 @@ namespace Syritia.Tests
 {
     public class ProjectComparerTests
     {
-        private static readonly string Projects = Path.Combine(ComparerSession.Folder, "data", "projects");
-
         private static string Project(string name)
         {
-            return Path.Combine(Projects, name);
+            return Path.Combine(ComparerSession.Projects, name);
         }
 
         [Fact]
@@ -83,7 +81,7 @@ namespace Syritia.Tests
         {
             using (var session = new ComparerSession())
             {
-                var other = Path.Combine(Projects, "new/Plant2/Hardware/AdditionalCompareResults.txc");
+                var other = Path.Combine(ComparerSession.Projects, "new/Plant2/Hardware/AdditionalCompareResults.txc");
                 ComparerSession.Ui(() => session.Mediator.CompareSolutions(Project("ref/Missing.plcproj"), Project("new/Plant2.plcproj")));
                 ComparerSession.Ui(() => session.Mediator.CompareSolutions(other, Project("new/Plant2.plcproj")));
                 ComparerSession.Ui(() => session.Mediator.CompareSolutions(Project("ref/Plant.plcproj"), other));

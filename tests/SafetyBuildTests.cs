@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -13,7 +12,6 @@ namespace Syritia.Tests
     /// </summary>
     public class SafetyBuildTests
     {
-        private static readonly string HostFolder = Path.GetDirectoryName(ComparerSession.Folder);
 
         private static readonly string Code = Path.Combine("Safety", "Logical Elements", "Main.pou", "Code");
 
@@ -91,7 +89,7 @@ namespace Syritia.Tests
         {
             var output = Host(Copy(), "buildinfo Safety.plcproj");
             Assert.Contains("ProjectName = Safety", output);
-            Assert.Contains("SyritiaProjectTargetsPath = " + Path.Combine(HostFolder, "Syritia.PlcProject.targets"), output);
+            Assert.Contains("SyritiaProjectTargetsPath = " + Path.Combine(HostProcess.Folder, "Syritia.PlcProject.targets"), output);
             Assert.Contains("DefaultTargets = Build", output);
             Assert.Contains("Imports = $(SyritiaProjectTargetsPath)", output);
             Assert.Contains("Reference Iec61131Safety.dll", output);

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -13,7 +12,6 @@ namespace Syritia.Tests
     /// </summary>
     public class UserLibraryTests
     {
-        private static readonly string HostFolder = Path.GetDirectoryName(ComparerSession.Folder);
 
         private static readonly string Data = Path.Combine(ComparerSession.Folder, "data", "userlib");
 
@@ -99,7 +97,7 @@ namespace Syritia.Tests
         private static string Run(Action<string> change, params string[] verbs)
         {
             var name = "Lib" + Guid.NewGuid().ToString("N");
-            var library = Path.Combine(HostFolder, "plc", "FW_LIB", name);
+            var library = Path.Combine(HostProcess.Folder, "plc", "FW_LIB", name);
             var project = Path.Combine(Path.GetTempPath(), name);
             foreach (var file in Directory.GetFiles(Data, "*", SearchOption.AllDirectories))
             {

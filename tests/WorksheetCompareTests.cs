@@ -25,12 +25,10 @@ namespace Syritia.Tests
             + "<comment localId=\"4\"><position x=\"10\" y=\"50\"/><content>Note</content></comment>"
             + "</FBD>";
 
-        private static readonly string Projects = Path.Combine(ComparerSession.Folder, "data", "projects");
-
         [Fact]
         public void SelectingWorksheetEntriesShowsBothModelsAndSelectsAcrossWindows()
         {
-            using (var session = Compare(Projects))
+            using (var session = Compare(ComparerSession.Projects))
             {
                 var view = ComparerSession.Ui(() => (ISideBySideDifferenceView)session.UIFramework.Editors.Single(f => f.DocumentType == ".fbdscript").Control);
                 Assert.Equal(@"Plant2\Main\Main|Plant\Main\Main", ComparerSession.Ui(() => view.LeftTitle + "|" + view.RightTitle));
@@ -59,7 +57,7 @@ namespace Syritia.Tests
         [Fact]
         public void WorksheetChangedOnlyWhereNoCodeChangesHasNoCodeRelevantChanges()
         {
-            using (var session = Compare(Projects))
+            using (var session = Compare(ComparerSession.Projects))
             {
                 Select(session, "Updating Code worksheet 'Valve'");
 
@@ -70,7 +68,7 @@ namespace Syritia.Tests
         [Fact]
         public void CompareWorksheetsCommandListsEveryChangedWorksheetsEntries()
         {
-            using (var session = Compare(Projects))
+            using (var session = Compare(ComparerSession.Projects))
             {
                 ComparerSession.Ui(() => session.Framework.GetService<ISyritiaCommandManager>().Execute("ProjectComparer.CompareWorksheets", null, null));
 
@@ -84,7 +82,7 @@ namespace Syritia.Tests
         [Fact]
         public void GraphicViewsGetThePousOnceAndTheWorksheetsVariables()
         {
-            using (var session = Compare(Projects))
+            using (var session = Compare(ComparerSession.Projects))
             {
                 foreach (var title in new[] { @"Plant2\Main\Main", @"Plant\Main\Main" })
                 {
@@ -139,6 +137,19 @@ namespace Syritia.Tests
 
                 Assert.Equal(expected.Length == 0 ? EditType.None : EditType.Update, script.EditType);
                 Assert.Equal(expected, string.Join("; ", script.Entries.Select(e => e.Description + " [" + e.Location.Source + "|" + e.Location.Reference + "]")));
+            }
+        }
+
+        [Fact]
+        public void ConnectionFromAPowerRailIsIdentifiedByTheRailsFirstLink()
+        {
+            const string Body = "<FBD><leftPowerRail localId=\"1\"><connectionPointOut formalParameter=\"a\"/><connectionPointOut formalParameter=\"b\"/></leftPowerRail>"
+                + "<contact localId=\"2\"><connectionPointIn><connection refLocalId=\"1\" formalParameter=\"b\"/></connectionPointIn><variable>S</variable></contact></FBD>";
+            using (var session = new ComparerSession())
+            {
+                var script = ComparerSession.Ui(() => session.Framework.GetService<ICompareManagerService>().Compare(Read(Body), Read(Body.Replace("<connection refLocalId=\"1\" formalParameter=\"b\"/>", string.Empty)), ".fbd"));
+
+                Assert.Equal("2#3", script.Entries.Single().Location.Source.ToString());
             }
         }
 
