@@ -106,11 +106,10 @@ namespace Syritia.Graphic
         /// </summary>
         private static void number(GraphicObject obj, int network)
         {
-            obj.NetworkNumber = network;
             var members = new[] { obj }.Concat(obj.Parts).ToList();
             members.ForEach(m => m.NetworkNumber = network);
             var neighbours = members.SelectMany(m => m.Predecessors.Concat(m.Successors)).Select(n => (GraphicObject)(n.Parent ?? n));
-            foreach (var neighbour in neighbours.Where(n => n.NetworkNumber == 0).ToList())
+            foreach (var neighbour in neighbours)
             {
                 if (neighbour.NetworkNumber == 0)
                 {

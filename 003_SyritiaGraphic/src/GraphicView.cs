@@ -629,7 +629,14 @@ namespace Syritia.Graphic
         /// </summary>
         private PointF end(IGraphicObject obj, bool input)
         {
-            var box = this.bounds((GraphicObject)obj);
+            return this.end(obj, input, this.bounds((GraphicObject)obj));
+        }
+
+        /// <summary>
+        /// The same, in the object's box as already measured.
+        /// </summary>
+        private PointF end(IGraphicObject obj, bool input, RectangleF box)
+        {
             var pin = obj as IGraphicParameter;
             float y = box.Top + (box.Height / 2);
             if (pin != null)
@@ -769,12 +776,12 @@ namespace Syritia.Graphic
                     var name = ((GraphicObject)pin).Text;
                     if (pin.IOType != IOType.Output)
                     {
-                        graphics.DrawString(name, this.Font, Brushes.Black, box.Left + 4, this.end(pin, true).Y - 7);
+                        graphics.DrawString(name, this.Font, Brushes.Black, box.Left + 4, this.end(pin, true, box).Y - 7);
                     }
 
                     if (pin.IOType != IOType.Input)
                     {
-                        var point = this.end(pin, false);
+                        var point = this.end(pin, false, box);
                         graphics.DrawString(name, this.Font, Brushes.Black, point.X - 4 - TextRenderer.MeasureText(name, this.Font).Width, point.Y - 7);
                     }
                 }

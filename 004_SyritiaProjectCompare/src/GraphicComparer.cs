@@ -29,7 +29,7 @@ namespace Syritia.ProjectCompare
             var referenceData = (GraphicData)reference;
             var root = new EditScript { Type = "." + referenceData.Language.ToLowerInvariant() };
             var computer = this.GetService<ICompareManagerService>().CreateTreeDifferenceComputer(new GraphicNodeAccessor(sourceData, referenceData));
-            computer.Compute(sourceData, referenceData, new ScriptBuilder(root, computer.Accessor, this.CommonResourceService));
+            computer.Compute(sourceData, referenceData, new ScriptBuilder(root, computer.Accessor, this.ComponentFramework));
             root.EditType = root.Count == 0 ? EditType.None : EditType.Update;
             return root;
         }
@@ -143,7 +143,7 @@ namespace Syritia.ProjectCompare
                 var sourceObject = source as GraphicObject;
                 var referenceObject = reference as GraphicObject;
                 bool equal = sourceObject == null || (describe(sourceObject) == describe(referenceObject) && details(sourceObject) == details(referenceObject) && !isMoved(sourceObject, referenceObject));
-                return new Similarity(equal ? 1f : 0f, childMatchRate());
+                return new Similarity(equal ? 1f : 0f, childMatchRate);
             }
 
             /// <summary>
@@ -164,13 +164,13 @@ namespace Syritia.ProjectCompare
 
             private readonly ITreeNodeAccessor<object> accessor;
 
-            private readonly ICommonResourceService2 resources;
+            private readonly ISyritiaComponentFramework framework;
 
-            public ScriptBuilder(EditScript root, ITreeNodeAccessor<object> accessor, ICommonResourceService2 resources)
+            public ScriptBuilder(EditScript root, ITreeNodeAccessor<object> accessor, ISyritiaComponentFramework framework)
             {
                 this.root = root;
                 this.accessor = accessor;
-                this.resources = resources;
+                this.framework = framework;
             }
 
             public void OnDeleteNode(object node)
@@ -228,7 +228,7 @@ namespace Syritia.ProjectCompare
                 {
                     EditType = editType,
                     Type = this.root.Type,
-                    Description = string.Format(CultureInfo.CurrentCulture, this.localize(format), args),
+                    Description = string.Format(CultureInfo.CurrentCulture, this.framework.Localize(format), args),
                     Location = new EditLocation(id(source), id(reference))
                 });
             }
@@ -244,12 +244,7 @@ namespace Syritia.ProjectCompare
                 var block = node as IGraphicFunctionBlock;
                 var obj = node as GraphicObject;
                 string key = block != null ? block.BlockType.ToString() : obj == null ? "Connection" : kindKeys[obj.Kind];
-                return this.localize(key);
-            }
-
-            private string localize(string key)
-            {
-                return this.resources.GetString(key, CultureInfo.CurrentUICulture) ?? key;
+                return this.framework.Localize(key);
             }
         }
     }

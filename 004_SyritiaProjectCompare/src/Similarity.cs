@@ -1,3 +1,5 @@
+using System;
+
 namespace Syritia.ProjectCompare
 {
     /// <summary>
@@ -5,10 +7,13 @@ namespace Syritia.ProjectCompare
     /// </summary>
     public class Similarity
     {
-        public Similarity(float content, float children)
+        private readonly Lazy<float> children;
+
+        /// <param name="children">Computes Children when it is first read.</param>
+        public Similarity(float content, Func<float> children)
         {
             this.Content = content;
-            this.Children = children;
+            this.children = new Lazy<float>(children);
         }
 
         /// <summary>
@@ -20,6 +25,9 @@ namespace Syritia.ProjectCompare
         /// The share of the nodes below them that match by name and type; 1 when neither has
         /// children.
         /// </summary>
-        public float Children { get; private set; }
+        public float Children
+        {
+            get { return this.children.Value; }
+        }
     }
 }

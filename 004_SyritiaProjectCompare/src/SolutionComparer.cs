@@ -28,7 +28,7 @@ namespace Syritia.ProjectCompare
             };
 
             var computer = this.GetService<ICompareManagerService>().CreateTreeDifferenceComputer(new ContentNodeAccessor());
-            computer.Compute(sourceProject, referenceProject, new ScriptBuilder(root, this.CommonResourceService));
+            computer.Compute(sourceProject, referenceProject, new ScriptBuilder(root, this.ComponentFramework));
             root.EditType = root.Count == 0 ? EditType.None : EditType.Update;
             return root;
         }
@@ -80,7 +80,7 @@ namespace Syritia.ProjectCompare
                 var sourceContent = readContent(source);
                 var referenceContent = readContent(reference);
                 bool equal = sourceContent == null ? referenceContent == null : referenceContent != null && sourceContent.SequenceEqual(referenceContent);
-                return new Similarity(equal ? 1f : 0f, childMatchRate());
+                return new Similarity(equal ? 1f : 0f, childMatchRate);
             }
 
             /// <summary>
@@ -99,12 +99,12 @@ namespace Syritia.ProjectCompare
         {
             private readonly EditScript root;
 
-            private readonly ICommonResourceService2 resources;
+            private readonly ISyritiaComponentFramework framework;
 
-            public ScriptBuilder(EditScript root, ICommonResourceService2 resources)
+            public ScriptBuilder(EditScript root, ISyritiaComponentFramework framework)
             {
                 this.root = root;
-                this.resources = resources;
+                this.framework = framework;
             }
 
             public void OnDeleteNode(ContentNode node)
@@ -143,7 +143,7 @@ namespace Syritia.ProjectCompare
                 {
                     EditType = editType,
                     Type = ScriptType,
-                    Description = string.Format(CultureInfo.CurrentCulture, this.localize(format), args),
+                    Description = string.Format(CultureInfo.CurrentCulture, this.framework.Localize(format), args),
                     Location = new EditLocation(source == null ? null : source.CreateUri(), reference == null ? null : reference.CreateUri())
                 });
             }
@@ -154,19 +154,9 @@ namespace Syritia.ProjectCompare
             /// </summary>
             private string kind(ContentNode node)
             {
-                object value;
-                node.UserData.TryGetValue("Kind", out value);
-                var pouKind = value as string;
+                var pouKind = node.GetUserDataValue("Kind") as string;
                 bool isFunction = node.NodeType == "ProgramOrganizationUnit" && (pouKind == "FunctionBlock" || pouKind == "Function");
-                return this.localize(isFunction ? pouKind : node.NodeType);
-            }
-
-            /// <summary>
-            /// Keys without a text (e.g. node types the resources do not name) stand for themselves.
-            /// </summary>
-            private string localize(string key)
-            {
-                return this.resources.GetString(key, CultureInfo.CurrentUICulture) ?? key;
+                return this.framework.Localize(isFunction ? pouKind : node.NodeType);
             }
         }
     }

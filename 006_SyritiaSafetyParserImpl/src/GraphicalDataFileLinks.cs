@@ -22,7 +22,7 @@ namespace Syritia.SafetyParserImpl
         /// <param name="index">Current index of the objects</param>
         /// <param name="startObjectList">The objects feeding the vertex</param>
         /// <param name="fatal">True if an error has been logged</param>
-        /// <returns>True if success</returns>
+        /// <returns>True if success; every false return has logged its error and set fatal</returns>
         private bool ParsePredecessor(IList<Edge> edges, ref uint index, out ICollection<GraphicalObject> startObjectList, out bool fatal)
         {
             startObjectList = new List<GraphicalObject>();
@@ -31,7 +31,8 @@ namespace Syritia.SafetyParserImpl
             {
                 GraphicalObject start = null;
                 var variable = link as StructuredVariableLink;
-                var pin = this.GetPin(variable);
+                var instanceName = variable == null ? null : LinkText(variable.Instance);
+                var pin = this.GetPin(variable, instanceName);
                 if (link.Kind == LinkKind.Constant)
                 {
                     start = this.AddText(ref index, TextType.Variable, ConnectionType.Right, ((ConstantLink)link).Value, link);
@@ -39,8 +40,10 @@ namespace Syritia.SafetyParserImpl
                 else if (link.Kind == LinkKind.DirectConnection)
                 {
                     var edge = ((DirectConnectionLink)link).Edge;
-                    start = this.nodeList.Where(pair => ((Vertex)pair.Key).Successors.Contains(edge))
-                        .Select(pair => pair.Value.SuccessorList[((Vertex)pair.Key).Successors.IndexOf(edge)]).FirstOrDefault();
+                    start = (from pair in this.nodeList
+                             let position = ((Vertex)pair.Key).Successors.IndexOf(edge)
+                             where position >= 0
+                             select pair.Value.SuccessorList[position]).FirstOrDefault();
                 }
                 else if (pin == null && link.Kind == LinkKind.Variable)
                 {
@@ -48,7 +51,7 @@ namespace Syritia.SafetyParserImpl
                 }
                 else if (pin != null && pin.Kind == VariableKind.Output)
                 {
-                    var block = this.functionBlockList.LastOrDefault(fb => fb.InstanceName == LinkText(variable.Instance));
+                    var block = this.functionBlockList.LastOrDefault(fb => fb.InstanceName == instanceName);
                     if (block != null)
                     {
                         start = block.GetSuccessor(pin.Name);
@@ -56,7 +59,7 @@ namespace Syritia.SafetyParserImpl
                     else
                     {
                         start = this.AddText(ref index, TextType.Variable, ConnectionType.Right, LinkText(link), link);
-                        this.Record(this.fbPredecessorList, variable, start);
+                        this.Record(this.fbPredecessorList, instanceName, variable.FieldName, start);
                     }
                 }
                 else if (pin != null)
@@ -81,15 +84,15 @@ namespace Syritia.SafetyParserImpl
 
         /// <summary>
         /// Turns the links on the output edges of a vertex into the objects it feeds: variables,
-        /// jumps and returns become texts. The starts that feed "instance.input" are recorded for
-        /// the call of that instance; a direct connection is made by the vertex it leads to.
+        /// jumps and returns become texts. The last start is recorded as what feeds "instance.input"
+        /// at the call of that instance; a direct connection is made by the vertex it leads to.
         /// </summary>
         /// <param name="edges">Output edges of the vertex</param>
         /// <param name="startObjectList">The objects the vertex puts out</param>
         /// <param name="index">Current index of the objects</param>
         /// <param name="endObjectList">The objects fed by the vertex</param>
         /// <param name="fatal">True if an error has been logged</param>
-        /// <returns>True if success</returns>
+        /// <returns>True if success; every false return has logged its error and set fatal</returns>
         private bool ParseSuccessor(IList<Edge> edges, ICollection<GraphicalObject> startObjectList, ref uint index, out ICollection<GraphicalObject> endObjectList, out bool fatal)
         {
             endObjectList = new List<GraphicalObject>();
@@ -97,7 +100,8 @@ namespace Syritia.SafetyParserImpl
             foreach (var link in edges.SelectMany(edge => edge.Links))
             {
                 var variable = link as StructuredVariableLink;
-                var pin = this.GetPin(variable);
+                var instanceName = variable == null ? null : LinkText(variable.Instance);
+                var pin = this.GetPin(variable, instanceName);
                 if (link.Kind == LinkKind.Jump)
                 {
                     endObjectList.Add(this.AddText(ref index, this.IsLoop(link) ? TextType.LoopJump : TextType.Jump, ConnectionType.Left, LinkText(link), link));
@@ -112,9 +116,10 @@ namespace Syritia.SafetyParserImpl
                 }
                 else if (pin != null && pin.Kind == VariableKind.Input)
                 {
-                    foreach (var start in startObjectList)
+                    var start = startObjectList.LastOrDefault();
+                    if (start != null)
                     {
-                        this.Record(this.fbSuccessorList, variable, start);
+                        this.Record(this.fbSuccessorList, instanceName, variable.FieldName, start);
                     }
                 }
                 else if (pin != null)
@@ -141,7 +146,7 @@ namespace Syritia.SafetyParserImpl
 
         private bool IsLoop(Link link)
         {
-            return link.GetUserDataValue("Usage") as string == "Loop";
+            return link.GetUserDataValue(Constants.UsageKey) as string == Constants.LoopUsage;
         }
 
         private TextObject AddText(ref uint index, TextType type, ConnectionType connection, string text, Link link)
@@ -155,25 +160,25 @@ namespace Syritia.SafetyParserImpl
         /// The declared input or output of "instance.pin", or null when the instance is no
         /// function block of the worksheet.
         /// </summary>
-        private Variable GetPin(StructuredVariableLink link)
+        private Variable GetPin(StructuredVariableLink link, string instanceName)
         {
-            var instance = link == null ? null : this.variableList[LinkText(link.Instance)];
-            return instance == null || !this.pouList.ContainsKey(instance.DataType) ? null
-                : this.pouList[instance.DataType].VariableWorksheets.SelectMany(worksheet => worksheet.Variables).FirstOrDefault(pin => pin.Name == link.FieldName);
+            var instance = link == null ? null : this.variableList[instanceName];
+            ProgramOrganizationUnit pou;
+            return instance == null || !this.pouList.TryGetValue(instance.DataType, out pou) ? null
+                : pou.VariableWorksheets.SelectMany(worksheet => worksheet.Variables).FirstOrDefault(pin => pin.Name == link.FieldName);
         }
 
         /// <summary>
         /// Records the object at "instance.pin" for the call of the instance.
         /// </summary>
-        private void Record(IDictionary<string, IDictionary<string, GraphicalObject>> list, StructuredVariableLink link, GraphicalObject graphicalObject)
+        private void Record(IDictionary<string, IDictionary<string, GraphicalObject>> list, string instanceName, string fieldName, GraphicalObject graphicalObject)
         {
-            var instanceName = LinkText(link.Instance);
             if (!list.ContainsKey(instanceName))
             {
                 list.Add(instanceName, new Dictionary<string, GraphicalObject>());
             }
 
-            list[instanceName][link.FieldName] = graphicalObject;
+            list[instanceName][fieldName] = graphicalObject;
         }
     }
 }

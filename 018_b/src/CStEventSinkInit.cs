@@ -99,8 +99,9 @@ internal partial class CStEventSink
     {
         // The type's name with the first number the text does not use yet, e.g. "TON_1".
         int number = 1;
+        string text = m_iTextEditor.Text;
 
-        while (Regex.IsMatch(m_iTextEditor.Text, @"\b" + Regex.Escape(fbName + "_" + number) + @"\b", RegexOptions.IgnoreCase))
+        while (Regex.IsMatch(text, @"\b" + Regex.Escape(fbName + "_" + number) + @"\b", RegexOptions.IgnoreCase))
         {
             ++number;
         }

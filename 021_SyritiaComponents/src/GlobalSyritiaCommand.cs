@@ -27,14 +27,6 @@ namespace Syritia.Components
         {
         }
 
-        /// <summary>
-        /// A command without a state delegate is always enabled.
-        /// </summary>
-        public GlobalSyritiaCommand(string name, Action handler)
-            : this(name, (context, parameters) => handler(), (context, parameters) => CommandStates.Enabled)
-        {
-        }
-
         public string Name { get; private set; }
 
         public void Execute(object context, params object[] parameters)

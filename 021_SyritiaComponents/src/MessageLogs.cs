@@ -45,7 +45,7 @@ namespace Syritia.Components
 
         private string Localize(string resourceIdentifier)
         {
-            return this.resources.GetString(resourceIdentifier) ?? resourceIdentifier;
+            return this.resources.GetString(resourceIdentifier, resourceIdentifier);
         }
 
         /// <summary>

@@ -200,7 +200,7 @@ namespace Syritia.Components
 
         public string Localize(string key)
         {
-            return this.GetService<ICommonResourceService2>().GetString(key) ?? key;
+            return this.GetService<ICommonResourceService2>().GetString(key, key);
         }
 
         private static XmlElement ReadConfigurationSection(string file)

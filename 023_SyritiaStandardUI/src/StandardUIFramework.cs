@@ -27,6 +27,8 @@ namespace Syritia.StandardUI
 
         private readonly List<Frame> shown = new List<Frame>();
 
+        private List<WindowConfiguration> editorWindows;
+
         private string solutionName;
 
         private bool tabbed = true;
@@ -41,6 +43,7 @@ namespace Syritia.StandardUI
         public override void Initialize()
         {
             GetMainForm();
+            this.editorWindows = this.ReadWindows("StandardUI.Editors").ToList();
             foreach (var window in this.ReadWindows("StandardUI.ControlBars"))
             {
                 var frame = new Frame(this.CreateControl(window), this.ComponentFramework.Localize(window.Caption), null, null);
@@ -131,7 +134,7 @@ namespace Syritia.StandardUI
         /// </summary>
         public IEditorFrame2 OpenEditor(string documentType, Uri document)
         {
-            var window = this.ReadWindows("StandardUI.Editors").FirstOrDefault(w => w.DocumentType == documentType);
+            var window = this.editorWindows.FirstOrDefault(w => w.DocumentType == documentType);
             if (window == null)
             {
                 throw new InvalidOperationException("No editor is registered for the document type '" + documentType + "'.");
@@ -166,9 +169,12 @@ namespace Syritia.StandardUI
                 if (frame.QueryClose())
                 {
                     this.editors.Remove(frame);
-                    this.shown.Remove(frame);
-                    this.Arrange();
+                    bool wasShown = this.shown.Remove(frame);
                     frame.Dispose();
+                    if (wasShown)
+                    {
+                        this.Arrange();
+                    }
                 }
             }
         }

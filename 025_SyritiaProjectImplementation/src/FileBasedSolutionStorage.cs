@@ -23,25 +23,14 @@ namespace Syritia.Project.Implementation
 
         public FileBasedSolutionStorage(string path, FileMode mode, FileAccess access, FileShare share)
         {
-            this.Path = System.IO.Path.GetFullPath(path);
-            this.Mode = mode;
+            this.StoragePath = Path.GetFullPath(path);
             this.Access = access;
-            this.Share = share;
-            this.file = new FileStream(this.Path, mode, access, share);
+            this.file = new FileStream(this.StoragePath, mode, access, share);
         }
 
-        public string Path { get; private set; }
-
-        public string StoragePath
-        {
-            get { return this.Path; }
-        }
-
-        public FileMode Mode { get; private set; }
+        public string StoragePath { get; private set; }
 
         public FileAccess Access { get; private set; }
-
-        public FileShare Share { get; private set; }
 
         public bool IsWritable
         {
@@ -53,7 +42,7 @@ namespace Syritia.Project.Implementation
         /// </summary>
         public string ContentFolder
         {
-            get { return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(this.Path), System.IO.Path.GetFileNameWithoutExtension(this.Path)); }
+            get { return Path.Combine(Path.GetDirectoryName(this.StoragePath), Path.GetFileNameWithoutExtension(this.StoragePath)); }
         }
 
         /// <summary>
@@ -64,7 +53,7 @@ namespace Syritia.Project.Implementation
             this.file.Position = 0;
             var project = XDocument.Load(this.file).Root;
 
-            var solutionName = System.IO.Path.GetFileNameWithoutExtension(this.Path);
+            var solutionName = Path.GetFileNameWithoutExtension(this.StoragePath);
             var solution = new ContentNode(solutionName, "Solution");
             var projectNode = new ContentNode((string)project.Attribute("Name") ?? solutionName, "Project");
             solution.Add(projectNode);
@@ -109,7 +98,7 @@ namespace Syritia.Project.Implementation
         public Stream OpenWrite(ContentNode node)
         {
             var path = this.FilePath(node);
-            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             return new NodeStream(path, node);
         }
 
@@ -121,7 +110,7 @@ namespace Syritia.Project.Implementation
             if (node.NodeType != "Project")
             {
                 var path = this.FilePath(node);
-                var target = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), name);
+                var target = Path.Combine(Path.GetDirectoryName(path), name);
                 if (Directory.Exists(path))
                 {
                     Directory.Move(path, target);
@@ -175,7 +164,7 @@ namespace Syritia.Project.Implementation
         {
             if (File.Exists(source))
             {
-                Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(source, target, true);
             }
             else if (Directory.Exists(source))
@@ -183,7 +172,7 @@ namespace Syritia.Project.Implementation
                 Directory.CreateDirectory(target);
                 foreach (var entry in Directory.GetFileSystemEntries(source))
                 {
-                    CopyFiles(entry, System.IO.Path.Combine(target, System.IO.Path.GetFileName(entry)));
+                    CopyFiles(entry, Path.Combine(target, Path.GetFileName(entry)));
                 }
             }
         }
@@ -219,7 +208,7 @@ namespace Syritia.Project.Implementation
         /// </summary>
         private string StreamPath(string streamName)
         {
-            return System.IO.Path.Combine(new[] { this.ContentFolder }.Concat(streamName.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Skip(1)).ToArray());
+            return Path.Combine(new[] { this.ContentFolder }.Concat(streamName.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Skip(1)).ToArray());
         }
 
         private void ReadNodes(XElement element, ContentNode parent)
@@ -254,7 +243,7 @@ namespace Syritia.Project.Implementation
                 names.Insert(0, n.Name);
             }
 
-            return System.IO.Path.Combine(new[] { this.ContentFolder }.Concat(names).ToArray());
+            return Path.Combine(new[] { this.ContentFolder }.Concat(names).ToArray());
         }
 
         /// <summary>

@@ -46,7 +46,8 @@ namespace Syritia.Documents
                 }
                 else
                 {
-                    using (var reader = XmlReader.Create(node.OpenRead()))
+                    using (var stream = node.OpenRead())
+                    using (var reader = XmlReader.Create(stream))
                     {
                         var data = this.GetService<IIecGraphicDataFactoryService>().Read(reader, documentType.TrimStart('.').ToUpperInvariant());
                         document = new Document(this, documentType, uri, data, node);

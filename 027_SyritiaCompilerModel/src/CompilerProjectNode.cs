@@ -48,7 +48,7 @@ namespace Syritia.Compiler.Model
         /// <summary>
         /// Makes this node the parent of a child node; returns the child.
         /// </summary>
-        protected T Adopt<T>(T child) where T : CompilerProjectNode
+        protected internal T Adopt<T>(T child) where T : CompilerProjectNode
         {
             if (child != null)
             {

@@ -53,12 +53,7 @@ namespace Syritia.Compiler.Model
 
         private T Own(T item)
         {
-            if (item != null && this.owner != null)
-            {
-                item.Parent = this.owner;
-            }
-
-            return item;
+            return this.owner == null ? item : this.owner.Adopt(item);
         }
     }
 }

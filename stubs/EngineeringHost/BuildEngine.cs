@@ -258,9 +258,8 @@ namespace EngineeringHost
                 foreach (var parameter in element.Attributes())
                 {
                     var items = Regex.Match(parameter.Value, @"^@\((\w+)\)$");
-                    IList<BuildItem> list;
                     context.InputParameters[parameter.Name.LocalName] = !items.Success ? context.Expand(parameter.Value)
-                        : (object)(context.Items.TryGetValue(items.Groups[1].Value, out list) ? list.ToArray() : new BuildItem[0]);
+                        : (object)CompileTask.Items(context, items.Groups[1].Value);
                 }
 
                 context.MessageLog.Message(element.Name.LocalName, MessageSeverity.Verbose);

@@ -34,14 +34,10 @@ namespace EngineeringHost
 
         public bool Execute(IBuildContext buildContext)
         {
-            IList<BuildItem> references;
-            if (buildContext.Items.TryGetValue("Reference", out references))
+            foreach (var reference in CompileTask.Items(buildContext, "Reference"))
             {
-                foreach (var reference in references)
-                {
-                    var path = reference.MetaData["HintPath"].Replace("$(CoreLibrariesPath)", buildContext.Properties["CoreLibrariesPath"]);
-                    reference.Data = Load(reference.Name, Assembly.LoadFrom(path));
-                }
+                var path = reference.MetaData["HintPath"].Replace("$(CoreLibrariesPath)", buildContext.Properties["CoreLibrariesPath"]);
+                reference.Data = Load(reference.Name, Assembly.LoadFrom(path));
             }
 
             return true;
@@ -175,7 +171,10 @@ namespace EngineeringHost
             return success;
         }
 
-        private static IEnumerable<BuildItem> Items(IBuildContext buildContext, string type)
+        /// <summary>
+        /// The context's items of the type, or none.
+        /// </summary>
+        internal static IEnumerable<BuildItem> Items(IBuildContext buildContext, string type)
         {
             IList<BuildItem> items;
             return buildContext.Items.TryGetValue(type, out items) ? items.ToArray() : new BuildItem[0];

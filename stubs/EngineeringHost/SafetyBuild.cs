@@ -22,9 +22,12 @@ namespace EngineeringHost
 {
     internal static class SafetyBuild
     {
-        private static SyritiaComponentFramework framework;
-
         private static PrmStore prmStore;
+
+        /// <summary>
+        /// The program's framework, which the host's verbs use.
+        /// </summary>
+        internal static SyritiaComponentFramework Framework { get; private set; }
 
         /// <summary>
         /// Adds the host's build services, its solution manager and the plug-in's PlcMediator and
@@ -32,21 +35,21 @@ namespace EngineeringHost
         /// </summary>
         public static void Register(SyritiaComponentFramework componentFramework)
         {
-            framework = componentFramework;
-            framework.Add(new SolutionManager());
-            framework.Add(new PlcMediator());
-            framework.Add(new AFIntegrationHelper());
-            prmStore = new PrmStore(framework);
-            var engine = new BuildEngine(framework);
+            Framework = componentFramework;
+            Framework.Add(new SolutionManager());
+            Framework.Add(new PlcMediator());
+            Framework.Add(new AFIntegrationHelper());
+            prmStore = new PrmStore(Framework);
+            var engine = new BuildEngine(Framework);
             engine.AfterCompile += (s, e) => prmStore.Save();
-            var container = framework.GetService<IServiceContainer>();
+            var container = Framework.GetService<IServiceContainer>();
             container.AddService(typeof(ICompilerManager), engine);
             container.AddService(typeof(IUtility), new Utility());
             container.AddService(typeof(IPrmStore), prmStore);
             container.AddService(typeof(ICompilerUtilityService), new CompilerUtilities(engine));
             container.AddService(typeof(IUtilityStorageAccess), new StorageAccess());
-            AFHost.ServiceProvider = framework;
-            ((MessageLogs)framework.GetService<IMessageLogs2>()).MessageWritten += (s, m) => Console.WriteLine(((MessageLogs.MessageLog)s).Name + ": " + m);
+            AFHost.ServiceProvider = Framework;
+            ((MessageLogs)Framework.GetService<IMessageLogs2>()).MessageWritten += (s, m) => Console.WriteLine(((MessageLogs.MessageLog)s).Name + ": " + m);
         }
 
         /// <summary>
@@ -55,8 +58,8 @@ namespace EngineeringHost
         public static void Build(string[] args)
         {
             Open(args[0]);
-            var target = args.ElementAtOrDefault(1) ?? framework.GetService<IBuildInformationService>().GetDefaultTargets().First();
-            Console.WriteLine("Build " + target + ": " + (framework.GetService<ICompilerService>().Compile(target) ? "succeeded" : "failed"));
+            var target = args.ElementAtOrDefault(1) ?? Framework.GetService<IBuildInformationService>().GetDefaultTargets().First();
+            Console.WriteLine("Build " + target + ": " + (Framework.GetService<ICompilerService>().Compile(target) ? "succeeded" : "failed"));
         }
 
         /// <summary>
@@ -65,12 +68,12 @@ namespace EngineeringHost
         public static void Check(string[] args)
         {
             Open(args[0]);
-            framework.GetService<ICompilerService>().StartCompiler("BackgroundSyntaxCheck");
+            Framework.GetService<ICompilerService>().StartCompiler("BackgroundSyntaxCheck");
         }
 
         public static void Cancel(string[] args)
         {
-            framework.GetService<ICompilerService>().CancelBackgroundCompiler();
+            Framework.GetService<ICompilerService>().CancelBackgroundCompiler();
         }
 
         /// <summary>
@@ -78,7 +81,7 @@ namespace EngineeringHost
         /// </summary>
         public static void Wait(string[] args)
         {
-            ((BuildEngine)framework.GetService<ICompilerManager>()).WaitIdle();
+            ((BuildEngine)Framework.GetService<ICompilerManager>()).WaitIdle();
         }
 
         /// <summary>
@@ -86,7 +89,7 @@ namespace EngineeringHost
         /// </summary>
         public static void Log(string[] args)
         {
-            foreach (var message in ((MessageLogs.MessageLog)framework.GetService<IMessageLogs2>().GetMessageLog(args[0])).Messages)
+            foreach (var message in ((MessageLogs.MessageLog)Framework.GetService<IMessageLogs2>().GetMessageLog(args[0])).Messages)
             {
                 Console.WriteLine(message);
             }
@@ -98,7 +101,7 @@ namespace EngineeringHost
         public static void BuildInfo(string[] args)
         {
             Open(args[0]);
-            var information = framework.GetService<IBuildInformationService>();
+            var information = Framework.GetService<IBuildInformationService>();
             Console.WriteLine(string.Join(Environment.NewLine, information.GetProperties().Select(p => p.Key + " = " + p.Value)));
             Console.WriteLine("DefaultTargets = " + string.Join(";", information.GetDefaultTargets()));
             Console.WriteLine("Imports = " + string.Join(";", information.GetImports()));
@@ -124,7 +127,7 @@ namespace EngineeringHost
         /// </summary>
         public static void Library(string[] args)
         {
-            var engine = (BuildEngine)framework.GetService<ICompilerManager>();
+            var engine = (BuildEngine)Framework.GetService<ICompilerManager>();
             Func<ContentNodeDescription, IEnumerable<ContentNodeDescription>> tree = null;
             tree = n => new[] { n }.Concat(n.Childs.SelectMany(tree));
             foreach (var node in tree(engine.CurrentProjectStructure).Where(n => n.Name == args[0] && n.Type.EndsWith("Reference", StringComparison.Ordinal)))
@@ -149,7 +152,7 @@ namespace EngineeringHost
         public static void StoreCrc(string[] args)
         {
             Open(args[0]);
-            var solution = framework.GetService<ISolutionManagerService>().ActiveSolution;
+            var solution = Framework.GetService<ISolutionManagerService>().ActiveSolution;
             foreach (var node in solution.Content.TraverseTree().Where(n => n.NodeType == "CodeWorksheet" && (string)n.GetUserDataValue("Type") == ".st"))
             {
                 var utility = new Utility();
@@ -170,19 +173,30 @@ namespace EngineeringHost
         }
 
         /// <summary>
+        /// The worksheet's URI in the project, which becomes the active solution; node paths are
+        /// below the project, e.g. "/Logical Elements/Main.pou/Code".
+        /// </summary>
+        internal static Uri WorksheetUri(string project, string nodePath)
+        {
+            Open(project);
+            var solution = Framework.GetService<ISolutionManagerService>().ActiveSolution;
+            return new Uri(solution.Content.Nodes[0].CreateUri().OriginalString + "/" + nodePath.TrimStart('/'));
+        }
+
+        /// <summary>
         /// Makes the project file the active solution, unless it is, with the POE folder of each
         /// POU for its graphical data.
         /// </summary>
         internal static void Open(string path)
         {
-            var solutions = framework.GetService<ISolutionManagerService>();
+            var solutions = Framework.GetService<ISolutionManagerService>();
             if (solutions.ActiveSolution != null && solutions.ActiveSolution.SolutionStorage.StoragePath == Path.GetFullPath(path))
             {
                 return;
             }
 
             solutions.ActiveSolution?.Close();
-            var storage = framework.GetService<ISolutionStorageService>().OpenStorage("FileBased", path, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+            var storage = Framework.GetService<ISolutionStorageService>().OpenStorage("FileBased", path, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
             solutions.ActiveSolution = solutions.OpenSolution(storage);
             foreach (var pou in solutions.ActiveSolution.Content.TraverseTree().Where(n => n.NodeType == "ProgramOrganizationUnit"))
             {

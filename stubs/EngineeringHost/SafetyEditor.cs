@@ -14,7 +14,6 @@ using Syritia.Documents;
 using Syritia.Online;
 using Syritia.Plc.Internal;
 using Syritia.Project;
-using Syritia.ST.AFIntegration;
 using Syritia.ST.CommonServices;
 using Syritia.Text;
 using Syritia.UIFramework;
@@ -31,14 +30,6 @@ namespace EngineeringHost
         private static ContentNode node;
 
         /// <summary>
-        /// The program's framework, as the plug-ins find it.
-        /// </summary>
-        private static ISyritiaComponentFramework framework
-        {
-            get { return (ISyritiaComponentFramework)AFHost.ServiceProvider; }
-        }
-
-        /// <summary>
         /// editor open &lt;project&gt; &lt;node path&gt;[?InstancePath=...] | edit &lt;old&gt;
         /// &lt;new&gt; | save | revert | close | text | contexts (the services the editor got)
         /// </summary>
@@ -48,13 +39,10 @@ namespace EngineeringHost
             switch (args[0])
             {
                 case "open":
-                    SafetyBuild.Open(args[1]);
-                    var solution = framework.GetService<ISolutionManagerService>().ActiveSolution;
                     var path = args[2].Split('?');
-                    node = solution.GetContentNode(new Uri(solution.Content.Nodes[0].CreateUri().OriginalString + "/" + path[0].TrimStart('/')));
-                    frame = framework.GetService<IUIFramework2>().OpenEditor(".st", new Uri(node.CreateUri().OriginalString + (path.Length > 1 ? "?" + path[1] : string.Empty)));
-                    ((TextEditor)frame.Control).Model = (TextEditorModel)frame.Document.Data;
-                    frame.EndInit();
+                    var uri = SafetyBuild.WorksheetUri(args[1], path[0]);
+                    node = SafetyBuild.Framework.GetService<ISolutionManagerService>().ActiveSolution.GetContentNode(uri);
+                    frame = OpenStEditor(new Uri(node.CreateUri().OriginalString + (path.Length > 1 ? "?" + path[1] : string.Empty)));
                     Console.WriteLine("Editor " + node.Name + " opened on " + frame.Document.Uri);
                     Editor(new[] { "contexts" });
                     break;
@@ -76,7 +64,7 @@ namespace EngineeringHost
 
                     break;
                 case "close":
-                    framework.GetService<IUIFramework2>().CloseEditors(new[] { frame });
+                    SafetyBuild.Framework.GetService<IUIFramework2>().CloseEditors(new[] { frame });
                     ((IDocument)frame.Document).Release();
                     frame = null;
                     break;
@@ -98,7 +86,7 @@ namespace EngineeringHost
         /// </summary>
         public static void Value(string[] args)
         {
-            var service = framework.GetService<IValueConversionService>();
+            var service = SafetyBuild.Framework.GetService<IValueConversionService>();
             var descriptor = new OnlineItemDescriptor { DataType = args[1] };
             var value = args[0] == "from" ? service.FromString(args[2], descriptor)
                 : args[0] == "from-eu" ? service.FromEUString(args[2], descriptor)
@@ -113,7 +101,7 @@ namespace EngineeringHost
         /// </summary>
         public static void Resource(string[] args)
         {
-            var resources = framework.GetService<ICommonResourceService2>();
+            var resources = SafetyBuild.Framework.GetService<ICommonResourceService2>();
             if (args[0] == "string")
             {
                 Console.WriteLine(resources.GetString(args[1]) ?? "none");
@@ -134,7 +122,7 @@ namespace EngineeringHost
         /// </summary>
         public static void Solution(string[] args)
         {
-            var solutions = framework.GetService<IAFIntegrationHelper>().SolutionManager;
+            var solutions = SafetyBuild.Framework.GetService<IAFIntegrationHelper>().SolutionManager;
             object result;
             switch (args[0])
             {
@@ -181,7 +169,18 @@ namespace EngineeringHost
         /// </summary>
         public static void ConvertFbd(string[] args)
         {
-            Console.WriteLine(framework.GetService<IAFIntegrationHelper>().GraphicDataConverter.ConvertFbdData(Path.GetFullPath(args[0])));
+            Console.WriteLine(SafetyBuild.Framework.GetService<IAFIntegrationHelper>().GraphicDataConverter.ConvertFbdData(Path.GetFullPath(args[0])));
+        }
+
+        /// <summary>
+        /// The main window's ST editor on the worksheet, set up by the editor initializers.
+        /// </summary>
+        internal static IEditorFrame2 OpenStEditor(Uri uri)
+        {
+            var editorFrame = SafetyBuild.Framework.GetService<IUIFramework2>().OpenEditor(".st", uri);
+            ((TextEditor)editorFrame.Control).Model = (TextEditorModel)editorFrame.Document.Data;
+            editorFrame.EndInit();
+            return editorFrame;
         }
 
         private static string Show(IContentNode node)

@@ -18,10 +18,7 @@ using System.Windows.Forms;
 using b;
 using Syritia.AFIntegration;
 using Syritia.AFMediator;
-using Syritia.Components;
-using Syritia.Project;
 using Syritia.ST;
-using Syritia.ST.AFIntegration;
 using Syritia.StandardUI;
 using Syritia.Text;
 using Syritia.UIFramework;
@@ -75,11 +72,6 @@ namespace EngineeringHost
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         private delegate int EnableWindowProcedure(IntPtr window, int enable);
-
-        private static ISyritiaComponentFramework Framework
-        {
-            get { return (ISyritiaComponentFramework)AFHost.ServiceProvider; }
-        }
 
         /// <summary>
         /// The document's interface, through which the workbench calls the document.
@@ -146,7 +138,7 @@ namespace EngineeringHost
             mainWindow = StandardUIFramework.GetMainForm();
 
             // The program's end closes the main window, unless that ended it.
-            ((SyritiaComponentFramework)Framework).Terminated += (s, e) =>
+            SafetyBuild.Framework.Terminated += (s, e) =>
             {
                 if (mainWindow.InvokeRequired)
                 {
@@ -155,7 +147,7 @@ namespace EngineeringHost
                 }
             };
             staddin_set_window_procedures(PostProcedure, EnableProcedure);
-            Framework.GetService<IServiceContainer>().AddService(typeof(ISTComponent), new StComponent());
+            SafetyBuild.Framework.GetService<IServiceContainer>().AddService(typeof(ISTComponent), new StComponent());
             addIn = (CStAddIn*)Module1.@new((uint)sizeof(CStAddIn));
             Module1.ConstructAddIn(addIn);
             Show("AddIn Initialize", Module1.AddInInitialize(addIn));
@@ -167,15 +159,11 @@ namespace EngineeringHost
         /// </summary>
         private static void Open(string[] a)
         {
-            SafetyBuild.Open(a[0]);
-            var solution = Framework.GetService<ISolutionManagerService>().ActiveSolution;
-            var uri = new Uri(solution.Content.Nodes[0].CreateUri().OriginalString + "/" + a[1].TrimStart('/'));
+            var uri = SafetyBuild.WorksheetUri(a[0], a[1]);
             document = (CStDocument*)Module1.CreateStDocument();
             view = (CStView*)Module1.CreateStView();
-            frame = Framework.GetService<IUIFramework2>().OpenEditor(".st", uri);
+            frame = SafetyEditor.OpenStEditor(uri);
             editor = (TextEditor)frame.Control;
-            editor.Model = (TextEditorModel)frame.Document.Data;
-            frame.EndInit();
 
             // The view's window and document, as CView's creation and CDocument::AddView set them.
             *(IntPtr*)((nint)view + 32) = ((Control)frame).Handle;
@@ -186,7 +174,7 @@ namespace EngineeringHost
             // The view's initial update joins its sink and mediator to the frame; the view reports
             // each change of the text to its document.
             Module1.GetEventSink((bn*)((nint)view + 192)).Initialize(view, frame);
-            Module1.GetOnlineMediator((bo*)((nint)view + 196)).Initialize(frame);
+            ViewMediator.Initialize(frame);
             editor.TextChanged += (s, e) => Module1.DocumentSetModifiedFlag((CDocument*)document, 1);
             debugEvent = (CStDebugEvent*)Module1.@new((uint)sizeof(CStDebugEvent));
             Module1.DebugEventSetView(debugEvent, view);
@@ -226,7 +214,7 @@ namespace EngineeringHost
             var args = new DragEventArgs(new OleDataObject(source), 0, point.X, point.Y, DragDropEffects.Copy, DragDropEffects.None);
             foreach (var step in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" }.TakeWhile(s => s == "OnDragEnter" || args.Effect == DragDropEffects.Copy))
             {
-                typeof(Control).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { args });
+                Raise(step, args);
                 Console.WriteLine(step.Substring(2) + ": " + args.Effect);
             }
 
@@ -240,20 +228,28 @@ namespace EngineeringHost
         private static void Type(string[] a)
         {
             var click = editor.GetTextRectangle(int.Parse(a[0]), int.Parse(a[1]), int.Parse(a[1])).Location + new System.Drawing.Size(1, 1);
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { new MouseEventArgs(MouseButtons.Left, 1, click.X, click.Y, 0) });
+            Raise("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, click.X, click.Y, 0));
             foreach (var key in a[2].Replace("\\n", "\r").Replace("\\b", "\b").Replace("\\z", "\u001a"))
             {
                 if (key == '\u001a')
                 {
-                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { new KeyEventArgs(Keys.Control | Keys.Z) });
+                    Raise("OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Z));
                 }
                 else
                 {
-                    typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { new KeyPressEventArgs(key) });
+                    Raise("OnKeyPress", new KeyPressEventArgs(key));
                 }
             }
 
             Console.WriteLine("Line " + a[0] + ": " + editor.GetLineText(int.Parse(a[0])));
+        }
+
+        /// <summary>
+        /// The editor handles an event as if its window got it.
+        /// </summary>
+        private static void Raise(string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { e });
         }
 
         /// <summary>

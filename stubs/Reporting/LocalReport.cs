@@ -7,8 +7,6 @@ namespace Microsoft.Reporting.WinForms
     using System.Globalization;
     using System.IO;
     using System.Linq;
-    using System.Reflection;
-    using System.Runtime.CompilerServices;
     using System.Text;
     using System.Text.RegularExpressions;
     using System.Xml.Linq;
@@ -32,24 +30,12 @@ namespace Microsoft.Reporting.WinForms
 
         private readonly ReportDataSourceCollection dataSources = new ReportDataSourceCollection();
 
-        private string resourceName;
-
-        private Assembly resourceAssembly;
-
         private XDocument definition;
 
-        public string ReportEmbeddedResource
-        {
-            get { return this.resourceName; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            set
-            {
-                // As in the runtime, the resource is looked up in the assembly that names it.
-                this.resourceName = value;
-                this.resourceAssembly = Assembly.GetCallingAssembly();
-                this.definition = null;
-            }
-        }
+        /// <summary>
+        /// The name of the definition's resource; the caller loads it (LoadReportDefinition).
+        /// </summary>
+        public string ReportEmbeddedResource { get; set; }
 
         public ReportDataSourceCollection DataSources
         {
@@ -67,13 +53,6 @@ namespace Microsoft.Reporting.WinForms
         public void Render(string format, string deviceInfo, CreateStreamCallback createStream, out Warning[] warnings)
         {
             var report = this.definition;
-            if (report == null)
-            {
-                using (var stream = this.resourceAssembly.GetManifestResourceStream(this.resourceName))
-                {
-                    report = XDocument.Load(stream);
-                }
-            }
             var ns = report.Root.Name.Namespace;
             var device = XElement.Parse(deviceInfo);
             var pageWidth = inches(device.Element("PageWidth").Value);
