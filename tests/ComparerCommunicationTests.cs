@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.ServiceModel;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Xml;
 using PrjCmp;
 using Syritia.Components;
@@ -54,6 +55,32 @@ namespace Syritia.Tests
                     host.WaitForExit();
                 }
             }
+        }
+
+        [Fact]
+        public void TheHostOpensTheLinksTheComparerItStartedJumpsToAtOnceAndQuitEndsBoth()
+        {
+            var host = HostProcess.Start(ComparerSession.Projects);
+            host.StandardInput.WriteLine("compare ref/Plant.plcproj new/Plant2.plcproj");
+            // The verbs run in turn: once the next one answers, the jump service is open.
+            host.StandardInput.WriteLine("compare \"\" ref/Plant.plcproj");
+            Assert.Equal("ArgumentNullException: Value cannot be null.", host.StandardOutput.ReadLine());
+            Assert.Equal("Parameter name: referenceProject", host.StandardOutput.ReadLine());
+            var comparer = Process.GetProcessById(Comparers(host).Single());
+
+            // What the comparer's Edit.EditSource sends for a worksheet entry and an object entry.
+            var jumpService = new ChannelFactory<IJumpService>(new NetNamedPipeBinding(), new EndpointAddress("net.pipe://localhost/jumpservice/" + comparer.Id)).CreateChannel();
+            var jumps = Task.Run(() =>
+            {
+                jumpService.Jump("syritiaproject:///Plant2/Plant2/Logical Elements/Main.pou/Main.fbd#");
+                jumpService.Jump("syritiaproject:///Plant2/Plant2/Logical Elements/Main.pou/Main.fbd#9");
+            });
+            Assert.True(jumps.Wait(10000), "The host did not take the jumps.");
+            Assert.Equal("Open adeproject:///Plant2/POE/Main/Main.gb", host.StandardOutput.ReadLine());
+            Assert.Equal("Open adeproject:///Plant2/POE/Main/Main.gb#9", host.StandardOutput.ReadLine());
+
+            host.StandardInput.WriteLine("quit");
+            Assert.True(host.WaitForExit(20000) && comparer.WaitForExit(20000), "Quit did not end the host and its comparer.");
         }
 
         [Fact]

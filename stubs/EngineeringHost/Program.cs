@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
 using PrjCmp;
 using Syritia.Components;
 
@@ -72,17 +74,26 @@ namespace EngineeringHost
             SafetyBuild.Register(framework);
             framework.Init();
 
-            var line = args;
-            while (line != null && !(line.Length == 1 && line[0].Equals("quit", StringComparison.OrdinalIgnoreCase)))
+            // The main thread processes the window messages, so that calls the services dispatch
+            // to it run; the verbs are read and run on a thread of their own.
+            var mainThread = new WindowsFormsSynchronizationContext();
+            new Thread(() =>
             {
-                if (line.Length > 0)
+                var line = args;
+                while (line != null && !(line.Length == 1 && line[0].Equals("quit", StringComparison.OrdinalIgnoreCase)))
                 {
-                    run(line);
+                    if (line.Length > 0)
+                    {
+                        run(line);
+                    }
+
+                    var text = Console.ReadLine();
+                    line = text == null ? null : Regex.Matches(text, "\"([^\"]*)\"|\\S+").Cast<Match>().Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
                 }
 
-                var text = Console.ReadLine();
-                line = text == null ? null : Regex.Matches(text, "\"([^\"]*)\"|\\S+").Cast<Match>().Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
-            }
+                mainThread.Post(state => Application.ExitThread(), null);
+            }) { IsBackground = true, Name = "Console" }.Start();
+            Application.Run();
 
             framework.Terminate();
             PartVerbs.Release();
