@@ -15,11 +15,16 @@ namespace Syritia.Tests
 
         private static readonly string Code = Path.Combine("Safety", "Logical Elements", "Main.pou", "Code");
 
+        private static readonly string Variables = Path.Combine("Safety", "Logical Elements", "Main.pou", "Variables");
+
         [Fact]
         public void BuildTransformsWorksheetIntoGsFileAndStoresCompileCrc()
         {
             var project = Copy();
-            Assert.Contains("Build Build: succeeded", Host(project, "build Safety.plcproj"));
+            var output = Host(project, "build Safety.plcproj", "build Safety.plcproj GenerateGsFile");
+            Assert.Contains("Build Build: succeeded", output);
+            Assert.Contains("Build: Info: Generating the STCode worksheets", output);
+            Assert.Contains("Build GenerateGsFile: succeeded", output);
 
             var lines = File.ReadAllLines(Path.Combine(project, "POE", "Main", "Code.gs"));
             var sections = new[] { "[TET]", "[FBS]", "[FPT]", "[LNK]" }.Select(s => Array.IndexOf(lines, s)).Concat(new[] { lines.Length }).ToArray();
@@ -36,17 +41,21 @@ namespace Syritia.Tests
         [InlineData("    count := count + i;", "    count := count + i; ok := TRUE;", "Only a single statement per line")]
         [InlineData("    alarm := ok;", "    alarm := okay;", "Unknown variable \"okay\".")]
         [InlineData("BY 2 DO", "DO", "Loop operators require a step size.")]
-        [InlineData("level > 50", "level > 60", "CRC value for file Code could not be retrieved.")]
+        [InlineData("level > 50", "level > 60", "CRC value of a code worksheet could not be retrieved or does not match its source.")]
+        [InlineData("timer : TON_S;", "timer : TOFF_S;", "An exception occurred during the build. No results!")]
         [InlineData("    count := count - 100;", "    count := EXPT(count, 2);", "Could not find variable")]
         public void EachCheckLogsItsMessageAndFailsTheBuild(string text, string changed, string message)
         {
             var project = Copy();
-            var file = Path.Combine(project, Code);
-            File.WriteAllText(file, File.ReadAllText(file).Replace(text, changed));
+            foreach (var file in new[] { Code, Variables }.Select(f => Path.Combine(project, f)))
+            {
+                File.WriteAllText(file, File.ReadAllText(file).Replace(text, changed));
+            }
 
             var output = Host(project, "build Safety.plcproj");
             Assert.Contains("Build: Error: " + message, output);
             Assert.Contains("Build Build: failed", output);
+            Assert.DoesNotContain("{", output);
         }
 
         [Theory]

@@ -57,7 +57,7 @@ namespace Syritia.Tests
                 "library {0}");
 
             Assert.Equal(!loads, output.Contains("SyritiaBuildExecutionException: Library Lib"));
-            Assert.Equal(!loads && !background, output.Contains("Error: An exception occurred while building the ST Instance project."));
+            Assert.Equal(!loads && !background, output.Contains("Error: An exception occurred while building the ST Instance project (Lib"));
             Assert.Equal(loads, output.Contains("Function SAFE_MAX2 safe"));
             Assert.DoesNotContain("SAFE_LATCH safe", output);
         }

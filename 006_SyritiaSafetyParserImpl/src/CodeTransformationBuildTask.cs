@@ -267,7 +267,7 @@ namespace Syritia.SafetyParserImpl
                             }
                             else
                             {
-                                this.ErrorMessage(string.Format(CultureInfo.CurrentCulture, Properties.Resources.IDS_ERROR_CRC, buildItem.Name), null);
+                                this.ErrorMessage(Properties.Resources.IDS_ERROR_CRC, null);
                             }
                         }
                         else
