@@ -53,9 +53,9 @@ namespace Syritia.Tests
         [Fact]
         public void CompileColoursInstancesBySafetyAndMarksParametersOfOtherKind()
         {
-            var output = Host(Copy(), "store-crc Plant.plcproj", "build Plant.plcproj", Open, "build Plant.plcproj", "st marks");
+            var output = Host(Copy(), Open, "store-crc Plant.plcproj", "build Plant.plcproj", "st marks");
 
-            Assert.EndsWith("Lexem latch SafetyVariable\nLexem timer Variable\nLexem valve Variable\nMark SafetyVariable 2:25-2:29 timer\nMark Variable 3:19-3:23 latch", output);
+            Assert.EndsWith("Lexem latch SafetyVariable\nLexem timer Variable\nLexem delay SafetyVariable\nLexem valve Variable\nMark SafetyVariable 2:25-2:29 timer\nMark Variable 3:19-3:23 latch", output);
         }
 
         [Fact]

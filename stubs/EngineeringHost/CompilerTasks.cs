@@ -1,7 +1,8 @@
 // Stand-in: the engineering program's compiler build tasks. ResolveReferencesTask loads each
 // referenced PLC library into a CompilerProject of its functions and function blocks, as the
-// library assembly declares them (plus the IEC operators the compiler builds in); CompileTask
-// compiles the project's POUs: their variable worksheets and their ST code worksheets.
+// library assembly declares them (plus the IEC operators the compiler builds in); those of a
+// [SafeType] class and the safety library's operators are safe types. CompileTask compiles the
+// project's POUs: their variable worksheets and their ST code worksheets.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,7 +53,10 @@ namespace EngineeringHost
                 if (kind != null)
                 {
                     var isFunction = kind.AttributeType.Name == "FUNCTIONAttribute";
-                    var pou = new ProgramOrganizationUnit(type.Name, isFunction ? PouKind.Function : PouKind.FunctionBlock);
+                    var pou = new ProgramOrganizationUnit(type.Name, isFunction ? PouKind.Function : PouKind.FunctionBlock)
+                    {
+                        IsSafeType = CustomAttributeData.GetCustomAttributes(type).Any(a => a.AttributeType.Name == "SafeTypeAttribute")
+                    };
                     var variables = new VariableWorksheet(type.Name);
                     var process = type.GetMethod("__Process");
                     var pins = isFunction ? process.GetParameters().Select(p => Pin(p.Name, CustomAttributeData.GetCustomAttributes(p)))
@@ -86,7 +90,7 @@ namespace EngineeringHost
                         }
 
                         variables.Variables.Add(new Variable(operatorName, SafeType(declaration[3], safe)) { Kind = VariableKind.Output });
-                        var pou = new ProgramOrganizationUnit(operatorName, PouKind.Function);
+                        var pou = new ProgramOrganizationUnit(operatorName, PouKind.Function) { IsSafeType = safe };
                         pou.VariableWorksheets.Add(variables);
                         library.ProgramOrganizationUnits.Add(pou);
                     }

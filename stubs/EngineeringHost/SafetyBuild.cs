@@ -174,11 +174,19 @@ namespace EngineeringHost
 
         /// <summary>
         /// The worksheet's URI in the project, which becomes the active solution; node paths are
-        /// below the project, e.g. "/Logical Elements/Main.pou/Code".
+        /// below the project, e.g. "/Logical Elements/Main.pou/Code". As in the engineering
+        /// program, a compiler project is loaded before an editor opens: the "Compile" target's,
+        /// unless a build left one.
         /// </summary>
         internal static Uri WorksheetUri(string project, string nodePath)
         {
             Open(project);
+            var compiler = Framework.GetService<ICompilerManager>();
+            if (compiler.CurrentCompilerProject == null)
+            {
+                compiler.EndBuild(compiler.BeginBuild("Compile", Framework.GetService<IMessageLogs2>().GetMessageLog("ErrorList"), null, null, null));
+            }
+
             var solution = Framework.GetService<ISolutionManagerService>().ActiveSolution;
             return new Uri(solution.Content.Nodes[0].CreateUri().OriginalString + "/" + nodePath.TrimStart('/'));
         }
