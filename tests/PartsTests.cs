@@ -18,9 +18,16 @@ namespace Syritia.Tests
             var description = (DeviceDescription)converter.ConvertFromInvariantString("( MaxProgramSize := '1024', CpuType := '3' )");
 
             Assert.Equal(new[] { 1024, -1, 3 }, new[] { description.MaxProgramSize, description.MaxDataSize, description.CpuType });
+            var text = converter.ConvertToInvariantString(description);
             Assert.Equal(
                 "( MaxProgramSize := '1024', MaxDataSize := '-1', MaxRetainDataSize := '-1', MaxApplicationImageSize := '-1', MaxApplicationImageAdditionalFilesSize := '-1', CpuType := '3', ProgrammingModel := '-1', Assemblies := '' )",
-                converter.ConvertToInvariantString(description));
+                text);
+            Assert.Equal(text, converter.ConvertToInvariantString(converter.ConvertFromInvariantString(text)));
+
+            description.Assemblies.AddRange(new[] { "Iec61131Standard", "Iec61131Safety" });
+            text = converter.ConvertToInvariantString(description);
+            Assert.Equal(description.Assemblies, ((DeviceDescription)converter.ConvertFromInvariantString(text)).Assemblies);
+            Assert.Equal(text, converter.ConvertToInvariantString(converter.ConvertFromInvariantString(text)));
         }
 
         [Fact]

@@ -46,7 +46,6 @@ namespace Syritia.ToolMediatorSupport
             for (int i = 0; i < words.Length; i += 2)
             {
                 string id = words[i];
-                string value = words[i + 1];
                 // Scanning of simple pairs stops at the assembly list, because its value is nested
                 // text with its own brackets and commas that would break the pairing. That list is
                 // parsed separately below.
@@ -56,7 +55,7 @@ namespace Syritia.ToolMediatorSupport
                 }
                 else
                 {
-                    attributeValues[id] = value;
+                    attributeValues[id] = words[i + 1];
                 }
             }
 

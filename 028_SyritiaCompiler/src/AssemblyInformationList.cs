@@ -6,7 +6,8 @@ using System.Linq;
 namespace Syritia.Compiler
 {
     /// <summary>
-    /// The assemblies of a device, by display name; as text they are separated by ';'.
+    /// The assemblies of a device, by display name; as text they are separated by ';'. A device
+    /// description's text hands over its rest from the quoted list on: " 'a;b' )".
     /// </summary>
     [TypeConverter(typeof(AssemblyInformationListConverter))]
     public class AssemblyInformationList : List<string>
@@ -18,7 +19,7 @@ namespace Syritia.Compiler
         protected override object ConvertFromStringCore(IServiceProvider serviceProvider, string text)
         {
             var list = new AssemblyInformationList();
-            list.AddRange(text.Split(';').Select(s => s.Trim()).Where(s => s.Length > 0));
+            list.AddRange(text.Trim().TrimEnd(')').Trim().Trim('\'').Split(';').Select(s => s.Trim()).Where(s => s.Length > 0));
             return list;
         }
 
