@@ -25,11 +25,12 @@ namespace Syritia.Tests
         [Fact]
         public void OpenedEditorGetsContextsAndReloadsChangedWorksheet()
         {
-            var output = Host(Copy(), "build Safety.plcproj", "editor open Safety.plcproj \"Logical Elements/Main.pou/Code?InstancePath=Res1.Main%2EInst\"",
-                "solution write \"" + Code + "\" \"run := start;\"", "editor text");
+            var output = Host(Copy(), "editor open Safety.plcproj \"Logical Elements/Main.pou/Code?InstancePath=Res1.Main%2EInst\"",
+                "solution write \"" + Code + "\" \"run := start AND_S NOT_S stop;\\nalarm := ok;\"", "editor text", "store-crc Safety.plcproj", "build Safety.plcproj");
             Assert.Contains("Compiler context: POU Main, worksheet SyritiaProject:///Safety/Safety/Logical%20Elements/Main.pou/Code", output);
             Assert.Contains("Online context: instance path prefix Res1.Main.Inst.", output);
-            Assert.EndsWith("run := start;", output.TrimEnd());
+            Assert.Contains("run := start AND_S NOT_S stop;\r\nalarm := ok;", output);
+            Assert.EndsWith("Build Build: succeeded", output.TrimEnd());
         }
 
         [Fact]

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -216,6 +217,12 @@ namespace EngineeringHost
             {
                 build.Log.Message(e.GetType().Name + ": " + e.Message, MessageSeverity.Error);
                 success = false;
+            }
+
+            // The streams the build's items were read from are closed when it ends.
+            foreach (var stream in context.Items.Values.SelectMany(items => items).Select(item => item.Data).OfType<Stream>())
+            {
+                stream.Dispose();
             }
 
             IList<BuildItem> projects;

@@ -198,17 +198,16 @@ namespace EngineeringHost
         internal static void Open(string path)
         {
             var solutions = Framework.GetService<ISolutionManagerService>();
-            if (solutions.ActiveSolution != null && solutions.ActiveSolution.SolutionStorage.StoragePath == Path.GetFullPath(path))
+            if (solutions.ActiveSolution == null || solutions.ActiveSolution.SolutionStorage.StoragePath != Path.GetFullPath(path))
             {
-                return;
+                solutions.ActiveSolution?.Close();
+                var storage = Framework.GetService<ISolutionStorageService>().OpenStorage("FileBased", path, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                solutions.ActiveSolution = solutions.OpenSolution(storage);
             }
 
-            solutions.ActiveSolution?.Close();
-            var storage = Framework.GetService<ISolutionStorageService>().OpenStorage("FileBased", path, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
-            solutions.ActiveSolution = solutions.OpenSolution(storage);
             foreach (var pou in solutions.ActiveSolution.Content.TraverseTree().Where(n => n.NodeType == "ProgramOrganizationUnit"))
             {
-                Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(storage.StoragePath), "POE", Path.GetFileNameWithoutExtension(pou.Name)));
+                Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), "POE", Path.GetFileNameWithoutExtension(pou.Name)));
             }
         }
     }

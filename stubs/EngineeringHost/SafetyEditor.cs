@@ -154,7 +154,8 @@ namespace EngineeringHost
                     result = solutions.GetContentNodeByPath(args[1]).Content;
                     break;
                 case "write":
-                    solutions.GetContentNodeByPath(args[1]).Content = args[2].Replace("\\n", Environment.NewLine);
+                    // Worksheets are CRLF text, as the edit control writes them.
+                    solutions.GetContentNodeByPath(args[1]).Content = args[2].Replace("\\n", "\r\n");
                     result = "written";
                     break;
                 default:
