@@ -198,7 +198,8 @@ namespace EngineeringHost
         internal static void Open(string path)
         {
             var solutions = Framework.GetService<ISolutionManagerService>();
-            if (solutions.ActiveSolution == null || solutions.ActiveSolution.SolutionStorage.StoragePath != Path.GetFullPath(path))
+            var file = Path.GetFullPath(path);
+            if (solutions.ActiveSolution == null || solutions.ActiveSolution.SolutionStorage.StoragePath != file)
             {
                 solutions.ActiveSolution?.Close();
                 var storage = Framework.GetService<ISolutionStorageService>().OpenStorage("FileBased", path, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
@@ -207,7 +208,7 @@ namespace EngineeringHost
 
             foreach (var pou in solutions.ActiveSolution.Content.TraverseTree().Where(n => n.NodeType == "ProgramOrganizationUnit"))
             {
-                Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), "POE", Path.GetFileNameWithoutExtension(pou.Name)));
+                Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(file), "POE", Path.GetFileNameWithoutExtension(pou.Name)));
             }
         }
     }
