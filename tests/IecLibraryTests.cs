@@ -234,6 +234,8 @@ namespace Syritia.Tests
             Assert.Equal(0f, LIMIT_REAL.__Process(0f, -1.5f, 1f));
             Assert.Equal(3, MAX_DINT.__Process(-7, 3));
             Assert.Equal(-7, MIN_SINT.__Process(-7, 3));
+            // A TIME of several hours keeps its milliseconds through a REAL factor.
+            Assert.Equal(new uint[] { 20000001, 20000001 }, new[] { DIV_T_R.__Process(20000001, 1.0f), MUL_T_R.__Process(20000001, 1.0f) });
             Assert.Equal("b", Result(() => SEL_STRING.__Process(ref result, true, ref a, ref b)));
             Assert.Equal("c", Result(() => LIMIT_STRING.__Process(ref result, ref b, ref z, ref c)));
             Assert.Equal("c", Result(() => MAX_STRING.__Process(ref result, ref a, ref c)));

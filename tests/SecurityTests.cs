@@ -21,6 +21,8 @@ namespace Syritia.Tests
         [InlineData(typeof(ProjectPasswordAuthorization), RequestedActivity.LOGIN, "FullReject FullReject FullReject FullReject FullReject")]
         [InlineData(typeof(UserManagerAuthorization), RequestedActivity.GET_ALL_GROUPS, "DENY PERMIT PERMIT PERMIT PERMIT")]
         [InlineData(typeof(UserManagerAuthorization), RequestedActivity.DELETE_USER, "DENY DENY PERMIT PERMIT PERMIT")]
+        [InlineData(typeof(UserManagerAuthorization), RequestedActivity.ADD_USER_GROUP_MAP, "DENY DENY PERMIT PERMIT PERMIT")]
+        [InlineData(typeof(UserManagerAuthorization), RequestedActivity.ADD_GROUP, "DENY DENY DENY PERMIT PERMIT")]
         [InlineData(typeof(UserManagerAuthorization), RequestedActivity.INSERT_USER, "DENY DENY DENY PERMIT PERMIT")]
         [InlineData(typeof(UserManagerAuthorization), RequestedActivity.LOGIN, "DENY DENY DENY DENY PERMIT")]
         [InlineData(typeof(UserManagerAuthorization), RequestedActivity.VALIDATE_SESSION, "NA NA NA NA NA")]

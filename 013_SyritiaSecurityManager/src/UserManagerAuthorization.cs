@@ -12,9 +12,7 @@ namespace Syritia.SecurityManager
             Authorization levelAuthorization = Authorization.DENY;
             switch (activity)
             {
-                case RequestedActivity.ADD_GROUP:
                 case RequestedActivity.CHANGE_PASSWORD:
-                case RequestedActivity.ADD_USER_GROUP_MAP:
                 case RequestedActivity.GET_ALL_GROUPS:
                     if (accessLevel >= AccessLevel.VIEWER)
                     {
@@ -26,6 +24,7 @@ namespace Syritia.SecurityManager
                 case RequestedActivity.GET_CURRENT_LOGGED_IN_USER:
                 case RequestedActivity.GET_USER_CATEGORIES:
                 case RequestedActivity.GET_USERS_BY_CATEGORY:
+                case RequestedActivity.ADD_USER_GROUP_MAP:
                 case RequestedActivity.DELETE_USER_GROUP_MAPS:
                 case RequestedActivity.GET_ALL_USER_GROUP_MAPS:
                     if (accessLevel >= AccessLevel.EDITOR)
@@ -34,6 +33,7 @@ namespace Syritia.SecurityManager
                     }
                     break;
                 case RequestedActivity.CLOSE_ACTIVE_SESSION:
+                case RequestedActivity.ADD_GROUP:
                 case RequestedActivity.DELETE_GROUP:
                 case RequestedActivity.GET_ALL_GROUPS_BY_USER:
                 case RequestedActivity.GET_ALL_USERS_BY_GROUP:

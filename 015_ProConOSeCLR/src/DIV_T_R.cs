@@ -9,9 +9,9 @@ namespace ProConOS_eCLR
         public static uint __Process([VAR_INPUT("TIME"), NameVisible(false)] uint IN1,
                                      [VAR_INPUT("REAL"), NameVisible(false)] float IN2)
         {
-            // Both operands are converted to float and the quotient is truncated toward zero, so
-            // 1000 / 3.0 gives 333.
-            uint r = (uint)((float)IN1 / IN2);
+            // The quotient is computed in double precision, so that every TIME value keeps its
+            // milliseconds, and truncated toward zero, so 1000 / 3.0 gives 333.
+            uint r = (uint)((double)IN1 / IN2);
             return r;
         }
     }

@@ -9,9 +9,9 @@ namespace ProConOS_eCLR
     {
         public static uint __Process([VAR_INPUT("TIME"), NameVisible(false)] uint T_IN, [VAR_INPUT("REAL"), NameVisible(false)] float R_IN)
         {
-            // The product is computed as a float and truncated toward zero. Example: 1000 * 1.5
-            // gives 1500. Float precision limits exactness for large TIME values.
-            uint num = (uint) (T_IN * R_IN);
+            // The product is computed in double precision and truncated toward zero. Example:
+            // 1000 * 1.5 gives 1500.
+            uint num = (uint) ((double) T_IN * R_IN);
             return num;
         }
     }

@@ -35,6 +35,8 @@ internal class CEthernet : IDisposable
 
     {
 
+        this.Stop();
+
     }
 
 
