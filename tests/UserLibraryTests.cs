@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using OpenMcdf;
 using Xunit;
 
 namespace Syritia.Tests
@@ -15,11 +16,30 @@ namespace Syritia.Tests
 
         private static readonly string Data = Path.Combine(ComparerSession.Folder, "data", "userlib");
 
-        [Fact]
-        public void BuildMakesLibraryPousKnownToCompilerProjectAndTree()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void BuildMakesLibraryPousKnownToCompilerProjectAndTree(bool nested)
         {
             string project = null;
-            var output = Run(l => project = Path.Combine(Path.GetTempPath(), Path.GetFileName(l)), "build Line.plcproj", "library {0}");
+            var output = Run(
+                l =>
+                {
+                    project = Path.Combine(Path.GetTempPath(), Path.GetFileName(l));
+                    if (nested)
+                    {
+                        // FB\SAFE_LATCH.DIT one storage deeper: FB\Safety\SAFE_LATCH.DIT
+                        Directory.CreateDirectory(Path.Combine(l, "FB", "Safety"));
+                        File.Move(Path.Combine(l, "FB", "SAFE_LATCH.DIT"), Path.Combine(l, "FB", "Safety", "SAFE_LATCH.DIT"));
+                        using (var root = RootStorage.Open(Path.Combine(l, "tmp.sto"), FileMode.Open))
+                        {
+                            root.OpenStorage("FB").Delete("SAFE_LATCH.DIT");
+                            root.OpenStorage("FB").CreateStorage("Safety").CreateStream("SAFE_LATCH.DIT").Dispose();
+                        }
+                    }
+                },
+                "build Line.plcproj",
+                "library {0}");
 
             Assert.Contains("Build Build: succeeded", output);
             var blocks = File.ReadAllText(Path.Combine(project, "POE", "Main", "Code.gs"));
@@ -69,6 +89,9 @@ namespace Syritia.Tests
         [InlineData("@TYP:48", "TYP:48", "Input IN1 : UNDEFINED")]
         [InlineData("T: FUNCTION", "T: PROGRAM", "Program SAFE_MAX2 safe")]
         [InlineData("FW:YES", "FW:NO", "Function SAFE_MAX2 safe")]
+        [InlineData("FW:YES", "FW:YES V2", "Function SAFE_MAX2 safe")]
+        [InlineData("%MW0.2\t\tR", "", "Input IN2 : SAFEINT \n")]
+        [InlineData("QVE: 3\r\n*)\r\n\r\nIN1\t1\t", "QVE: 2\r\n*)\r\n\r\nIN1\tone\t", "Function SAFE_MAX2 safe\n    Input IN2 : SAFEINT %MW0.2\n")]
         [InlineData("CI#: 0", "REV: A", "Function SAFE_MAX2 safe")]
         [InlineData("FW:YES", "FW: YES", null)]
         [InlineData("T: FUNCTION", "T: CLASS", null)]

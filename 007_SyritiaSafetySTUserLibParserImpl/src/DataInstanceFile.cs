@@ -62,6 +62,9 @@ namespace Syritia.SafetySTUserLibParserImpl
 			currentVariable.Name = String.Empty;
 			currentVariable.Handle = 0;
 			currentVariable.Block = VariableBlock.Unknown;
+			currentVariable.DataTypeHandle = String.Empty;
+			currentVariable.DataType = String.Empty;
+			currentVariable.Address = String.Empty;
 			currentVariable.Flags = String.Empty;
 			currentVariable.InitialValue = String.Empty;
 			currentVariable.FirmwareString = String.Empty;
@@ -318,7 +321,7 @@ namespace Syritia.SafetySTUserLibParserImpl
 						break;
 					case ColumnType.Firmware:
 						if (datatypevalue.Length > 1)
-							returnValue = datatypevalue[0].Trim().Substring(0, datatypevalue[0].IndexOf("\t", StringComparison.Ordinal));
+							returnValue = datatypevalue[0].Trim().Split('\t')[0];
 						break;
 					default:
 						// Every other column reads the first space-separated token, which for
@@ -457,8 +460,6 @@ namespace Syritia.SafetySTUserLibParserImpl
 
 					// Search in DIT file before variable section
 					byte step = 1;
-					// variableState is never set back to true, so after one bad variable every
-					// later variable is dropped as well.
 					bool variableState = true;
 					ditVariable currentVariable= new ditVariable();
 					string currentRow = string.Empty;
@@ -607,6 +608,7 @@ namespace Syritia.SafetySTUserLibParserImpl
 	
 								// reset current variable
 								InitDitVariable(ref currentVariable);
+								variableState = true;
 								break;
 						}
 					}
@@ -655,9 +657,9 @@ namespace Syritia.SafetySTUserLibParserImpl
 			
 			// Clean internal reference
 			InitHeader();
-			// Only the header rows are cleared; variable rows and parsed variables from an earlier
-			// load stay and are added to on a reload, so the count check fails on a second call.
 			contentHeader.Clear();
+			contentVariables.Clear();
+			fileVariables.Clear();
 			
 			// read DIT file in internal memory
 			if (GetFileContent() && FillHeader() && FillVariables() == true)

@@ -47,61 +47,69 @@ namespace Syritia.SafetySTUserLibParserImpl
 				string newStoragePath = string.Empty;
 				currentStorage.Stat(out statStorage[0], 0);
 				currentStorage.EnumElements(0, IntPtr.Zero, 0, out contentEnumerator);
-				// Each call fetches at most one element into statStorage[0]; a result of 1 means
-				// no more elements.
-				uint nextResult = contentEnumerator.Next(1, statStorage, out fetched);
-				if (nextResult == 0)
+				try
 				{
-					// The loop runs only while Next keeps returning 0 or any value other than 1;
-					// an error code other than 1 would repeat the last element.
-					while (nextResult != 1)
+					// Each call fetches at most one element into statStorage[0]; a result of 1 means
+					// no more elements.
+					uint nextResult = contentEnumerator.Next(1, statStorage, out fetched);
+					if (nextResult == 0)
 					{
-						System.Runtime.InteropServices.ComTypes.STATSTG currentSubStat = statStorage[0];
-
-						// Beginning of next storage path
-						if (string.IsNullOrEmpty(storagePath))
-							newStoragePath = currentSubStat.pwcsName;
-						else
-							newStoragePath = storagePath + "\\" + currentSubStat.pwcsName;
-
-						if (currentSubStat.type == 1) // 1 = STGTY_STORAGE, 2 = STGTY_STREAM, 3 = STGTY_LOCKBYTES, 4 = STGTY_PROPERTY
+						// The loop runs only while Next keeps returning 0 or any value other than 1;
+						// an error code other than 1 would repeat the last element.
+						while (nextResult != 1)
 						{
-							// This element is a storage, extract storage to exploit it
-							IStorage subStorage;
-							// Opened by the path joined from the root, though the call is made on
-							// the current sub storage, so this resolves correctly only for
-							// elements one level below the root.
-							currentStorage.OpenStorage(newStoragePath, null, (uint)(STGM.READ | STGM.SHARE_EXCLUSIVE), IntPtr.Zero, 0, out subStorage);
+							System.Runtime.InteropServices.ComTypes.STATSTG currentSubStat = statStorage[0];
 
-							// Recursively scan sub storage
-							returnValue = ScanSubStorage(subStorage, newStoragePath, fileFilter);
+							// Beginning of next storage path
+							if (string.IsNullOrEmpty(storagePath))
+								newStoragePath = currentSubStat.pwcsName;
+							else
+								newStoragePath = storagePath + "\\" + currentSubStat.pwcsName;
 
-							// mandatory to close storage
-							Marshal.FinalReleaseComObject(subStorage);
-						}
-
-						// This element is not a storage
-						else
-						{
-							// We've got an element with filter applied
-							if (!string.IsNullOrEmpty(fileFilter))
+							if (currentSubStat.type == 1) // 1 = STGTY_STORAGE, 2 = STGTY_STREAM, 3 = STGTY_LOCKBYTES, 4 = STGTY_PROPERTY
 							{
-								// is our dit file ?
-								if (newStoragePath.IndexOf(fileFilter, StringComparison.OrdinalIgnoreCase) > -1)
+								// This element is a storage, extract storage to exploit it
+								IStorage subStorage;
+								// Opened by its own name: the call is made on the current storage.
+								currentStorage.OpenStorage(currentSubStat.pwcsName, null, (uint)(STGM.READ | STGM.SHARE_EXCLUSIVE), IntPtr.Zero, 0, out subStorage);
+								try
+								{
+									// Recursively scan sub storage
+									returnValue = ScanSubStorage(subStorage, newStoragePath, fileFilter);
+								}
+								finally
+								{
+									// mandatory to close storage
+									Marshal.FinalReleaseComObject(subStorage);
+								}
+							}
+
+							// This element is not a storage
+							else
+							{
+								// We've got an element with filter applied
+								if (!string.IsNullOrEmpty(fileFilter))
+								{
+									// is our dit file ?
+									if (newStoragePath.IndexOf(fileFilter, StringComparison.OrdinalIgnoreCase) > -1)
+										storageFileList.Add(newStoragePath);
+								}
+
+								// no filter is applied, we add anyway
+								else
 									storageFileList.Add(newStoragePath);
 							}
 
-							// no filter is applied, we add anyway
-							else
-								storageFileList.Add(newStoragePath);
+							// get next one
+							nextResult = contentEnumerator.Next(1, statStorage, out fetched);
 						}
-
-						// get next one
-						nextResult = contentEnumerator.Next(1, statStorage, out fetched);
 					}
 				}
-				if (contentEnumerator != null) 
-					Marshal.FinalReleaseComObject(contentEnumerator);
+				finally
+				{
+					if (contentEnumerator != null) 
+						Marshal.FinalReleaseComObject(contentEnumerator);
+				}
 
 				// scan result
 				if (storageFileList.Count > 0)
