@@ -15,12 +15,12 @@ namespace CydaLin
             return NativeIsLoggedOn(this.mngr);
         }
         /// <summary>
-        /// Both flags cross as one-byte bools. The int result is passed back to the caller
-        /// unchanged.
+        /// The first flag crosses by its address, the second as a one-byte bool. The int result
+        /// is passed back to the caller unchanged.
         /// </summary>
         public int LogOn([MarshalAs(UnmanagedType.U1)] bool bVerifyLogOn, [MarshalAs(UnmanagedType.U1)] bool bAllowOneTimePwd)
         {
-            return NativeLogOn(this.mngr, bVerifyLogOn, bAllowOneTimePwd);
+            return NativeLogOn(this.mngr, &bVerifyLogOn, bAllowOneTimePwd);
         }
         public int LogOff([MarshalAs(UnmanagedType.U1)] bool bDialog)
         {
@@ -121,11 +121,11 @@ namespace CydaLin
         internal static extern unsafe bool NativeIsLoggedOn(CPwdMng* manager);
 
         /// <summary>
-        /// The bool parameters carry U1 so that each one goes across as a single byte, matching
-        /// native bool arguments.
+        /// The native function takes a pointer to a one-byte bool, then a bool that carries U1 so
+        /// that it goes across as a single byte.
         /// </summary>
         [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?LogOn@CPwdMngWrapper@@QAEHPA_N_N@Z", ExactSpelling = true, PreserveSig = true)]
-        internal static extern unsafe int NativeLogOn(CPwdMng* manager, [MarshalAs(UnmanagedType.U1)] bool verifyLogOn, [MarshalAs(UnmanagedType.U1)] bool allowOneTimePwd);
+        internal static extern unsafe int NativeLogOn(CPwdMng* manager, bool* verifyLogOn, [MarshalAs(UnmanagedType.U1)] bool allowOneTimePwd);
 
         [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?LogOff@CPwdMngWrapper@@QAEH_N@Z", ExactSpelling = true, PreserveSig = true)]
         internal static extern unsafe int NativeLogOff(CPwdMng* manager, [MarshalAs(UnmanagedType.U1)] bool dialog);
@@ -137,7 +137,7 @@ namespace CydaLin
         [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?ResetTimer@CPwdMngWrapper@@QAEXXZ", ExactSpelling = true, PreserveSig = true)]
         internal static extern unsafe void NativeResetTimer(CPwdMng* manager);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?LogOnNewProject@CPwdMngWrapper@@QAH_N@Z", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?LogOnNewProject@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool NativeLogOnNewProject(CPwdMng* manager);
 

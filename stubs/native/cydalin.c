@@ -47,7 +47,7 @@ unsigned char CPwdMngWrapper_CurrentLevelRequiresPwd(struct pwd_mng *m)
 }
 
 /* Returns FALSE: the password the log-on asks for cannot be given. */
-int CPwdMngWrapper_LogOn(struct pwd_mng *m, unsigned char verify_log_on, unsigned char allow_one_time_pwd)
+int CPwdMngWrapper_LogOn(struct pwd_mng *m, unsigned char *verify_log_on, unsigned char allow_one_time_pwd)
 {
     return 0;
 }
