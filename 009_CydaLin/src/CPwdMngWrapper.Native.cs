@@ -116,7 +116,7 @@ namespace CydaLin
         /// native signature changes, its decorated name changes too, and the call fails to resolve
         /// when it is first made.
         /// </summary>
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?IsLoggedOn@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?IsLoggedOn@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool NativeIsLoggedOn(CPwdMng* manager);
 
@@ -124,52 +124,52 @@ namespace CydaLin
         /// The native function takes a pointer to a one-byte bool, then a bool that carries U1 so
         /// that it goes across as a single byte.
         /// </summary>
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?LogOn@CPwdMngWrapper@@QAEHPA_N_N@Z", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?LogOn@CPwdMngWrapper@@QAEHPA_N_N@Z", ExactSpelling = true, PreserveSig = true)]
         internal static extern unsafe int NativeLogOn(CPwdMng* manager, bool* verifyLogOn, [MarshalAs(UnmanagedType.U1)] bool allowOneTimePwd);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?LogOff@CPwdMngWrapper@@QAEH_N@Z", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?LogOff@CPwdMngWrapper@@QAEH_N@Z", ExactSpelling = true, PreserveSig = true)]
         internal static extern unsafe int NativeLogOff(CPwdMng* manager, [MarshalAs(UnmanagedType.U1)] bool dialog);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?ChangePassword@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?ChangePassword@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool NativeChangePassword(CPwdMng* manager);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?ResetTimer@CPwdMngWrapper@@QAEXXZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?ResetTimer@CPwdMngWrapper@@QAEXXZ", ExactSpelling = true, PreserveSig = true)]
         internal static extern unsafe void NativeResetTimer(CPwdMng* manager);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?LogOnNewProject@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?LogOnNewProject@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool NativeLogOnNewProject(CPwdMng* manager);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CurrentLevelRequiresPwd@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?CurrentLevelRequiresPwd@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool NativeCurrentLevelRequiresPwd(CPwdMng* manager);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?VerifyCurrentLogOn@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?VerifyCurrentLogOn@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool NativeVerifyCurrentLogOn(CPwdMng* manager);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?IsProjectOpen@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?IsProjectOpen@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool NativeIsProjectOpen(CPwdMng* manager);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?IsDevelopmentLevel@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?IsDevelopmentLevel@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool NativeIsDevelopmentLevel(CPwdMng* manager);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CurrentProjectIsConsistentWithPwdLevelConfiguration@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?CurrentProjectIsConsistentWithPwdLevelConfiguration@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool NativeCurrentProjectIsConsistentWithPwdLevelConfiguration(CPwdMng* manager);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CurrentProjectHasPwdData@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?CurrentProjectHasPwdData@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool NativeCurrentProjectHasPwdData(CPwdMng* manager);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CurrentProjectClearAllPwdData@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?CurrentProjectClearAllPwdData@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool NativeCurrentProjectClearAllPwdData(CPwdMng* manager);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?PrepareLevelChangeOkInternal@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?PrepareLevelChangeOkInternal@CPwdMngWrapper@@QAE_NXZ", ExactSpelling = true, PreserveSig = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern unsafe bool NativePrepareLevelChangeOkInternal(CPwdMng* manager);
 

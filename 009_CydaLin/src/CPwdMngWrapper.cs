@@ -28,10 +28,10 @@ namespace CydaLin
             }
         }
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??0CPwdMngWrapper@@QAE@XZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "??0CPwdMngWrapper@@QAE@XZ", ExactSpelling = true, PreserveSig = true)]
         internal static extern unsafe void NativeConstruct(CPwdMng* manager);
 
-        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??1CPwdMngWrapper@@QAE@XZ", ExactSpelling = true, PreserveSig = true)]
+        [DllImport("CydaLin-CydaLin.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "??1CPwdMngWrapper@@QAE@XZ", ExactSpelling = true, PreserveSig = true)]
         internal static extern unsafe void NativeDestruct(CPwdMng* manager);
     }
 }
