@@ -76,10 +76,13 @@ namespace Syritia.Tests
         public void SolutionManagerAddsNodesFromTemplateAndSavesCopy()
         {
             var folder = Copy();
-            var output = Host(folder, "solution template Template.plcproj", "solution open Safety.plcproj", "solution add-pou FunctionBlock .st \"/Logical Elements\"",
-                "solution add-worksheet .st \"" + Code + "\"", "solution add-library SafeFw /", "solution write \"/Logical Elements/FunctionBlock.pou/Code\" \"OUT := IN;\"",
+            File.WriteAllText(Path.Combine(folder, "Copy.plcproj"), "<Project");
+            var output = Host(folder, "solution template Copy.plcproj", "solution template Template.plcproj", "solution open Safety.plcproj", "solution open Copy.plcproj",
+                "solution add-pou FunctionBlock .st \"/Logical Elements\"", "solution add-pou FunctionBlock .st \"/Logical Elements\"", "solution add-worksheet .st \"" + Code + "\"",
+                "solution add-library SafeFw /", "solution write \"/Logical Elements/FunctionBlock.pou/Code\" \"OUT := IN;\"",
                 "solution read \"/Logical Elements/FunctionBlock.pou/Variables\"", "solution saveas Copy.plcproj", "solution close");
             Assert.Contains("FunctionBlock.pou syritiaproject:///Safety/Safety/Logical Elements/FunctionBlock.pou", output);
+            Assert.Contains("FunctionBlock_1.pou syritiaproject:///Safety/Safety/Logical Elements/FunctionBlock_1.pou", output);
             Assert.Contains("Code_1 syritiaproject:///Safety/Safety/Logical Elements/Main.pou/Code_1", output);
             Assert.Contains("SafeFw syritiaproject:///Safety/Safety/SafeFw", output);
             Assert.Contains("OUT : SAFEBOOL;", output);
@@ -94,7 +97,8 @@ namespace Syritia.Tests
         [Theory]
         [InlineData("solution open ReadOnly.plcproj", "[EngineeringHost] Project is opened in read only, cannot proceed further|False")]
         [InlineData("solution open Missing.plcproj", "False")]
-        [InlineData("solution open Sheet.fbd", "False|Active solution: none")]
+        [InlineData("solution open Sheet.fbd", "False|Active solution: ~/Safety.plcproj")]
+        [InlineData("solution write \"/Logical Elements/Main.pou\" x", "UnauthorizedAccessException: ")]
         [InlineData("solution add-pou Program .st \"/Logical Elements\"", "none")]
         [InlineData("solution add-worksheet .ld \"/Logical Elements/Main.pou\"", "none")]
         public void SolutionManagerRefuses(string verb, string answer)
@@ -103,7 +107,7 @@ namespace Syritia.Tests
             File.Copy(Path.Combine(folder, "Safety.plcproj"), Path.Combine(folder, "ReadOnly.plcproj"));
             File.SetAttributes(Path.Combine(folder, "ReadOnly.plcproj"), FileAttributes.ReadOnly);
             var output = Host(folder, "solution template Template.plcproj", "solution open Safety.plcproj", verb);
-            Assert.Contains(answer.Replace("|", Environment.NewLine), string.Join(Environment.NewLine, Lines(output).Skip(4)));
+            Assert.Contains(answer.Replace("|", Environment.NewLine).Replace("~", folder), string.Join(Environment.NewLine, Lines(output).Skip(4)));
         }
 
         [Fact]

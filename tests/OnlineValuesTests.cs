@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Syritia.AFIntegration.DataAccess;
 using Syritia.AFMediator;
 using Syritia.Online.Services;
 using Xunit;
@@ -54,13 +55,20 @@ namespace Syritia.Tests
             mediator.AdviseDebugObject(&advised);
             mediator.AdviseDebugObject(null);
             mediator.UnadviseDebugObject(&other);
-            mediator.BeginWriteVariables(new[] { "a" }, new object[] { 1 }, null, null);
+            IAsyncResult completed = null;
+            var write = mediator.BeginWriteVariables(new[] { "a" }, new object[] { 1 }, result => completed = result, "state");
+            mediator.EndWriteVariables(write);
+            Assert.Same(write, completed);
+            Assert.True(write.IsCompleted && write.AsyncWaitHandle.WaitOne(0) && "state".Equals(write.AsyncState));
             mediator.UnadviseDebugObject(&advised);
             mediator.BeginWriteVariables(new[] { "b" }, new object[] { 2 }, null, null);
             mediator.AdviseDebugObject(&advised);
             mediator.Dispose();
             mediator.BeginWriteVariables(new[] { "c" }, new object[] { 3 }, null, null);
             Assert.Equal(new[] { "a=1" }, Written);
+
+            var server = new DataAccessServer();
+            Assert.Throws<NotImplementedException>(() => server.EndWriteVariables(server.BeginWriteVariables(new[] { "a" }, new object[] { 1 }, null, null)));
         }
 
         [Fact]
@@ -71,7 +79,7 @@ namespace Syritia.Tests
             mediator.AdviseDebugObject(&debugObject);
             var subscription = mediator.CreateSubscription("S");
             var notified = new List<string>();
-            subscription.Notification += (s, e) => notified.Add(string.Join(" ", e.Notification.Values.Select(v => v.ItemId + "=" + v.Value + "@" + v.ClientHandle)));
+            subscription.Notification += (s, e) => notified.Add(string.Join(" ", e.Notification.Values.Select(v => v.ItemId + "=" + v.Value + "@" + v.ClientHandle + ":" + v.StatusCode)));
             subscription.AddItem("a", "h1");
             subscription.AddItem("b", "h2");
             subscription.AddItem("a", "h3");
@@ -83,11 +91,11 @@ namespace Syritia.Tests
             subscription.Active = true;
             mediator.OnlineValuesChanged();
             Assert.Equal(new[] { "a b" }, Groups);
-            Assert.Equal(new[] { "a=5@h1 b=???@h2 a=5@h3" }, notified);
+            Assert.Equal(new[] { "a=5@h1:Good b=???@h2:Bad a=5@h3:Good" }, notified);
         }
 
         [Fact]
-        public void DeletionTakesEffectAtApplyChangesForTheHandleInstanceOfAnAppliedItem()
+        public void DeletionTakesEffectAtApplyChangesForTheHandleOfAnAppliedItem()
         {
             var mediator = new OnlineMediator();
             var subscription = mediator.CreateSubscription("S");
@@ -96,13 +104,13 @@ namespace Syritia.Tests
             subscription.AddItem("b", 1);
             subscription.DeleteItem(handle);
             subscription.ApplyChanges();
-            Assert.Null(subscription.FindItem(1));
+            Assert.Equal("b", subscription.FindItem(1).ItemId);
 
             subscription.DeleteItem(handle);
             subscription.DeleteItem(1);
             Assert.Equal(2, subscription.OnlineItems.Count);
             subscription.ApplyChanges();
-            Assert.Equal("b", subscription.OnlineItems.Single().ItemId);
+            Assert.Empty(subscription.OnlineItems);
 
             subscription.Destroy();
             Assert.Empty(mediator.Subscriptions);

@@ -107,8 +107,8 @@ namespace Syritia.AFIntegration
             }
             set
             {
-                // Write failures, including a null stream, are swallowed; the caller cannot tell
-                // whether the content was stored.
+                // Write failures, including a null stream, reach the caller, so that it can tell
+                // that the content was not stored.
                 try
                 {
                     using (Stream stream = contentNode.OpenWrite())
@@ -128,7 +128,7 @@ namespace Syritia.AFIntegration
                 }
                 catch (Exception)
                 {
-                    // Errors are reported in the compile log and are not processed as internal exceptions.
+                    throw;
                 }
             }
         }

@@ -97,14 +97,15 @@ namespace Syritia.AFIntegration
             if (File.Exists(fileName))
             {
                 ISolution newSolution = null;
+                ISolutionStorage solutionStorage = null;
                 try
                 {
                     // Templates are opened read-only with shared read access, so they can be read
                     // while other processes hold the file.
-                    ISolutionStorage solutionStorage = this.SolutionStorageService.OpenStorage(storageTypeFileBased, fileName, FileMode.Open, FileAccess.Read, FileShare.Read, null);
+                    solutionStorage = this.SolutionStorageService.OpenStorage(storageTypeFileBased, fileName, FileMode.Open, FileAccess.Read, FileShare.Read, null);
                     newSolution = this.solutionManager.OpenSolution(solutionStorage);
 
-                    // A solution with null Content is not registered and is not closed here.
+                    // A solution with null Content is not registered and is closed.
                     if (newSolution.Content != null)
                     {
                         // An existing entry under the same key is replaced; the replaced solution
@@ -112,12 +113,20 @@ namespace Syritia.AFIntegration
                         this.templateSolutions[solutionKey] = newSolution;
                         isLoadSuccess = true;
                     }
+                    else
+                    {
+                        newSolution.Close();
+                    }
                 }
                 catch (Exception)
                 {
                     if (newSolution != null)
                     {
                         newSolution.Close();
+                    }
+                    else if (solutionStorage != null)
+                    {
+                        solutionStorage.Close();
                     }
                 }
             }
@@ -160,15 +169,13 @@ namespace Syritia.AFIntegration
                     ISolution oldSolution = solutionManager.ActiveSolution;
                     if (oldSolution != null)
                     {
-                        // The current solution is saved when writable and closed before the new
-                        // file is checked. A failed open therefore still leaves no active
-                        // solution.
+                        // The current solution is saved when writable before the new file is
+                        // checked; it is closed only when the new file has opened, so a failed
+                        // open leaves it active.
                         if (oldSolution.SolutionStorage.IsWritable)
                         {
                             solutionManager.ActiveSolution.Save();
                         }
-
-                        solutionManager.ActiveSolution.Close();
                     }
 
                     String fileExt = Path.GetExtension(fileName).ToUpperInvariant();
@@ -177,17 +184,27 @@ namespace Syritia.AFIntegration
                     if (fileExt.Equals(".PLCPROJ"))
                     {
                         ISolution newSolution = null;
+                        ISolutionStorage solutionStorage = null;
 
                         try
                         {
                             // Opened with FileShare.ReadWrite so that other handles to the project
                             // file can keep reading and writing it.
-                            ISolutionStorage solutionStorage = this.SolutionStorageService.OpenStorage(storageTypeFileBased, fileName, FileMode.Open, fileAccess, FileShare.ReadWrite, null);
+                            solutionStorage = this.SolutionStorageService.OpenStorage(storageTypeFileBased, fileName, FileMode.Open, fileAccess, FileShare.ReadWrite, null);
                             newSolution = this.solutionManager.OpenSolution(solutionStorage);
                             if (newSolution.Content != null)
                             {
+                                if (oldSolution != null)
+                                {
+                                    oldSolution.Close();
+                                }
+
                                 this.solutionManager.ActiveSolution = newSolution;
                                 isLoadSuccess = true;
+                            }
+                            else
+                            {
+                                newSolution.Close();
                             }
                         }
                         catch (Exception)
@@ -195,6 +212,10 @@ namespace Syritia.AFIntegration
                             if (newSolution != null)
                             {
                                 newSolution.Close();
+                            }
+                            else if (solutionStorage != null)
+                            {
+                                solutionStorage.Close();
                             }
                         }
                     }
@@ -269,7 +290,7 @@ namespace Syritia.AFIntegration
                 // project.
                 ContentNode projectNode = newSolution.Content.Nodes[0];
                 string newSolutionName = Path.GetFileNameWithoutExtension(fileName);
-                // When the rename is refused, the copied solution stays open and false is
+                // When the rename is refused, the copied solution is closed and false is
                 // returned, although the file has already been written.
                 if (projectNode.CanRename(newSolutionName))
                 {
@@ -278,14 +299,18 @@ namespace Syritia.AFIntegration
 
                     if (reopenSolution)
                     {
-                        // OpenSolution saves and closes the current active solution before it
-                        // opens the copy.
+                        // OpenSolution saves the current active solution before it opens the copy
+                        // and closes it once the copy is open.
                         isSuccess = OpenSolution(fileName, FileAccess.ReadWrite);
                     }
                     else
                     {
                         isSuccess = true;
                     }
+                }
+                else
+                {
+                    newSolution.Close();
                 }
             }
            
@@ -403,15 +428,15 @@ namespace Syritia.AFIntegration
                         // parentNode must be a ContentNodeWrapper; any other IContentNode throws
                         // InvalidCastException.
                         ContentNode parentContentNode = ((ContentNodeWrapper)parentNode).InnerNode;
+                        IEnumerable<ContentNode> oldPous = parentContentNode.FindChildNodes("ProgramOrganizationUnit");
                         this.solutionManager.ExecuteCommand("Copy", nodeToClone, parentContentNode);
 
                         IEnumerable<ContentNode> newPous = parentContentNode.FindChildNodes("ProgramOrganizationUnit");
-                        // The copy is found by the template's name anywhere below the parent. When
-                        // a POU with that name already exists, or the copy is renamed, a different
-                        // node or none is returned.
+                        // The copy is the POU below the parent that was not there before, whatever
+                        // name it was given.
                         ContentNode newPou = newPous.FirstOrDefault((node) =>
                         {
-                            return node.Name.Equals(nodeToClone.Name);
+                            return !oldPous.Contains(node);
                         });
 
                         if (newPou != null)

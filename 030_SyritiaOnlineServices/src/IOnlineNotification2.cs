@@ -63,5 +63,10 @@ namespace Syritia.Online.Services
     public enum OnlineItemStatusCode
     {
         Good,
+
+        /// <summary>
+        /// No value has been received for the item.
+        /// </summary>
+        Bad,
     }
 }

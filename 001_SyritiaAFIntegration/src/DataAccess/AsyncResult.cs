@@ -3,34 +3,47 @@ using System.Threading;
 
 namespace Syritia.AFIntegration.DataAccess
 {
-    // A dummy implementation of IASyncResult to fulfill interface demands.
-    // (No meaning for now.)
+    // The IAsyncResult of an operation that completed synchronously, with its failure if any.
     class AsyncResult : System.IAsyncResult
     {
+        private readonly object state;
+
+        private WaitHandle waitHandle;
+
+        internal AsyncResult(object state, Exception error)
+        {
+            this.state = state;
+            this.Error = error;
+        }
+
+        /// <summary>
+        /// The failure of the operation, thrown by its End method; null on success.
+        /// </summary>
+        internal Exception Error { get; private set; }
+
         #region IAsyncResult
 
         /// <summary>
-        /// Every member throws, so callers may hold the returned object but must not read any of
-        /// its state or wait on its handle.
+        /// The operation has completed when the result is created, so its handle is signalled.
         /// </summary>
         public object AsyncState
         {
-            get { throw new NotImplementedException(); }
+            get { return this.state; }
         }
 
         public WaitHandle AsyncWaitHandle
         {
-            get { throw new NotImplementedException(); }
+            get { return this.waitHandle ?? (this.waitHandle = new ManualResetEvent(true)); }
         }
 
         public bool CompletedSynchronously
         {
-            get { throw new NotImplementedException(); }
+            get { return true; }
         }
 
         public bool IsCompleted
         {
-            get { throw new NotImplementedException(); }
+            get { return true; }
         }
 
         #endregion  // IAsyncResult

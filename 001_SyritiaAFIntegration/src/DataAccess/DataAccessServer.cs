@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
+using System.Runtime.ExceptionServices;
 using Syritia.Online.Services;
 
 namespace Syritia.AFIntegration.DataAccess
@@ -123,8 +124,8 @@ namespace Syritia.AFIntegration.DataAccess
             }
 
             // Any failure inside OverwriteVariableValues, including the base
-            // NotImplementedException, is swallowed, and the caller still gets a result as if the
-            // write succeeded.
+            // NotImplementedException, is kept in the result and thrown by EndWriteVariables.
+            Exception error = null;
             try
             {
                 // Create list with VariableValue objects and overwrite this values in PlcDebugger
@@ -138,14 +139,19 @@ namespace Syritia.AFIntegration.DataAccess
                 // that overrides this method.
                 this.OverwriteVariableValues(itemList);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Empty
+                error = ex;
             }
 
-            // The callback and state are never invoked or stored; the write has already completed
-            // by this point.
-            var asyncResult = new AsyncResult();
+            // The write has already completed by this point, so the result is completed and the
+            // callback is invoked at once.
+            var asyncResult = new AsyncResult(state, error);
+            if (callback != null)
+            {
+                callback(asyncResult);
+            }
+
             return asyncResult;
         }
 
@@ -155,13 +161,19 @@ namespace Syritia.AFIntegration.DataAccess
         }
 
         /// <summary>
-        /// Only the null check is done, since the write finished in BeginWriteVariables.
+        /// The write finished in BeginWriteVariables; its failure is thrown here.
         /// </summary>
         public void EndWriteVariables(IAsyncResult asyncResult)
         {
             if (asyncResult == null)
             {
                 throw new ArgumentNullException("asyncResult");
+            }
+
+            var result = asyncResult as AsyncResult;
+            if (result != null && result.Error != null)
+            {
+                ExceptionDispatchInfo.Capture(result.Error).Throw();
             }
         }
 

@@ -30,8 +30,11 @@ namespace Syritia.AFIntegration.DataAccess
                 // Deactivated first so RaiseNotification returns early during teardown.
                 Active = false;
 
-                onlineItems.Clear();
-                deletedItems.Clear();
+                lock (syncRoot)
+                {
+                    onlineItems.Clear();
+                    deletedItems.Clear();
+                }
 
                 ((IDataAccessService2)parent).Subscriptions.Remove(Name);
             }
@@ -68,9 +71,8 @@ namespace Syritia.AFIntegration.DataAccess
 
         public IOnlineItem FindItem(object clientHandle)
         {
-            // Handles are compared with object ==, so by reference: a boxed handle matches only
-            // the same instance given to AddItem.
-            return onlineItems.Find(item => (item.ClientHandle == clientHandle));
+            // Handles are compared with Equals, so a boxed number matches the number given to AddItem.
+            return onlineItems.Find(item => Equals(item.ClientHandle, clientHandle));
         }
 
         public void AddItem(string itemId, object clientHandle)
@@ -202,21 +204,25 @@ namespace Syritia.AFIntegration.DataAccess
 
             var res = new List<IOnlineValue>();
 
-            foreach (var item in onlineItems)
+            lock (syncRoot)
             {
-                var val =
-                    parent.VariableValues.Values.FirstOrDefault(val2 => val2.ItemId.Equals(item.ItemId));
+                foreach (var item in onlineItems)
+                {
+                    var val =
+                        parent.VariableValues.Values.FirstOrDefault(val2 => val2.ItemId.Equals(item.ItemId));
 
-                if (val != null)
-                    res.Add(new OnlineValue(val.Value, OnlineItemStatusCode.Good, item.ClientHandle, item.ItemId));
-                else
-                    res.Add(new OnlineValue("???", OnlineItemStatusCode.Good, item.ClientHandle, item.ItemId));
+                    if (val != null)
+                        res.Add(new OnlineValue(val.Value, OnlineItemStatusCode.Good, item.ClientHandle, item.ItemId));
+                    else
+                        res.Add(new OnlineValue("???", OnlineItemStatusCode.Bad, item.ClientHandle, item.ItemId));
+                }
             }
 
-            if (notification != null)
+            var handler = notification;
+            if (handler != null)
             {
                 var notif = new OnlineNotification(res);
-                notification(this, new OnlineNotification2EventArgs(notif));
+                handler(this, new OnlineNotification2EventArgs(notif));
             }
         }
 
