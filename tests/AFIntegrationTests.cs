@@ -80,7 +80,7 @@ namespace Syritia.Tests
             var output = Host(folder, "solution template Copy.plcproj", "solution template Template.plcproj", "solution open Safety.plcproj", "solution open Copy.plcproj",
                 "solution add-pou FunctionBlock .st \"/Logical Elements\"", "solution add-pou FunctionBlock .st \"/Logical Elements\"", "solution add-worksheet .st \"" + Code + "\"",
                 "solution add-library SafeFw /", "solution write \"/Logical Elements/FunctionBlock.pou/Code\" \"OUT := IN;\"",
-                "solution read \"/Logical Elements/FunctionBlock.pou/Variables\"", "solution saveas Copy.plcproj", "solution close");
+                "solution read \"/Logical Elements/FunctionBlock.pou/Variables\"", "solution saveas Safety.plcproj", "solution saveas Copy.plcproj", "solution close");
             Assert.Contains("FunctionBlock.pou syritiaproject:///Safety/Safety/Logical Elements/FunctionBlock.pou", output);
             Assert.Contains("FunctionBlock_1.pou syritiaproject:///Safety/Safety/Logical Elements/FunctionBlock_1.pou", output);
             Assert.Contains("Code_1 syritiaproject:///Safety/Safety/Logical Elements/Main.pou/Code_1", output);

@@ -275,7 +275,14 @@ namespace Syritia.AFIntegration
                 {
                     activeSolution.Save();
                 }
-                
+
+                // Saving as the solution's own file is the save above; a copy onto itself would
+                // empty it.
+                if (string.Equals(Path.GetFullPath(fileName), Path.GetFullPath(activeSolution.SolutionStorage.StoragePath), StringComparison.OrdinalIgnoreCase))
+                {
+                    return activeSolution.SolutionStorage.IsWritable;
+                }
+
                 // FileMode.Create overwrites an existing file at fileName.
                 ISolutionStorage newStorage = this.SolutionStorageService.OpenStorage(storageTypeFileBased, fileName, FileMode.Create, null);
                 this.SolutionStorageService.CopyStorage(activeSolution.SolutionStorage, newStorage);
