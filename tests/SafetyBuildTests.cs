@@ -34,6 +34,7 @@ namespace Syritia.Tests
             }
 
             Assert.Contains(lines, l => l.EndsWith("\t0\tTON_S\ttimer", StringComparison.Ordinal));
+            Assert.Contains(lines, l => l.EndsWith("\t10\t10\t16\t10\t1\tLT\t", StringComparison.Ordinal));
             Assert.NotEqual("0", File.ReadAllText(Path.Combine(project, "Safety.prm")).Split('\t').Last().Trim());
         }
 
@@ -52,8 +53,9 @@ namespace Syritia.Tests
                 File.WriteAllText(file, File.ReadAllText(file).Replace(text, changed));
             }
 
-            var output = Host(project, "build Safety.plcproj");
+            var output = Host(project, "build Safety.plcproj BackgroundSyntaxCheck", "build Safety.plcproj");
             Assert.Contains("Build: Error: " + message, output);
+            Assert.Contains("Build BackgroundSyntaxCheck: failed", output);
             Assert.Contains("Build Build: failed", output);
             Assert.DoesNotContain("{", output);
         }

@@ -39,13 +39,15 @@ namespace Syritia.Tests
                     }
                 },
                 "build Line.plcproj",
-                "library {0}");
+                "library {0}",
+                "library Iec61131Safety.dll");
 
             Assert.Contains("Build Build: succeeded", output);
             var blocks = File.ReadAllText(Path.Combine(project, "POE", "Main", "Code.gs"));
             Assert.Contains("\tSAFE_LATCH\tlatch", blocks);
             Assert.Contains("\tSAFE_MAX2\t", blocks);
             Assert.Contains("Reference syritiaproject:///Line/Line/References/Lib", output);
+            Assert.Contains("Reference syritiaproject:///Line/Line/References/Iec61131Safety.dll\n", output);
             Assert.Contains("FunctionBlock SAFE_LATCH safe\n    Input SET1 : SAFEBOOL %MX0.0\n    Input RESET : SAFEBOOL %MX0.1\n    Output Q1 : SAFEBOOL %MX0.2\n", output);
             Assert.Contains("Function SAFE_MAX2 safe\n    Input IN1 : SAFEINT %MW0.0\n", output);
             Assert.DoesNotContain("STATE", output);

@@ -209,13 +209,16 @@ namespace Syritia.AFIntegration
                     {
                         Parameter parameter = functionCallExpression.Parameters[index];
 
-                        // Only expression parameters are converted. Other parameter kinds leave a
-                        // null slot in operandLinks, and the edge loop below reads SourceLabel
-                        // from that null slot.
+                        // Only expression parameters are converted. Other parameter kinds, such
+                        // as an output assignment, have no operand in the network graph.
                         if (parameter.Kind == ParameterKind.Expression)
                         {
                             ExpressionParameter expressionParameter = (ExpressionParameter)parameter;
                             operandLinks[index] = this.GenerateExpression(expressionParameter.Expression, network, null, usage);
+                        }
+                        else
+                        {
+                            throw new NotSupportedException("Formal parameters of function calls are not supported in network graphs");
                         }
                     }
                 }
@@ -585,7 +588,7 @@ namespace Syritia.AFIntegration
             Vertex compareVertex = new Vertex("LT", VertexType.Function);
             compareVertex.SourceLabel = new SourceLabel(forStatement.StartExpression.SourceLabel.WorksheetName,
                forStatement.StartExpression.SourceLabel.StartLine, forStatement.StartExpression.SourceLabel.StartColumn,
-                forStatement.EndExpression.SourceLabel.EndLine, forStatement.EndExpression.SourceLabel.EndLine);
+                forStatement.EndExpression.SourceLabel.EndLine, forStatement.EndExpression.SourceLabel.EndColumn);
             Edge cvInputEdge = new Edge();
             compareVertex.Predecessors.Add(cvInputEdge);
             Link leftExpLink = this.GenerateExpression(forStatement.EndExpression, network, null, null);
@@ -641,7 +644,7 @@ namespace Syritia.AFIntegration
             else
             {
                 addVertex.SourceLabel = new SourceLabel(forStatement.ControlVariable.SourceLabel.WorksheetName, forStatement.ControlVariable.SourceLabel.StartLine, forStatement.ControlVariable.SourceLabel.StartColumn,
-                    forStatement.EndExpression.SourceLabel.EndLine, forStatement.EndExpression.SourceLabel.EndLine);
+                    forStatement.EndExpression.SourceLabel.EndLine, forStatement.EndExpression.SourceLabel.EndColumn);
             }
 
             Edge aiControlVariableEdge = new Edge();

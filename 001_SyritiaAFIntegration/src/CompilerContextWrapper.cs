@@ -126,9 +126,10 @@ namespace Syritia.AFIntegration
 
         private void CompilerManager_AfterCompile(object sender, EventArgs e)
         {
-            // With checkForInitialization true, this can throw InvalidOperationException inside
-            // the AfterCompile handler if no fallback project exists.
-            var checkResult = CheckForCompilerContext(true);
+            // Without checkForInitialization, a compile that completes before
+            // InitCodeWorksheetContext leaves the wrapper waiting for a later one instead of
+            // throwing inside the AfterCompile handler.
+            var checkResult = CheckForCompilerContext(false);
 
             if (checkResult)
             {

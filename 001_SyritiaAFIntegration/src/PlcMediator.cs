@@ -510,9 +510,9 @@ namespace Syritia.AFIntegration
                 {
                     if (!libraryName.Equals("eClrlib.dll", StringComparison.OrdinalIgnoreCase))
                     {
-                        // Here the parent argument is the folder's own parent, not result, and the
-                        // URI appends "/References" to the folder URI.
-                        result.Childs.Add(new ContentNodeDescription(libraryName, "Reference", parent, new Uri(contentNode.CreateUri().OriginalString + "/" + "References" + "/" + libraryName)));
+                        // The entry's parent is the folder's description, and its URI is the folder
+                        // URI plus "/" plus the library name.
+                        result.Childs.Add(new ContentNodeDescription(libraryName, "Reference", result, new Uri(contentNode.CreateUri().OriginalString + "/" + libraryName)));
                     }
                 }
             }

@@ -445,14 +445,14 @@ namespace Syritia.AFIntegration {
                                     // Last line change is last line
                                     if (pos == contentLength - 1) {
                                         // /r/n and last char => in new line (new line with no text)
-                                        bottomIndex = pos;
+                                        bottomIndex = contentLength;
                                     } else {
                                         // /r/n followed by text => line with text
                                         bottomIndex = pos + 1;
                                     }
 
-                                    // The length leaves out the last character of the text.
-                                    bottomText = content.Substring(bottomIndex, contentLength - bottomIndex - 1);
+                                    // The bottom text runs to the end of the text.
+                                    bottomText = content.Substring(bottomIndex, contentLength - bottomIndex);
                                     formatDone = true;
                                     continue; // skip to next position 
                                 }

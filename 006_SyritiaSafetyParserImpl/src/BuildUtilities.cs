@@ -195,9 +195,9 @@ namespace Syritia.SafetyParserImpl
                     // value left from an earlier calculation on the same service is not carried
                     // over.
                     utility.NewCrc32(0);
-                    // The whole backing buffer of the stream is checksummed, so the result depends
-                    // on the serialized bytes of the worksheet and on the stream's buffer length.
-                    utility.CalculateCrc32FromBytes(strm.GetBuffer());
+                    // Only the serialized bytes of the worksheet are checksummed, not the unused
+                    // rest of the stream's buffer.
+                    utility.CalculateCrc32FromBytes(strm.ToArray());
                     uiCrc = utility.ActualCrc32;
                 }
             }

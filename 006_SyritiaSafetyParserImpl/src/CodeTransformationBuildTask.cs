@@ -284,7 +284,7 @@ namespace Syritia.SafetyParserImpl
                 {
                     // Catch all type of exceptions because third party assembly might throw any type of exception and
                     // needs to be logged.
-                    this.messageLog.Message(Properties.Resources.IDS_ERROR_BUILD_EXCEPTION, MessageSeverity.Error);
+                    this.ErrorMessage(Properties.Resources.IDS_ERROR_BUILD_EXCEPTION, null);
                 }
             }
             else

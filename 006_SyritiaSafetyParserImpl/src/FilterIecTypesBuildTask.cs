@@ -189,7 +189,11 @@ namespace Syritia.SafetyParserImpl
                         }
                         catch (System.Exception)
                         {
-                            // Failed to open IEC.POU. Make sure that it is present in the plc directory
+                            // Failed to read IEC.POU. The lists are emptied, so the next build reads
+                            // them again, and the build fails.
+                            supportedFunctions.Clear();
+                            supportedFunctionBlocks.Clear();
+                            throw;
                         }
                     }
                 }
@@ -237,6 +241,11 @@ namespace Syritia.SafetyParserImpl
             }
             catch (System.Exception)
             {
+                // Failed to read the converter properties. The lists are emptied, so the next
+                // build reads them again, and the build fails.
+                supportedFunctions.Clear();
+                supportedFunctionBlocks.Clear();
+                throw;
             }
         }
 

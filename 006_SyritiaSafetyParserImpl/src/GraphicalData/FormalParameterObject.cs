@@ -38,20 +38,20 @@ namespace Syritia.SafetyParserImpl.GraphicalData
 
         /// <summary>
         /// Copies the parameter with a fresh object index and the same position, counting up the
-        /// first one- or two-digit run in the name, so "IN2" becomes "IN3".
+        /// first digit run in the name, so "IN2" becomes "IN3".
         /// </summary>
         public FormalParameterObject Duplicate(ref UInt32 objectIndex, IList<Connection> connectionList)
         {
             string newName = name;
-            // Only the first match is parsed, but Replace swaps every run of one or two digits, so
-            // "IN1_1" becomes "IN2_2"; "IN99" becomes "IN100" and "IN123" becomes "IN133".
-            Match match = Regex.Match(name, "[0-9]{1,2}"); // match a number between a range from 0 to 99
+            // Only the first run of digits is counted up, so "IN1_1" becomes "IN2_1"; "IN99"
+            // becomes "IN100" and "IN123" becomes "IN124".
+            Match match = Regex.Match(name, "[0-9]+"); // match the first number
             int number;
             if (match.Success && Int32.TryParse(match.Value, out number))
             {
                 number = number + 1;
                 // A name with no digits keeps its name unchanged.
-                newName = Regex.Replace(name, "[0-9]{1,2}", number.ToString(CultureInfo.CurrentCulture)); // count up the number
+                newName = name.Remove(match.Index, match.Length).Insert(match.Index, number.ToString(CultureInfo.CurrentCulture)); // count up the number
             }
 
             return new FormalParameterObject(ref objectIndex, newName, type, inputFlags, outputFlags, tempDataType, connectionList)

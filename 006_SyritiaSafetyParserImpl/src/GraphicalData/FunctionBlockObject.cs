@@ -34,13 +34,13 @@ namespace Syritia.SafetyParserImpl.GraphicalData
             else if (pou.IecTypeKind == model.IecTypeKind.FunctionBlock)
             {
                 this.pouType = POUType.FunctionBlock;
-                // Only function blocks need an instance name; for a function it may be null, and
-                // then CalculateCrc fails on instanceName.Length.
+                // Only function blocks need an instance name; for a function a null one is kept
+                // as an empty name.
                 if (String.IsNullOrEmpty(instanceName)) { throw new ArgumentNullException("instanceName"); }
             }
 
             this.iecType = pou.Name;
-            this.instanceName = instanceName;
+            this.instanceName = instanceName ?? string.Empty;
             // The source label span becomes the diagram position, and every formal parameter below
             // copies this same span.
             this.StartX = (UInt32)sourceLabel.StartColumn;
