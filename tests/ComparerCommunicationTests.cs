@@ -33,6 +33,8 @@ namespace Syritia.Tests
                 var first = Comparers(host).Single();
                 Assert.EndsWith(@"ProjectComparer\ProjectComparer.exe /project ref/Plant.plcproj /compareto new/Plant2.plcproj", CommandLine(first));
 
+                // Forwarded once the comparer listens on its pipe.
+                ComparerSession.WaitFor(() => File.ReadAllText("/proc/net/unix").Contains("comparerservice." + first));
                 host.StandardInput.WriteLine("compare new/Plant2.plcproj ref/Plant.plcproj");
                 host.StandardInput.WriteLine("compare \"\" ref/Plant.plcproj");
                 var line = host.StandardOutput.ReadLineAsync();
@@ -46,6 +48,17 @@ namespace Syritia.Tests
                 Thread.Sleep(1000);
                 host.StandardInput.WriteLine("compare ref/Plant.plcproj new/Plant2.plcproj");
                 ComparerSession.WaitFor(() => Comparers(host).Any(id => id != first));
+
+                // The exited comparer's jump endpoint is closed once the next one's is open.
+                var second = Comparers(host).Single(id => id != first);
+                ComparerSession.WaitFor(() => File.ReadAllText("/proc/net/unix").Contains("jumpservice." + second));
+                var oldJumps = new ChannelFactory<IJumpService>(new NetNamedPipeBinding(), new EndpointAddress("net.pipe://localhost/jumpservice/" + first)).CreateChannel();
+                Assert.Throws<EndpointNotFoundException>(() => oldJumps.Jump("syritiaproject:///Plant2/Plant2/Logical Elements/Main.pou/Main.fbd#"));
+
+                // A request the running comparer's pipe does not take fails to the caller.
+                var communication = Host(new List<string>()).GetComponent("ProjectComparerCommunication");
+                typeof(ProjectComparerCommunication).GetField("comparerProcessId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(communication, host.Id);
+                Assert.Throws<EndpointNotFoundException>(() => ((IProjectComparerService)communication).CompareSolutions("ref/Plant.plcproj", "new/Plant2.plcproj"));
             }
             finally
             {
@@ -101,12 +114,15 @@ namespace Syritia.Tests
 
                 ComparerSession.Ui(() => commands.Execute("Edit.EditSource", null, worksheet));
                 ComparerSession.Ui(() => commands.Execute("Edit.EditSource", null, block));
-                Assert.Equal(new[] { "adeproject:///Plant2/POE/Main/Main.gb", "adeproject:///Plant2/POE/Main/Main.gb#9" }, links);
+                // An entry's object id is looked up in its own worksheet, whichever is selected.
+                WorksheetCompareTests.Select(session, "Updating Code worksheet 'Lamp'");
+                ComparerSession.Ui(() => commands.Execute("Edit.EditSource", null, worksheet.Entries.Single(e => e.Description == "Inserting Connection 'F_TRIG_1.Q -> Alarm'")));
+                Assert.Equal(new[] { "adeproject:///Plant2/POE/Main/Main.gb", "adeproject:///Plant2/POE/Main/Main.gb#9", "adeproject:///Plant2/POE/Main/Main.gb#6" }, links);
 
                 jumpHost.Close();
                 ComparerSession.Ui(() => commands.Execute("Edit.EditSource", null, worksheet));
                 Assert.Equal(CommandStates.Invisible, ComparerSession.Ui(() => commands.QueryState("Edit.EditSource", null, worksheet)));
-                Assert.Equal(2, links.Count);
+                Assert.Equal(3, links.Count);
             }
         }
 

@@ -109,6 +109,17 @@ namespace Syritia.Tests
                 File.AppendAllText(worksheet, " ");
                 ComparerSession.AnswerDialog("Yes");
                 ComparerSession.WaitFor(() => session.Differences.Contains("Updating Variable worksheet 'Pump'"));
+
+                // A change whose prompt is queued when a new comparison replaces the watcher asks nothing.
+                ComparerSession.Ui(() =>
+                {
+                    var watcher = session.Mediator.GetType().GetField("watcher", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(session.Mediator);
+                    File.AppendAllText(worksheet, " ");
+                    ComparerSession.WaitFor(() => (int)watcher.GetType().GetField("isEnabled", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(watcher) == 1);
+                    session.Mediator.CompareSolutions(Path.Combine(projects, "ref/Plant.plcproj"), Path.Combine(projects, "new/Plant2.plcproj"));
+                });
+                Thread.Sleep(1000);
+                Assert.False(ComparerSession.Ui(() => Application.OpenForms.OfType<Form>().Any(f => f.Modal)), "A prompt of the replaced watcher.");
             }
         }
 

@@ -95,6 +95,9 @@ namespace Syritia.Tests
                         "Start:BOOL Count:INT Motor:BOOL Alarm:BOOL Fan:BOOL Lamp:BOOL Stop:BOOL",
                         string.Join(" ", Field<List<Variable>>(view, "localVariables").Select(v => v.Name + ":" + v.DataType)));
                 }
+
+                var project = Field<CompilerProject>(session.Framework.GetComponent("PseudoCompilerContext"), "dummyParentProject");
+                Assert.Equal(new[] { "Valve", "New" }, project.ProgramOrganizationUnits.Skip(1).Select(p => p.Name));
             }
         }
 
@@ -235,7 +238,7 @@ namespace Syritia.Tests
         /// <summary>
         /// Selects the entry in the differences window's tree, as the user does.
         /// </summary>
-        private static void Select(ComparerSession session, string description)
+        internal static void Select(ComparerSession session, string description)
         {
             ComparerSession.Ui(() =>
             {

@@ -57,7 +57,10 @@ namespace Syritia.ProjectComparerCom {
                 process.Exited += new EventHandler(process_Exited);
 
                 // The jump endpoint name carries the tool's process ID, so the tool can find the
-                // host that started it.
+                // host that started it. The endpoint of a tool that has exited is closed first.
+                if (serviceHost != null) {
+                    serviceHost.Close();
+                }
                 serviceHost = openJumpService(comparerProcessId.Value.ToString(CultureInfo.InvariantCulture));
                 RegisterProcessId(comparerProcessId.Value);
             }
@@ -73,11 +76,14 @@ namespace Syritia.ProjectComparerCom {
 
             try {
                 IProjectComparerService channel = factory.CreateChannel();
-                // A CommunicationException here, as when the tool's pipe is not reachable, is
-                // swallowed and the comparison request is dropped.
+                // A CommunicationException here, as when the tool's pipe is not reachable, reaches
+                // the caller, since the comparison request was not delivered.
                 channel.CompareSolutions(referenceProject, compareToProject);
+                factory.Close();
             }
             catch (CommunicationException) {
+                factory.Abort();
+                throw;
             }
         }
         

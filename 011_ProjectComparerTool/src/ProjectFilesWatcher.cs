@@ -35,7 +35,16 @@ namespace ProjectComparerTool
             this.referenceProject = referenceProject;
             this.compareToProject = compareToProject;
             this.referenceWatcher = this.createWatcher(referenceProject);
-            this.compareToWatcher = this.createWatcher(compareToProject);
+            try
+            {
+                this.compareToWatcher = this.createWatcher(compareToProject);
+            }
+            catch
+            {
+                // The first watcher is released when the second cannot be created.
+                this.Dispose();
+                throw;
+            }
             // Events start only after both watchers exist, so a handler never sees a null watcher.
             this.referenceWatcher.EnableRaisingEvents = this.compareToWatcher.EnableRaisingEvents = true;
         }
@@ -70,11 +79,14 @@ namespace ProjectComparerTool
 
         /// <summary>
         /// Runs on a watcher thread first, then queues itself onto the UI thread and returns at
-        /// once.
+        /// once. The queued call asks nothing once the object is disposed.
         /// </summary>
         private void askForNewComparison() {
             if (this.syncInvoke.InvokeRequired) {
                 syncInvoke.BeginInvoke(new Action(askForNewComparison), null);
+                return;
+            }
+            if (this.referenceWatcher == null) {
                 return;
             }
             ICommonResourceService2 commonResourceService = (ICommonResourceService2)this.services.GetService(typeof(ICommonResourceService2));
@@ -110,7 +122,7 @@ namespace ProjectComparerTool
             {
                 Path = dir,
                 IncludeSubdirectories = true,
-                NotifyFilter = NotifyFilters.FileName | NotifyFilters.LastWrite | NotifyFilters.LastAccess | NotifyFilters.DirectoryName
+                NotifyFilter = NotifyFilters.FileName | NotifyFilters.LastWrite | NotifyFilters.DirectoryName
             };
             watcher.Changed += new FileSystemEventHandler(this.onFileChanged);
             watcher.Deleted += new FileSystemEventHandler(this.onFileChanged);

@@ -108,7 +108,8 @@ namespace ProjectComparerTool
             pou.Kind = PouKind.FunctionBlock;
             // E.g. "Motor.pou" gives "Motor".
             pou.Name = node.Name.Replace(".pou", "");
-            this.dummyParentProject.ProgramOrganizationUnits.Add(pou);
+            // Replaces a user POU of the same name, so the dummy project holds each name once.
+            this.dummyParentProject.ProgramOrganizationUnits[pou.Name] = pou;
             return pou;
         }
 

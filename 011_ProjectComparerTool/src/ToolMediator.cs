@@ -339,7 +339,7 @@ namespace ProjectComparerTool
                         {
                             // If no id is found, the null int? concatenates as an empty string.
                             // The path then ends in "#" and targets the worksheet itself.
-                            referencePath = referencePath + this.findJumpableObjectId(refPathOid);
+                            referencePath = referencePath + this.findJumpableObjectId(this.SelectedWorksheet, refPathOid);
                         }
                     }
                 }
@@ -355,6 +355,7 @@ namespace ProjectComparerTool
                     }
                     catch (CommunicationException)
                     {
+                        this.channelFactory.Abort();
                         this.jumpSink = this.connectToJumpService();
                         if (this.jumpSink != null)
                         {
@@ -374,11 +375,11 @@ namespace ProjectComparerTool
 
         /// <summary>
         /// Takes an identifier of the form "a#b" and uses the first part that parses as an int,
-        /// e.g. "12#7" gives 12. It is resolved in the reference model of the selected worksheet,
-        /// and the parent's LocalId is returned when there is one. The cache indexer throws if the
-        /// selected worksheet has not been cached.
+        /// e.g. "12#7" gives 12. It is resolved in the reference model of the given worksheet, and
+        /// the parent's LocalId is returned when there is one. The cache indexer throws if the
+        /// worksheet has not been cached.
         /// </summary>
-        private int? findJumpableObjectId(string objectIdentifier)
+        private int? findJumpableObjectId(EditScript worksheet, string objectIdentifier)
         {
             var idsplit = objectIdentifier.Split('#');
             if (idsplit == null || idsplit.Length != 2)
@@ -389,7 +390,7 @@ namespace ProjectComparerTool
             int objectId;
             if (int.TryParse(idsplit[0], out objectId) || int.TryParse(idsplit[1], out objectId))
             {
-                var model = this.cachedDifferences[this.SelectedWorksheet].Value;
+                var model = this.cachedDifferences[worksheet].Value;
                 var locObj = model.GraphicObjects.FirstOrDefault(o => o.LocalId == objectId);
                 if (locObj != null)
                 {
@@ -426,7 +427,7 @@ namespace ProjectComparerTool
                             }
                             else
                             {
-                                referencePath = referencePath + this.findJumpableObjectId(script.Location.Reference.ToString());
+                                referencePath = referencePath + this.findJumpableObjectId(selectedworksheet, script.Location.Reference.ToString());
                             }
                         }
                     }

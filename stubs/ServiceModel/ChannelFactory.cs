@@ -37,6 +37,14 @@ namespace System.ServiceModel
         {
             this.State = CommunicationState.Closed;
         }
+
+        /// <summary>
+        /// Closes at once, in any state; the channels connect per call, so none is left open.
+        /// </summary>
+        public void Abort()
+        {
+            this.State = CommunicationState.Closed;
+        }
     }
 
     /// <summary>

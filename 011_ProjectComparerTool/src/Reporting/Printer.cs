@@ -168,6 +168,12 @@ namespace ProjectComparerTool.Reporting
                         {
                             printerName = dialog.PrinterSettings.PrinterName;
                         }
+                        else
+                        {
+                            // A cancelled dialog prints nothing; the empty name would name the
+                            // default printer.
+                            return;
+                        }
                     }
                 }
                 doc.PrinterSettings.PrinterName = printerName;
