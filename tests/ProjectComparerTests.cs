@@ -118,8 +118,10 @@ namespace Syritia.Tests
                     ComparerSession.WaitFor(() => (int)watcher.GetType().GetField("isEnabled", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(watcher) == 1);
                     session.Mediator.CompareSolutions(Path.Combine(projects, "ref/Plant.plcproj"), Path.Combine(projects, "new/Plant2.plcproj"));
                 });
-                Thread.Sleep(1000);
-                Assert.False(ComparerSession.Ui(() => Application.OpenForms.OfType<Form>().Any(f => f.Modal)), "A prompt of the replaced watcher.");
+                // Nor does a change of the additional compare results.
+                File.AppendAllText(Path.Combine(projects, "new/Plant2/Hardware/AdditionalCompareResults.txc"), " ");
+                Thread.Sleep(2000);
+                Assert.False(ComparerSession.Ui(() => Application.OpenForms.OfType<Form>().Any(f => f.Modal)), "A prompt of the replaced watcher or of the compare results.");
             }
         }
 

@@ -52,7 +52,7 @@ namespace ProjectComparerTool
         private void onFileRenamed(object sender, RenamedEventArgs e)
         {
             // Changes to this file never raise the prompt.
-            if (e.Name.EndsWith("\\Hardware\\AdditionalCompareResults.txc")) {
+            if (e.Name.EndsWith(Path.Combine("Hardware", "AdditionalCompareResults.txc"))) {
                 return;
             }
             Thread.Sleep(1000);
@@ -66,7 +66,7 @@ namespace ProjectComparerTool
 
         private void onFileChanged(object sender, FileSystemEventArgs e)
         {
-            if (e.Name.EndsWith("\\Hardware\\AdditionalCompareResults.txc")) {
+            if (e.Name.EndsWith(Path.Combine("Hardware", "AdditionalCompareResults.txc"))) {
                 return;
             }
             Thread.Sleep(1000);
