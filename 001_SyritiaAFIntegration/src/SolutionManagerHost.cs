@@ -275,7 +275,7 @@ namespace Syritia.AFIntegration
                 {
                     activeSolution.Save();
                 }
-
+                
                 // Saving as the solution's own file is the save above; a copy onto itself would
                 // empty it.
                 if (string.Equals(Path.GetFullPath(fileName), Path.GetFullPath(activeSolution.SolutionStorage.StoragePath), StringComparison.OrdinalIgnoreCase))

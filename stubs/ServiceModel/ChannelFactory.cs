@@ -43,7 +43,7 @@ namespace System.ServiceModel
         /// </summary>
         public void Abort()
         {
-            this.State = CommunicationState.Closed;
+            this.Close();
         }
     }
 
