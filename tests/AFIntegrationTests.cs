@@ -14,7 +14,7 @@ using Xunit;
 namespace Syritia.Tests
 {
     /// <summary>
-    /// The integration services of part 001 as the host stand-in joins them (PlcMediator and
+    /// The integration services of Syritia.AFIntegration as the host stand-in joins them (PlcMediator and
     /// AFIntegrationHelper registered with the framework), on copies of data/safety and
     /// data/afintegration.
     /// </summary>

@@ -11,7 +11,7 @@ namespace Syritia.Tests
 {
     /// <summary>
     /// Online values of the ST view: OnlineMediator (002) with DataAccessServer and OnlineSubscription
-    /// (001), fed by the host stand-in's online debugger or by a debug object of the test.
+    /// (Syritia.AFIntegration), fed by the host stand-in's online debugger or by a debug object of the test.
     /// </summary>
     public unsafe class OnlineValuesTests
     {

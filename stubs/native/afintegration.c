@@ -1,4 +1,4 @@
-/* Stand-in for the two functions of the product's native UI libraries that part 001 imports, for
+/* Stand-in for the two functions of the product's native UI libraries that Syritia.AFIntegration imports, for
    Mono on Linux (mapped by the dllmap of Syritia.dll.config): SafeMessageBox of MfcUtl.dll and
    prdGetProductName of Mwtutl.dll. The console program has no windows: the message box is shown
    on standard output and answered with OK. */
