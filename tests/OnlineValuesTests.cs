@@ -10,7 +10,7 @@ using Xunit;
 namespace Syritia.Tests
 {
     /// <summary>
-    /// Online values of the ST view: OnlineMediator (002) with DataAccessServer and OnlineSubscription
+    /// Online values of the ST view: OnlineMediator (Syritia.AFMediator) with DataAccessServer and OnlineSubscription
     /// (Syritia.AFIntegration), fed by the host stand-in's online debugger or by a debug object of the test.
     /// </summary>
     public unsafe class OnlineValuesTests

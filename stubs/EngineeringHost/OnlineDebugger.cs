@@ -1,5 +1,5 @@
 // Stand-in: the engineering program's online debugger. Its PLC holds values by variable name; the
-// debug object (IOnlDebug) it advises to the online mediator (002) of an ST view watches a group of
+// debug object (IOnlDebug) it advises to the online mediator (Syritia.AFMediator) of an ST view watches a group of
 // them, reads and writes them. A change of a watched variable posts the view its "online values
 // changed" message, which the view hands to the mediator (018 ViewOnOnlineValuesChanged).
 using System;
