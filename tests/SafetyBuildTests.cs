@@ -7,7 +7,7 @@ namespace Syritia.Tests
 {
     /// <summary>
     /// The safety build as the host stand-in joins it: its build engine, ST compiler and PRM store,
-    /// PlcMediator, the code transformer and the build tasks of part 006, on a copy of
+    /// PlcMediator, the code transformer and the build tasks of Syritia.SafetyParserImpl, on a copy of
     /// data/safety.
     /// </summary>
     public class SafetyBuildTests

@@ -1,5 +1,5 @@
 // Stand-in: the engineering program's native utility library (UtlCLib), of which the build task
-// of part 006 reads application properties. The properties are the host's: the appSettings of
+// of Syritia.SafetyParserImpl reads application properties. The properties are the host's: the appSettings of
 // the running program's configuration file, keyed by property number.
 using System.Configuration;
 using System.Text;
