@@ -7,7 +7,7 @@ using Xunit;
 namespace Syritia.Tests
 {
     /// <summary>
-    /// The user-library build task of part 007 as the host stand-in's build joins it: a copy of
+    /// The user-library build task of Syritia.SafetySTUserLibParserImpl as the host stand-in's build joins it: a copy of
     /// data/userlib/Line references a copy of data/userlib/SafeLib installed in the host's
     /// plc/FW_LIB under a new name.
     /// </summary>
