@@ -1,4 +1,4 @@
-// Stand-in (engineering program): the verbs that offer the authorization components (Syritia.SecurityManager, 013)
+// Stand-in (engineering program): the verbs that offer the authorization components (Syritia.SecurityManager)
 // and the password manager (CydaLin) to the user and read the variable-format attributes (019) of a
 // type.
 using System;
