@@ -1,5 +1,5 @@
 // Stand-in: the engineering program's native utility libraries (SYRITIA, Utl, Utl.Win32), whose
-// namespaces part 016 imports; nothing from them is used, so they are declared empty.
+// namespaces PrjCmp imports; nothing from them is used, so they are declared empty.
 namespace SYRITIA
 {
 }
