@@ -12,7 +12,7 @@ using Xunit;
 namespace Syritia.Tests
 {
     /// <summary>
-    /// The ST editor add-in (018) with StSafetyContext (Syritia.AFIntegration) as the host stand-in's workbench joins
+    /// The ST editor add-in (b) with StSafetyContext (Syritia.AFIntegration) as the host stand-in's workbench joins
     /// them: the add-in's view on Main's code worksheet of a copy of data/steditor, whose project
     /// references the user library SafeLib.
     /// </summary>

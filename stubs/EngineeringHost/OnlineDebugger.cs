@@ -1,7 +1,7 @@
 // Stand-in: the engineering program's online debugger. Its PLC holds values by variable name; the
 // debug object (IOnlDebug) it advises to the online mediator (Syritia.AFMediator) of an ST view watches a group of
 // them, reads and writes them. A change of a watched variable posts the view its "online values
-// changed" message, which the view hands to the mediator (018 ViewOnOnlineValuesChanged).
+// changed" message, which the view hands to the mediator (b.Module1.ViewOnOnlineValuesChanged).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -69,7 +69,7 @@ namespace EngineeringHost
                     break;
             }
 
-            // The posted message goes through the debug event object of the open ST view (018) to
+            // The posted message goes through the debug event object of the open ST view (b) to
             // its window; without the view, it is handled here as the view's message loop would.
             if (posted)
             {

@@ -1,5 +1,5 @@
-// Stand-in: the engineering program's native workbench (MFC) around the ST editor add-in of part
-// 018. It creates and initializes the add-in object, opens an ST worksheet as the add-in's
+// Stand-in: the engineering program's native workbench (MFC) around the ST editor add-in in the
+// folder b. It creates and initializes the add-in object, opens an ST worksheet as the add-in's
 // document and view, whose window is the worksheet's editor frame in the main window, and makes
 // the calls the add-in gets from the workbench: drops from its library browser, the unchanged-text
 // hash, the checked state, read-only and write access, the view state, the online debugger's

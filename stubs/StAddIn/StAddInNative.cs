@@ -1,4 +1,4 @@
-// Stand-in: the native half of the ST editor add-in (part 018: the C++ members of CStDocument and
+// Stand-in: the native half of the ST editor add-in (b: the C++ members of CStDocument and
 // CStView that are compiled to native code) and the C++/CLI runtime support linked into it (the
 // msvcm start-up and exit lists), for the members of b.Module1 that the decompiled managed half
 // calls. The objects are memory the host gets through operator new. Beside the offsets the managed

@@ -1,4 +1,4 @@
-/* Stand-in for the native functions the ST editor add-in (part 018) calls on its jobs' paths, for
+/* Stand-in for the native functions the ST editor add-in (b) calls on its jobs' paths, for
    Mono on Linux; Syritia.dll.config maps each import to its function here:
    - the C runtime's operator new and delete (msvcr90.dll). The add-in keeps pointers in 32-bit
      fields, as the 32-bit program it was built for does, so memory comes from below 4 GB;
