@@ -1,5 +1,5 @@
 // Stand-in (engineering program): the verbs that offer the authorization components (Syritia.SecurityManager)
-// and the password manager (CydaLin) to the user and read the variable-format attributes (019) of a
+// and the password manager (CydaLin) to the user and read the variable-format attributes (VariableFormatExtensions) of a
 // type.
 using System;
 using System.Linq;
