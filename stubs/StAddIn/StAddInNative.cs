@@ -1,6 +1,6 @@
 // Stand-in: the native half of the ST editor add-in (b: the C++ members of CStDocument and
 // CStView that are compiled to native code) and the C++/CLI runtime support linked into it (the
-// msvcm start-up and exit lists), for the members of b.Module1 that the decompiled managed half
+// msvcm start-up and exit lists), for the members of b.Module1 that the managed half
 // calls. The objects are memory the host gets through operator new. Beside the offsets the managed
 // half uses, the host stand-in and this file share two: the view's document at view +64 (CView)
 // and the document's first view at document +80 (its view list, which the host fills).
