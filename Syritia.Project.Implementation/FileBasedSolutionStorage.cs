@@ -8,8 +8,8 @@ namespace Syritia.Project.Implementation
     /// <summary>
     /// A project file X.plcproj and the folder X beside it. The file describes the content tree:
     /// &lt;Project Name="..."&gt; holds &lt;Node Name="..." Type="..."&gt; elements, nested as
-    /// the tree; every other attribute of a node is its user data (e.g. Kind="FunctionBlock",
-    /// Type=".fbd" in &lt;UserData&gt;) and its build metadata the attributes of
+    /// the tree; a node's user data are the attributes of its &lt;UserData&gt; (e.g. Kind="FunctionBlock",
+    /// Type=".fbd") and its build metadata the attributes of
     /// &lt;Metadata&gt; (also of the project). A node's stream is the file at its path under X.
     /// </summary>
     public class FileBasedSolutionStorage : ISolutionStorage
