@@ -1,7 +1,7 @@
 namespace Syritia.Devices
 {
     /// <summary>
-    /// The profile of a device instance (declared by the tool-mediator contracts; no member is used).
+    /// The profile of a device instance (named by the tool-mediator contracts; no member is used).
     /// </summary>
     public interface IDeviceProfile
     {
