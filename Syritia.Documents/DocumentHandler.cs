@@ -84,7 +84,7 @@ namespace Syritia.Documents
             /// <summary>
             /// A text as its editor holds it; graphic documents are not edited: the stored content.
             /// </summary>
-            public System.IO.Stream GetStream()
+            public Stream GetStream()
             {
                 var model = this.Data as TextEditorModel;
                 return model == null ? this.node.OpenRead() : new MemoryStream(Encoding.UTF8.GetBytes(model.Text));
