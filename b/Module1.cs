@@ -876,14 +876,13 @@ namespace b
 
 		internal unsafe static int DocumentSetViewReadOnly(CStDocument* o)
 		{
-			bool flag = true;
 			// The pointer is moved back by 88 bytes to reach the object pp expects. Callers must
 			// pass the interface pointer found at that offset inside the document.
 			CStView* view = pp((CStDocument*)((nint)o - 88));
 			int result = -2147467259;
 			// Success requires both a view and a ViewSetReadOnly result of true. A missing editor
 			// frame, or a control that is not a text editor, yields the generic failure code.
-			if (view != null && ViewSetReadOnly(view, true) == flag)
+			if (view != null && ViewSetReadOnly(view, true))
 			{
 				result = 0;
 			}
@@ -892,12 +891,11 @@ namespace b
 
 		internal unsafe static int DocumentSetViewWritable(CStDocument* o, [MarshalAs(UnmanagedType.U1)] bool state)
 		{
-			bool flag = true;
 			CStView* view = pp((CStDocument*)((nint)o - 88));
 			int result = -2147467259;
 			// The view is always made writable here whatever state holds, and the result follows
 			// the same rule as DocumentSetViewReadOnly.
-			if (view != null && ViewSetReadOnly(view, false) == flag)
+			if (view != null && ViewSetReadOnly(view, false))
 			{
 				result = 0;
 			}
@@ -911,12 +909,11 @@ namespace b
 
 		internal unsafe static int DocumentQueryViewState(CStDocument* o)
 		{
-			bool flag = true;
 			CStView* view = pp((CStDocument*)((nint)o - 88));
 			// 1 means the state is not set and 0 means it is, following COM's S_FALSE/S_OK
 			// convention. A missing view also yields 1.
 			int result = 1;
-			if (view != null && ViewIsStateSet(view) == flag)
+			if (view != null && ViewIsStateSet(view))
 			{
 				result = 0;
 			}
