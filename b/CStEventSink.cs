@@ -315,7 +315,7 @@ internal partial class CStEventSink : IDisposable
         {
             // cleanup managed memory.
             if (m_CheckTextChangesTimer != null)
-                ((IDisposable)(m_CheckTextChangesTimer)).Dispose();
+                m_CheckTextChangesTimer.Dispose();
         }
     }
 

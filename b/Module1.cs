@@ -847,7 +847,7 @@ namespace b
 				{
 					// Only memory whose construction did not finish is released here. A
 					// successfully built object is owned by the caller.
-					___CxxCallUnwindDelDtor(&DeletePointer, (void*)ptr);
+					___CxxCallUnwindDelDtor(&DeletePointer, ptr);
 				}
 			}
 			return (CObject*)document;
@@ -1043,7 +1043,7 @@ namespace b
 			{
 				if (!constructed)
 				{
-					___CxxCallUnwindDelDtor(&DeletePointer, (void*)ptr);
+					___CxxCallUnwindDelDtor(&DeletePointer, ptr);
 				}
 			}
 			return (CObject*)view;
@@ -1280,7 +1280,7 @@ namespace b
 		{
 			// The new font handle is attached to the CFont, and the result of Attach is returned.
 			// If CreateFontA fails, a null handle is passed to Attach.
-			return yx((CGdiObject*)o, CreateFontA(nHeight, nWidth, nEscapement, nOrientation, nWeight, (uint)bItalic, (uint)bUnderline, (uint)cStrikeOut, (uint)nCharSet, (uint)nOutPrecision, (uint)nClipPrecision, (uint)nQuality, (uint)nPitchAndFamily, lpszFacename));
+			return yx((CGdiObject*)o, CreateFontA(nHeight, nWidth, nEscapement, nOrientation, nWeight, bItalic, bUnderline, cStrikeOut, nCharSet, nOutPrecision, nClipPrecision, nQuality, nPitchAndFamily, lpszFacename));
 		}
 
 		internal unsafe static int ViewReserved2(CStView* o)
@@ -1557,7 +1557,7 @@ namespace b
 				{
 					Cleanup(o, null);
 				}
-				zo(GetGcRootTarget((bu*)o), (Exception)null);
+				zo(GetGcRootTarget((bu*)o), null);
 			}
 		}
 
@@ -1610,7 +1610,7 @@ namespace b
 			// so callers can test the result for null.
 			if (s_lockHandle != null)
 			{
-				return (ValueType)GCHandle.FromIntPtr(new IntPtr(s_lockHandle));
+				return GCHandle.FromIntPtr(new IntPtr(s_lockHandle));
 			}
 			return null;
 		}
