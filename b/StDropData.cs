@@ -130,19 +130,16 @@ internal partial class StDropData : IDisposable
 
                             ASCIIEncoding encoding = new ASCIIEncoding();
 
-                            string name = encoding.GetString(reader.ReadBytes(260));
-                            pouName = name;
+                            pouName = encoding.GetString(reader.ReadBytes(260));
                             // Cuts the field at its first zero byte. For example, "ADD" followed
                             // by 257 zero bytes becomes "ADD".
-                            pouName = pouName.Remove(name.IndexOf('\0'));
+                            pouName = pouName.Remove(pouName.IndexOf('\0'));
 
-                            string file = encoding.GetString(reader.ReadBytes(260));
-                            fileName = file;
-                            fileName = fileName.Remove(file.IndexOf('\0'));
+                            fileName = encoding.GetString(reader.ReadBytes(260));
+                            fileName = fileName.Remove(fileName.IndexOf('\0'));
 
-                            string group = encoding.GetString(reader.ReadBytes(260));
-                            groupName = group;
-                            groupName = groupName.Remove(group.IndexOf('\0'));
+                            groupName = encoding.GetString(reader.ReadBytes(260));
+                            groupName = groupName.Remove(groupName.IndexOf('\0'));
 
                             crc = reader.ReadUInt32();
 
