@@ -179,10 +179,9 @@ internal partial class CStEventSink : IDisposable
                                 {
                                     Point point = new Point(args.X, args.Y);
                                     Point client = control.PointToClient(point);
-                                    Point pos = client;
                                     // Screen point to client point to text position. Y is passed
                                     // to InsertText first, then X.
-                                    pos = control.PointToVirtualPosition(client);
+                                    Point pos = control.PointToVirtualPosition(client);
 
                                     // The undo group makes the whole insertion undo in one step.
                                     control.UndoGroupOpen();
