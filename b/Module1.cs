@@ -1101,7 +1101,9 @@ namespace b
 						// and 4) of the check value are set. For example, a value of 7 skips the
 						// registration and a value of 5 does not.
 						int functionCallCheckValue = GetEventSinkConst((bn*)((nint)o + 192)).GetFunctionCallCheckValue();
-						if ((functionCallCheckValue & 1) != 1 || (functionCallCheckValue & 2) != 2 || (functionCallCheckValue & 4) != 4)
+						if ((functionCallCheckValue & CStEventSink.CHANGING_HANDLER_CALLED) != CStEventSink.CHANGING_HANDLER_CALLED
+							|| (functionCallCheckValue & CStEventSink.CHANGED_HANDLER_CALLED) != CStEventSink.CHANGED_HANDLER_CALLED
+							|| (functionCallCheckValue & CStEventSink.CHECK_TEXT_CHANGE_CALLED) != CStEventSink.CHECK_TEXT_CHANGE_CALLED)
 						{
 							stComponent.AddUncheckedObject(frameworkWindow.Control);
 						}
