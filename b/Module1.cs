@@ -1364,8 +1364,8 @@ namespace b
 		[return: MarshalAs(UnmanagedType.U1)]
 		internal static bool IsNativeReasonValid()
 		{
-			// uint.MaxValue in either reason field counts as valid. Otherwise the DllMain reason
-			// must be neither 0 nor 1.
+			// uint.MaxValue in the DllMain reason counts as valid, and so does any vcclrit reason
+			// but uint.MaxValue. Otherwise the DllMain reason must be neither 0 nor 1.
 			if (__native_dllmain_reason == uint.MaxValue)
 			{
 				return true;
