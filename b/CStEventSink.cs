@@ -81,12 +81,11 @@ internal partial class CStEventSink : IDisposable
             // unchanged.
             try
             {
-                IEditorFrame2 editorFrame = m_editorFrame;
                 IUIFramework2 framework = (IUIFramework2)AFHost.GetService(typeof(IUIFramework2));
 
                 // Only the focused editor is refreshed after a compile. Other open editors keep
                 // their coloring until they are refreshed themselves.
-                if (editorFrame == framework.FocusedFrameworkWindow)
+                if (m_editorFrame == framework.FocusedFrameworkWindow)
                 {
                     StSafetyContext.UpdateSyntaxColoringConfiguration(m_editorFrame, m_fbParameter, m_baseLanguageLexems);
                     StSafetyContext.UpdateParameterFormat(m_iTextEditor, m_fbParameter);
