@@ -329,7 +329,7 @@ namespace Syritia.SafetyParserImpl
 
             // Entering a statement list increments the shared depth, and leaving it decrements it.
             // When the limit is hit, the list is skipped and only one error is reported.
-            if (this.recursionDepth < 50)
+            if (this.recursionDepth < Constants.MaxRecursionDepth)
             {
                 this.recursionDepth++;
 
@@ -468,7 +468,7 @@ namespace Syritia.SafetyParserImpl
             {
                 // A case element with more than 16 entries in its list is reported, but it is
                 // still analysed.
-                if (caseElement.CaseList.Count > 16)
+                if (caseElement.CaseList.Count > Constants.MaxConditionsPerCaseElement)
                 {
                     this.ErrorMessage(Properties.Resources.IDS_ERROR_TOO_MANY_CONDITIONS, caseElement);
                 }
@@ -812,7 +812,7 @@ namespace Syritia.SafetyParserImpl
 
             // Expression nesting adds to the same depth counter as statement nesting, so deep
             // expressions inside deep blocks reach the limit sooner.
-            if (this.recursionDepth < 50)
+            if (this.recursionDepth < Constants.MaxRecursionDepth)
             {
                 this.recursionDepth++;
 
