@@ -169,7 +169,7 @@ namespace Syritia.SafetyParserImpl
                                 // Lines are split on CRLF only, and they are joined again with
                                 // CRLF before the CRC is taken. A lone LF therefore stays inside a
                                 // line and does not shift the line numbers.
-                                sourceLines = source.ToString().Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                                sourceLines = source.Split(new string[] { "\r\n" }, StringSplitOptions.None);
                                 for (int line = 0; line < sourceLines.Length; line++)
                                 {
                                     string sourceLine = sourceLines[line];
@@ -234,7 +234,7 @@ namespace Syritia.SafetyParserImpl
                             // The CRC accumulator is reset to 0 before each worksheet, so one
                             // worksheet's value never carries into the next.
                             utility.NewCrc32(0);
-                            utility.CalculateCrc32FromUnicodeString(source.ToString());
+                            utility.CalculateCrc32FromUnicodeString(source);
                             PrmNode prmNode = new PrmNode(pouName, buildItem.Name);
 
                             if (utility.ActualCrc32 == prmNode.Crc)
@@ -516,7 +516,7 @@ namespace Syritia.SafetyParserImpl
 
                     // The last entry of a case list is followed by ":" and the others by ",",
                     // which mirrors "1, 2..4:" in the source.
-                    if (caseList == (CaseListElement)caseElement.CaseList[caseElement.CaseList.Count - 1])
+                    if (caseList == caseElement.CaseList[caseElement.CaseList.Count - 1])
                     {
                         identifierList.Append(":");
                     }
