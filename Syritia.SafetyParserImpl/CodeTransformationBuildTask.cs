@@ -1318,11 +1318,11 @@ namespace Syritia.SafetyParserImpl
                 // A structured reference "inst.field" gets the type of the field declared in the
                 // instance's POU, and the first field with a matching name wins. No error is
                 // reported if the instance or the field cannot be resolved.
-                Variable varName = variables[structuredVariableReference.Instance.Name];
+                Variable instanceVariable = variables[structuredVariableReference.Instance.Name];
 
-                if (varName != null)
+                if (instanceVariable != null)
                 {
-                    ProgramOrganizationUnit pou = this.pouList[varName.DataType];
+                    ProgramOrganizationUnit pou = this.pouList[instanceVariable.DataType];
                     if (pou != null)
                     {
                         foreach (VariableWorksheet variableWorksheet in pou.VariableWorksheets)
