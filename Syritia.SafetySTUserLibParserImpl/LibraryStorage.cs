@@ -184,11 +184,7 @@ namespace Syritia.SafetySTUserLibParserImpl
 		/// <returns></returns>
 		public int ElementCount()
 		{
-			int returnValue = 0;
-
-			returnValue = storageFileList.Count;
-
-			return returnValue;
+			return storageFileList.Count;
 		}
 
 		/// <summary>

@@ -145,9 +145,7 @@ namespace Syritia.SafetySTUserLibParserImpl
         /// <returns>Count of library files.</returns>
         public int FileCount()
         {
-            int count = 0;
-            count = this.ditFiles.Count;
-            return count;
+            return this.ditFiles.Count;
         }
 
         /// <summary>
