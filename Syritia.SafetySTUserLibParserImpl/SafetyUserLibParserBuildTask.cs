@@ -375,8 +375,8 @@ namespace Syritia.SafetySTUserLibParserImpl
             }
             else
             {
-                // Always logged when a message log is available, since it ignores the background
-                // flag; on a first call the log is still unset and nothing is written.
+                // Never logged: false is passed as the export flag, whatever the background flag
+                // says, so only the exception reports the missing context.
                 this.WriteErrorMessage(string.Format(CultureInfo.InvariantCulture, Resources.IDS_ERROR_BUILD_EXCEPTION, "buildContext"), false);
                 throw new ArgumentNullException("buildContext");
             }
