@@ -925,9 +925,9 @@ namespace ProjectComparerTool
         private static string extractRelevantPath(string projectPath)
         {
             string retVal = null;
-            string guid = new FileInfo(projectPath).Directory.Name;
-            string longdesc = Path.GetFileNameWithoutExtension(projectPath);
-            if (guid == longdesc)
+            string folderName = new FileInfo(projectPath).Directory.Name;
+            string fileName = Path.GetFileNameWithoutExtension(projectPath);
+            if (folderName == fileName)
             {
                 retVal = Path.GetDirectoryName(projectPath);
             }
