@@ -715,7 +715,7 @@ namespace ProjectComparerTool
                 // UserData lacks "Type".
                 Uri reference = script.Location.Source ?? script.Location.Reference;
                 var node = this.solutionManager.OpenSolutions.Select(s => s.GetContentNode(reference)).FirstOrDefault(n => n != null);
-                worksheetType = ((IDictionary<string, object>)node.UserData)["Type"].ToString();
+                worksheetType = node.UserData["Type"].ToString();
             }
 
             return worksheetType;
@@ -849,7 +849,7 @@ namespace ProjectComparerTool
         {
             get
             {
-                return (ICommonResourceService2)((IServiceProvider)this.ComponentFramework).GetService(typeof(ICommonResourceService2));
+                return (ICommonResourceService2)this.ComponentFramework.GetService(typeof(ICommonResourceService2));
             }
         }
 
