@@ -24,8 +24,8 @@ namespace ProjectComparerTool.Reporting
             // Among siblings without children, a description seen more than once gets a single row
             // with a count, e.g. three empty "Value changed" entries give "Value changed (3
             // times)"; later copies are skipped.
-            IEnumerable<EditScript> emptyAddresents = entries.Where(e => e.Count == 0);
-            var numEntriesMap = emptyAddresents.GroupBy(e => e.Description).ToDictionary(g => g.Key,g =>g.Count()).Where(p => p.Value > 1).ToDictionary(p => p.Key, p => p.Value);
+            IEnumerable<EditScript> childlessEntries = entries.Where(e => e.Count == 0);
+            var numEntriesMap = childlessEntries.GroupBy(e => e.Description).ToDictionary(g => g.Key,g =>g.Count()).Where(p => p.Value > 1).ToDictionary(p => p.Key, p => p.Value);
             List<string> alreadyDisplayed = new List<string>();
             entryLevel++;
             foreach (var entry in entries) {
