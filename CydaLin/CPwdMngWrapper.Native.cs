@@ -89,11 +89,11 @@ namespace CydaLin
         }
 
         /// <summary>
-        /// Only h == true calls ReleaseManager. With h == false, this method releases nothing.
+        /// Only disposing == true calls ReleaseManager. With false, this method releases nothing.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool h)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (h)
+            if (disposing)
             {
                 ReleaseManager();
             }
