@@ -26,7 +26,7 @@ namespace ProjectComparerTool
         /// 0 means a change may raise the prompt; 1 means a prompt is open, a new comparison has
         /// started, or the object is disposed.
         /// </summary>
-        private int isEnabled;
+        private int promptBlocked;
 
         public ProjectFilesWatcher(string referenceProject, string compareToProject, IServiceProvider services)
         {
@@ -58,7 +58,7 @@ namespace ProjectComparerTool
             Thread.Sleep(1000);
             // Only the first event to flip the flag from 0 to 1 prompts; events from either
             // watcher after that are dropped until the flag is reset.
-            if (Interlocked.CompareExchange(ref this.isEnabled, 1, 0) == 0)
+            if (Interlocked.CompareExchange(ref this.promptBlocked, 1, 0) == 0)
             {
                 this.askForNewComparison();
             }
@@ -71,7 +71,7 @@ namespace ProjectComparerTool
             }
             Thread.Sleep(1000);
 
-            if (Interlocked.CompareExchange(ref this.isEnabled, 1, 0) == 0)
+            if (Interlocked.CompareExchange(ref this.promptBlocked, 1, 0) == 0)
             {
                 this.askForNewComparison();
             }
@@ -106,7 +106,7 @@ namespace ProjectComparerTool
             else if (result == System.Windows.Forms.DialogResult.Cancel)
             {
                 // Only Cancel re-arms the prompt; any other result leaves the flag at 1.
-                Interlocked.Exchange(ref this.isEnabled, 0);
+                Interlocked.Exchange(ref this.promptBlocked, 0);
             }
         }
 
@@ -137,7 +137,7 @@ namespace ProjectComparerTool
         public void Dispose()
         {
             // Set first so events arriving during teardown cannot open a new prompt.
-            Interlocked.Exchange(ref this.isEnabled, 1);
+            Interlocked.Exchange(ref this.promptBlocked, 1);
 
             CustomMessageBox.Cancel();
             // The null checks let a repeated call skip the watchers.

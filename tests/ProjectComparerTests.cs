@@ -115,7 +115,7 @@ namespace Syritia.Tests
                 {
                     var watcher = session.Mediator.GetType().GetField("watcher", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(session.Mediator);
                     File.AppendAllText(worksheet, " ");
-                    ComparerSession.WaitFor(() => (int)watcher.GetType().GetField("isEnabled", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(watcher) == 1);
+                    ComparerSession.WaitFor(() => (int)watcher.GetType().GetField("promptBlocked", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(watcher) == 1);
                     session.Mediator.CompareSolutions(Path.Combine(projects, "ref/Plant.plcproj"), Path.Combine(projects, "new/Plant2.plcproj"));
                 });
                 // Nor does a change of the additional compare results.
