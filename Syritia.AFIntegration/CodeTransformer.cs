@@ -1172,66 +1172,66 @@ namespace Syritia.AFIntegration
 
         private static bool IsSafeDatatype(string datatype)
         {
-            bool flag = false;
+            bool isSafe = false;
             // Any datatype name that contains "SAFE" counts as safe. A null name never does.
             if (datatype != null && datatype.Contains("SAFE"))
             {
-                flag = true;
+                isSafe = true;
             }
-            return flag;
+            return isSafe;
         }
 
         private static string GetOperatorFunctionName(OperatorType operatorType, string leftDatatype, string rightDatatype)
         {
-            string number = "";
+            string functionName = "";
 
             switch (operatorType)
             {
                 case OperatorType.Plus:
-                    number = "ADD";
+                    functionName = "ADD";
                     break;
                 case OperatorType.Minus:
-                    number = "SUB";
+                    functionName = "SUB";
                     break;
                 case OperatorType.Multiply:
-                    number = "MUL";
+                    functionName = "MUL";
                     break;
                 case OperatorType.Divide:
-                    number = "DIV";
+                    functionName = "DIV";
                     break;
                 case OperatorType.Modulo:
-                    number = "MOD";
+                    functionName = "MOD";
                     break;
                 case OperatorType.Expt:
-                    number = "EXPT";
+                    functionName = "EXPT";
                     break;
                 case OperatorType.And:
-                    number = "AND";
+                    functionName = "AND";
                     break;
                 case OperatorType.Or:
-                    number = "OR";
+                    functionName = "OR";
                     break;
                 case OperatorType.Xor:
-                    number = "XOR";
+                    functionName = "XOR";
                     break;
 
                 case OperatorType.Equal:
-                    number = "EQ";
+                    functionName = "EQ";
                     break;
                 case OperatorType.NotEqual:
-                    number = "NE";
+                    functionName = "NE";
                     break;
                 case OperatorType.LessThan:
-                    number = "LT";
+                    functionName = "LT";
                     break;
                 case OperatorType.GreaterThan:
-                    number = "GT";
+                    functionName = "GT";
                     break;
                 case OperatorType.LessThanOrEqual:
-                    number = "LE";
+                    functionName = "LE";
                     break;
                 case OperatorType.GreaterThanOrEqual:
-                    number = "GE";
+                    functionName = "GE";
                     break;
                 
             }
@@ -1240,12 +1240,12 @@ namespace Syritia.AFIntegration
             // example, two SAFE operands of Plus give "ADD_S", while a SAFE operand next to a
             // plain one gives "ADD". Operators outside the switch leave the name empty and get no
             // suffix.
-            if (!string.IsNullOrEmpty(number) && CodeTransformer.IsSafeDatatype(leftDatatype) && CodeTransformer.IsSafeDatatype(rightDatatype))
+            if (!string.IsNullOrEmpty(functionName) && CodeTransformer.IsSafeDatatype(leftDatatype) && CodeTransformer.IsSafeDatatype(rightDatatype))
             {
-                number += "_S";
+                functionName += "_S";
             }
 
-            return number;
+            return functionName;
         }
 	}
 }
