@@ -944,17 +944,17 @@ namespace Syritia.AFIntegration
         {
             // All case elements jump to this shared label after their bodies. It is placed after
             // the ELSE statements.
-            String JumpLabel = this.GetLabelName();
+            String endLabelName = this.GetLabelName();
 
             string ws = caseStatement.SourceLabel.WorksheetName;
 
             foreach (CaseElement element in caseStatement.CaseElements)
             {
-                string buf = this.GetLabelName();
+                string skipLabelName = this.GetLabelName();
                 // A negated jump skips to this element's end label when none of its values match,
                 // so the next element is tested. A matching element runs its body and then jumps
                 // to the shared end label.
-                this.GenerateCaseElementJump(caseStatement.Expression, element, buf);
+                this.GenerateCaseElementJump(caseStatement.Expression, element, skipLabelName);
                 this.GenerateStatements(element.Statements);
 
                 int jumpLine = 0;
@@ -972,15 +972,15 @@ namespace Syritia.AFIntegration
                 SourceLabel jumpLabel = new SourceLabel(ws, jumpLine, 0, jumpLine + 1, 0);
                 // This jump is emitted before the element's skip label. Otherwise a matching
                 // element would fall through into the next element's test.
-                this.GenerateJump(JumpLabel, jumpLabel, null);
+                this.GenerateJump(endLabelName, jumpLabel, null);
 
                 jumpLabel = new SourceLabel(ws, jumpLine, 0, jumpLine + 2, 0);
-                this.GenerateLabel(buf, jumpLabel);
+                this.GenerateLabel(skipLabelName, jumpLabel);
             }
             this.GenerateStatements(caseStatement.DefaultStatements);
 
 
-            this.GenerateLabel(JumpLabel, new SourceLabel(ws, caseStatement.SourceLabel.EndLine, 0, caseStatement.SourceLabel.EndLine, 0));
+            this.GenerateLabel(endLabelName, new SourceLabel(ws, caseStatement.SourceLabel.EndLine, 0, caseStatement.SourceLabel.EndLine, 0));
         }
 
         private void GenerateCaseElementJump(Expression expression, CaseElement caseElement, string labelName)
