@@ -83,7 +83,7 @@ namespace Syritia.AFIntegration
                                 var node = solutionManager.ActiveSolution.GetContentNode(jumpUri);
                                 if (node != null)
                                 {
-                                    var hide = false;
+                                    var hasStSibling = false;
                                     // A message is kept only when its node's parent is a program
                                     // organization unit that has a sibling of type ".st";
                                     // otherwise it is hidden. Messages whose jump target has no
@@ -95,13 +95,13 @@ namespace Syritia.AFIntegration
                                             var fileExtension = sibling.GetUserDataValue("Type") as string;
                                             if (fileExtension == ".st")
                                             {
-                                                hide = true;
+                                                hasStSibling = true;
                                                 break;
                                             }
                                         }
                                     }
 
-                                    if (!hide)
+                                    if (!hasStSibling)
                                     {
                                         isVisible = false;
                                     }
