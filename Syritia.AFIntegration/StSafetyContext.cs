@@ -418,7 +418,7 @@ namespace Syritia.AFIntegration {
                 string upperText = string.Empty;
                 string bottomText = string.Empty;
 
-                int lineCount = 0;          // Line position
+                int lineStart = 0;          // Line position
                 // The scan starts at index 1 so that content[pos - 1] is always valid when a '\n'
                 // is checked for a preceding '\r'.
                 int pos = 1;                // Actual position
@@ -434,9 +434,9 @@ namespace Syritia.AFIntegration {
                             if (content[pos - 1] == '\r') {
                                 // Line break
                                 if (ccLine == firstChangedLine) {
-                                    // lineCount holds the start index of the current line, so the
+                                    // lineStart holds the start index of the current line, so the
                                     // upper text is everything before the first changed line.
-                                    upperText = content.Substring(0, lineCount);
+                                    upperText = content.Substring(0, lineStart);
                                 }
 
                                 if (ccLine == lastChangedLine) {
@@ -457,7 +457,7 @@ namespace Syritia.AFIntegration {
                                     continue; // skip to next position 
                                 }
 
-                                lineCount = pos + 1;
+                                lineStart = pos + 1;
 
                                 // Cross the Top
                                 ccLine++;
@@ -480,8 +480,8 @@ namespace Syritia.AFIntegration {
                     if (ccLine == firstChangedLine) {
                         // When the first changed line is the last line scanned, the upper text
                         // runs up to that line's start.
-                        if (lineCount <= contentLength) {
-                            upperText = content.Substring(0, lineCount);
+                        if (lineStart <= contentLength) {
+                            upperText = content.Substring(0, lineStart);
                         }
                     }
                 }
