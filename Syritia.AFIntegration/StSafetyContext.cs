@@ -83,8 +83,7 @@ namespace Syritia.AFIntegration {
             } // end of while(...)
            
             // Create and return position
-            Point pos = new Point(column, line);
-            return pos;
+            return new Point(column, line);
         } // end of ConvertPosition(...)
 
         /// <summary>
