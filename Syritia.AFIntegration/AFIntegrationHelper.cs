@@ -138,46 +138,34 @@ namespace Syritia.AFIntegration
         [SuppressMessage("Microsoft.Globalization", "CA1304:SpecifyCultureInfo", MessageId = "Syritia.Components.ICommonResourceService2.GetString(System.String)")]
         public string GetString(string resourceId)
         {
-            string stringValue = originalCommonResourceService.GetString(resourceId);
-
-            return stringValue;
+            return originalCommonResourceService.GetString(resourceId);
         }
 
         public string GetString(string resourceId, CultureInfo culture)
         {
-            string stringValue = originalCommonResourceService.GetString(resourceId, culture);
-
-            return stringValue;
+            return originalCommonResourceService.GetString(resourceId, culture);
         }
 
         [SuppressMessage("Microsoft.Globalization", "CA1304:SpecifyCultureInfo", MessageId = "Syritia.Components.ICommonResourceService2.GetString(System.String,System.String)")]
         public string GetString(string resourceId, string defaultValue)
         {
-            string stringValue = originalCommonResourceService.GetString(resourceId, defaultValue);
-
-            return stringValue;
+            return originalCommonResourceService.GetString(resourceId, defaultValue);
         }
 
         public string GetString(string resourceId, string defaultValue, CultureInfo culture)
         {
-            string stringValue = originalCommonResourceService.GetString(resourceId, defaultValue, culture);
-
-            return stringValue;
+            return originalCommonResourceService.GetString(resourceId, defaultValue, culture);
         }
 
         [SuppressMessage("Microsoft.Globalization", "CA1304:SpecifyCultureInfo", MessageId = "Syritia.Components.ICommonResourceService2.GetString(System.String,System.Boolean)")]
         public string GetString(string resourceId, bool throwIfNotFound)
         {
-            string stringValue = originalCommonResourceService.GetString(resourceId, throwIfNotFound);
-
-            return stringValue;
+            return originalCommonResourceService.GetString(resourceId, throwIfNotFound);
         }
 
         public string GetString(string resourceId, bool throwIfNotFound, CultureInfo culture)
         {
-            string stringValue = originalCommonResourceService.GetString(resourceId, throwIfNotFound, culture);
-
-            return stringValue;
+            return originalCommonResourceService.GetString(resourceId, throwIfNotFound, culture);
         }
 
         
@@ -333,31 +321,23 @@ namespace Syritia.AFIntegration
         [SuppressMessage("Microsoft.Globalization", "CA1304:SpecifyCultureInfo", MessageId = "Syritia.Components.ICommonResourceService2.GetImage(System.String)")]
         public Image GetImage(string resourceId)
         {
-            var image = originalCommonResourceService.GetImage(resourceId);
-
-            return image;
+            return originalCommonResourceService.GetImage(resourceId);
         }
 
         public Image GetImage(string resourceId, CultureInfo culture)
         {
-            var image = originalCommonResourceService.GetImage(resourceId, culture);
-
-            return image;
+            return originalCommonResourceService.GetImage(resourceId, culture);
         }
 
         [SuppressMessage("Microsoft.Globalization", "CA1304:SpecifyCultureInfo", MessageId = "Syritia.Components.ICommonResourceService2.GetImage(System.String,System.Boolean)")]
         public Image GetImage(string resourceId, bool throwIfNotFound)
         {
-            var image = originalCommonResourceService.GetImage(resourceId, throwIfNotFound);
-
-            return image;
+            return originalCommonResourceService.GetImage(resourceId, throwIfNotFound);
         }
 
         public Image GetImage(string resourceId, bool throwIfNotFound, CultureInfo culture)
         {
-            var image = originalCommonResourceService.GetImage(resourceId, throwIfNotFound, culture);
-
-            return image;
+            return originalCommonResourceService.GetImage(resourceId, throwIfNotFound, culture);
         }        
 
 
