@@ -916,7 +916,7 @@ namespace Syritia.AFIntegration
             {
                 // Both a SAFE mismatch and a NotSupportedException from the conversion show the
                 // message box, and the exception is then rethrown to the caller.
-                NativeMethods.SafeMessageBox(new System.IntPtr(IntPtr.Zero.ToInt32()), Messages.WrongInputFormat, NativeMethods.GetProductName(), MessageBoxStateIconExclamation | MessageBoxStateTaskModal);
+                NativeMethods.SafeMessageBox(IntPtr.Zero, Messages.WrongInputFormat, NativeMethods.GetProductName(), MessageBoxStateIconExclamation | MessageBoxStateTaskModal);
                 throw;
             }
         }
