@@ -184,8 +184,8 @@ namespace Syritia.AFIntegration
                 }
 
                 // Background builds write into the shared error-list log, not the build log.
-                IMessageLog2 loopLog = this.ErrorLog;
-                this.CompilerManager.BeginBuild(target, loopLog, null, this.BeginBuildCallback, null);
+                IMessageLog2 errorLog = this.ErrorLog;
+                this.CompilerManager.BeginBuild(target, errorLog, null, this.BeginBuildCallback, null);
             }
         }
 
