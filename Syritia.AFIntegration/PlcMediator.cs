@@ -956,8 +956,7 @@ namespace Syritia.AFIntegration
             }
 
             // "???" is shown as an empty edit text instead of being converted.
-            String result = (value.ToString().Equals("???") ? "" : this.valueConversionService.ToString(value, onlineItemDescriptor));
-            return result;
+            return value.ToString().Equals("???") ? "" : this.valueConversionService.ToString(value, onlineItemDescriptor);
         }
         #endregion
     }
