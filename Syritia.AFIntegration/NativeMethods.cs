@@ -23,13 +23,11 @@ namespace Syritia.AFIntegration
 
         public static string GetProductName()
         {
-            var productName = string.Empty;
             // The native buffer is only read and never freed here, so it must stay owned by the
             // native library.
-            var str = prdGetProductName();
+            var productNamePointer = prdGetProductName();
             // PtrToStringAnsi returns null if the native call gives a null pointer.
-            productName = Marshal.PtrToStringAnsi(str);
-            return productName;
+            return Marshal.PtrToStringAnsi(productNamePointer);
         }
     }
 }
