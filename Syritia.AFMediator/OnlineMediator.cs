@@ -110,13 +110,12 @@ namespace Syritia.AFMediator
 
         public virtual object GetService(Type serviceType)
         {
-			bool expected = true;
 			object result = null;
-			if (!((object)serviceType == null))
+			if (serviceType != null)
 			{
 				// Both service types resolve to this same instance; any other type, or a null
 				// type, yields null.
-				if (serviceType.Equals(typeof(IDataAccessService2)) == expected || serviceType.Equals(typeof(IDebugService2)) == expected)
+				if (serviceType.Equals(typeof(IDataAccessService2)) || serviceType.Equals(typeof(IDebugService2)))
 				{
 					result = this;
 				}
