@@ -11,8 +11,7 @@ namespace ProConOS_eCLR
         {
             // The quotient is computed in double precision, so that every TIME value keeps its
             // milliseconds, and truncated toward zero, so 1000 / 3.0 gives 333.
-            uint r = (uint)((double)IN1 / IN2);
-            return r;
+            return (uint)((double)IN1 / IN2);
         }
     }
 }

@@ -14,8 +14,8 @@ namespace ProConOS_eCLR
         /// </summary>
         public unsafe static void __Process(ref IecStringEx INT_TO_STRING, [VAR_INPUT("INT")] short IN, [VAR_INPUT("STRING", true)] ref IecStringEx FORMAT)
         {
-            short num = IN;
-            ProConOS_eCLR.FWUtils.ValueToString(ref INT_TO_STRING, ProConOS_eCLR.FWUtils.IecType.INT, ref FORMAT, &num);
+            short value = IN;
+            FWUtils.ValueToString(ref INT_TO_STRING, FWUtils.IecType.INT, ref FORMAT, &value);
         }
     }
 }

@@ -12,16 +12,16 @@ namespace ProConOS_eCLR
         /// </summary>
         public static int __Process([VAR_INPUT("DINT")] int MN, [VAR_INPUT("DINT")] int IN, [VAR_INPUT("DINT")] int MX)
         {
-            int num = IN;
-            if (num < MN)
+            int res = IN;
+            if (res < MN)
             {
-                num = MN;
+                res = MN;
             }
-            if (num > MX)
+            if (res > MX)
             {
-                num = MX;
+                res = MX;
             }
-            return num;
+            return res;
         }
     }
 }

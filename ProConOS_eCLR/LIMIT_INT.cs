@@ -12,16 +12,16 @@ namespace ProConOS_eCLR
         /// </summary>
         public static short __Process([VAR_INPUT("INT")] short MN, [VAR_INPUT("INT")] short IN, [VAR_INPUT("INT")] short MX)
         {
-            short num = IN;
-            if (num < MN)
+            short res = IN;
+            if (res < MN)
             {
-                num = MN;
+                res = MN;
             }
-            if (num > MX)
+            if (res > MX)
             {
-                num = MX;
+                res = MX;
             }
-            return num;
+            return res;
         }
     }
 }

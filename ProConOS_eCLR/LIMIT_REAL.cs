@@ -12,16 +12,16 @@ namespace ProConOS_eCLR
         /// </summary>
         public static float __Process([VAR_INPUT("REAL")] float MN, [VAR_INPUT("REAL")] float IN, [VAR_INPUT("REAL")] float MX)
         {
-            float num = IN;
-            if (num < MN)
+            float res = IN;
+            if (res < MN)
             {
-                num = MN;
+                res = MN;
             }
-            if (num > MX)
+            if (res > MX)
             {
-                num = MX;
+                res = MX;
             }
-            return num;
+            return res;
         }
     }
 }

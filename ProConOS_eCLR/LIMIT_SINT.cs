@@ -12,16 +12,16 @@ namespace ProConOS_eCLR
         /// </summary>
         public static sbyte __Process([VAR_INPUT("SINT")] sbyte MN, [VAR_INPUT("SINT")] sbyte IN, [VAR_INPUT("SINT")] sbyte MX)
         {
-            sbyte num = IN;
-            if (num < MN)
+            sbyte res = IN;
+            if (res < MN)
             {
-                num = MN;
+                res = MN;
             }
-            if (num > MX)
+            if (res > MX)
             {
-                num = MX;
+                res = MX;
             }
-            return num;
+            return res;
         }
     }
 }

@@ -12,12 +12,12 @@ namespace ProConOS_eCLR
         /// </summary>
         public unsafe static bool __Process([VAR_INPUT("STRING", true), NameVisible(false)] ref IecStringEx IN1, [VAR_INPUT("STRING", true), NameVisible(false)] ref IecStringEx IN2)
         {
-            bool flag = false;
+            bool Ret = false;
             if (FWUtils.StringCompare(IN1.GetIecString(), IN2.GetIecString()) < 0)
             {
-                flag = true;
+                Ret = true;
             }
-            return flag;
+            return Ret;
         }
     }
 }

@@ -13,12 +13,12 @@ namespace ProConOS_eCLR
         /// </summary>
         public static int __Process([VAR_INPUT("DINT"), NameVisible(false)] int IN1, [VAR_INPUT("DINT"), NameVisible(false)] int IN2)
         {
-            int num = IN1;
+            int res = IN1;
             if (IN2 > IN1)
             {
-                num = IN2;
+                res = IN2;
             }
-            return num;
+            return res;
         }
     }
 }

@@ -12,12 +12,12 @@ namespace ProConOS_eCLR
         /// </summary>
         public static sbyte __Process([VAR_INPUT("SINT"), NameVisible(false)] sbyte IN1, [NameVisible(false), VAR_INPUT("SINT")] sbyte IN2)
         {
-            sbyte num = IN1;
+            sbyte res = IN1;
             if (IN2 > IN1)
             {
-                num = IN2;
+                res = IN2;
             }
-            return num;
+            return res;
         }
     }
 }

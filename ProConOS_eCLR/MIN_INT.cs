@@ -12,12 +12,12 @@ namespace ProConOS_eCLR
         /// </summary>
         public static short __Process([VAR_INPUT("INT"), NameVisible(false)] short IN1, [VAR_INPUT("INT"), NameVisible(false)] short IN2)
         {
-            short num = IN1;
+            short res = IN1;
             if (IN2 < IN1)
             {
-                num = IN2;
+                res = IN2;
             }
-            return num;
+            return res;
         }
     }
 }

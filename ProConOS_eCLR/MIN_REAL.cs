@@ -12,12 +12,12 @@ namespace ProConOS_eCLR
         /// </summary>
         public static float __Process([NameVisible(false), VAR_INPUT("REAL")] float IN1, [VAR_INPUT("REAL"), NameVisible(false)] float IN2)
         {
-            float num = IN1;
+            float res = IN1;
             if (IN2 < IN1)
             {
-                num = IN2;
+                res = IN2;
             }
-            return num;
+            return res;
         }
     }
 }

@@ -11,8 +11,7 @@ namespace ProConOS_eCLR
         {
             // The product is computed in double precision and truncated toward zero. Example:
             // 1000 * 1.5 gives 1500.
-            uint num = (uint) ((double) T_IN * R_IN);
-            return num;
+            return (uint) ((double) T_IN * R_IN);
         }
     }
 }

@@ -14,8 +14,8 @@ namespace ProConOS_eCLR
         /// </summary>
         public unsafe static void __Process(ref IecStringEx REAL_TO_STRING, [VAR_INPUT("REAL")] float IN, [VAR_INPUT("STRING", true)] ref IecStringEx FORMAT)
         {
-            float num = IN;
-            FWUtils.ValueToString(ref REAL_TO_STRING, FWUtils.IecType.REAL, ref FORMAT, &num);
+            float value = IN;
+            FWUtils.ValueToString(ref REAL_TO_STRING, FWUtils.IecType.REAL, ref FORMAT, &value);
         }
     }
 }
