@@ -12,8 +12,8 @@ namespace ProConOS_eCLR
         /// </summary>
         public unsafe static void __Process(ref IecStringEx INSERT, [VAR_INPUT("STRING", true)] ref IecStringEx IN1, [VAR_INPUT("STRING", true)] ref IecStringEx IN2, [VAR_INPUT("ANY_INT", true)] ref Any P)
         {
-            byte* iecString = IN2.GetIecString();
-            byte* bufferToInsert = INSERT.GetIecString();
+            byte* bufferToInsert = IN2.GetIecString();
+            byte* iecString = INSERT.GetIecString();
             short totalLength;
             ushort errorCode = 0;
             ushort errorSocketDevice = 0;
@@ -28,7 +28,7 @@ namespace ProConOS_eCLR
                 errorSocketDevice = 0x8000;
                 errorCode = 0x12;
             }
-            else if (bufferToInsert == iecString)
+            else if (iecString == bufferToInsert)
             {
                 errorSocketDevice = 0x8000;
                 errorCode = 0x15;
@@ -48,27 +48,27 @@ namespace ProConOS_eCLR
                 byte* sourceBuffer = IN1.GetIecString();
                 // Separate buffers take a plain copy of the head and tail. When the result aliases
                 // IN1, the head is already in place, and the tail is shifted right with MemCopy.
-                if (bufferToInsert != sourceBuffer)
+                if (iecString != sourceBuffer)
                 {
-                    Eclr.Helper.Copy(bufferToInsert, sourceBuffer, (uint) position);
-                    Eclr.Helper.Copy(bufferToInsert + position + IN2.currentLength, sourceBuffer + position, (uint) (IN1.currentLength - position));
+                    Eclr.Helper.Copy(iecString, sourceBuffer, (uint) position);
+                    Eclr.Helper.Copy(iecString + position + IN2.currentLength, sourceBuffer + position, (uint) (IN1.currentLength - position));
                 }
                 else
                 {
                     // Example: with IN1 "ABCD", P=2 and IN2 "xy", the tail "CD" moves to offset 4,
                     // leaving "AB??CD".
-                    FWUtils.MemCopy(bufferToInsert + position + IN2.currentLength, sourceBuffer + position, (short) (IN1.currentLength - position));
+                    FWUtils.MemCopy(iecString + position + IN2.currentLength, sourceBuffer + position, (short) (IN1.currentLength - position));
                 }
                 // IN2 is written into the gap only after the tail has moved, so the move cannot
                 // overwrite it.
-                Eclr.Helper.Copy(bufferToInsert + position, iecString, (uint) IN2.currentLength);
-                bufferToInsert[totalLength] = 0;
+                Eclr.Helper.Copy(iecString + position, bufferToInsert, (uint) IN2.currentLength);
+                iecString[totalLength] = 0;
                 INSERT.currentLength = totalLength;
             }
             if (errorCode != 0)
             {
                 INSERT.currentLength = 0;
-                bufferToInsert[0] = 0;
+                iecString[0] = 0;
                 Eclr.ErrorLog.SetError(errorSocketDevice, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
                 Eclr.Pcos.PcosDomain.Abort(9);
             }

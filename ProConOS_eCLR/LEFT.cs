@@ -79,12 +79,12 @@ namespace ProConOS_eCLR
                 }
                 else
                 {
-                    byte* bufferC = IN1.GetIecString();
+                    byte* sourceBuffer = IN1.GetIecString();
                     // When LEFT already aliases IN1, the prefix is already in place and only the
                     // terminator and length change.
-                    if (iecString != bufferC)
+                    if (iecString != sourceBuffer)
                     {
-                        Eclr.Helper.Copy(iecString, bufferC, (uint) length);
+                        Eclr.Helper.Copy(iecString, sourceBuffer, (uint) length);
                     }
                     iecString[length] = 0;
                     LEFT.currentLength = length;
