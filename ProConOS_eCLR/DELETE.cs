@@ -20,34 +20,34 @@ namespace ProConOS_eCLR
 			byte *pDLT = DELETE.GetIecString();
 			short nLen;
 			ushort nError = 0;
-			ushort null_ptr = 0;
+			ushort nErrorType = 0;
 
 			short nL;
 			short nP;
 			// L and P must fit in a short before the length checks use them.
 			if(!FWUtils.CheckAnyIntLimited(ref L, out nL) || !FWUtils.CheckAnyIntLimited(ref P, out nP))
 			{
-				null_ptr = 0x8000;
+				nErrorType = conErrType.ERR_GENERIC;
 				nError = 23;
 			}
 			else if((nLen = (short)(IN.currentLength - nL)) > DELETE.maximumLength)
 			{
-				null_ptr = 0x8000;
+				nErrorType = conErrType.ERR_GENERIC;
 				nError = 18;
 			}
 			else if(IN.currentLength < nL + nP - 1)
 			{
-				null_ptr = 0x8000;
+				nErrorType = conErrType.ERR_GENERIC;
 				nError = 19;
 			}
 			else if(nP <= 0)
 			{
-				null_ptr = 0x8000;
+				nErrorType = conErrType.ERR_GENERIC;
 				nError = 20;
 			}
 			else if(nL < 0)
 			{
-				null_ptr = 0x8000;
+				nErrorType = conErrType.ERR_GENERIC;
 				nError = 20;
 			}
 			else
@@ -80,7 +80,7 @@ namespace ProConOS_eCLR
 			{
 				DELETE.currentLength = 0;
 				*pDLT = 0;
-				ErrorLog.SetError(null_ptr, nError, PcosDomain.GetHandle());
+				ErrorLog.SetError(nErrorType, nError, PcosDomain.GetHandle());
 				PcosDomain.Abort((ushort) PcosDomain.AbortModuleClass.eCLR); // abort with error
 			}
 			

@@ -16,31 +16,31 @@ namespace ProConOS_eCLR
             byte* iecString = INSERT.GetIecString();
             short totalLength;
             ushort errorCode = 0;
-            ushort errorSocketDevice = 0;
+            ushort errorType = 0;
             short position;
             if (!FWUtils.CheckAnyIntLimited(ref P, out position))
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 0x17;
             }
             else if ((totalLength = (short) (IN1.currentLength + IN2.currentLength)) > INSERT.maximumLength)
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 0x12;
             }
             else if (iecString == bufferToInsert)
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 0x15;
             }
             else if (IN1.currentLength < position)
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 0x13;
             }
             else if (position < 0)
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 20;
             }
             else
@@ -69,7 +69,7 @@ namespace ProConOS_eCLR
             {
                 INSERT.currentLength = 0;
                 iecString[0] = 0;
-                Eclr.ErrorLog.SetError(errorSocketDevice, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
+                Eclr.ErrorLog.SetError(errorType, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
                 Eclr.Pcos.PcosDomain.Abort(9);
             }
         }

@@ -15,7 +15,7 @@ namespace ProConOS_eCLR
         {
             byte* iecString = LEFT.GetIecString();
             ushort errorCode = 0;
-            ushort errorSocketDevice = 0;
+            ushort errorType = 0;
             short length = 0;
             // The runtime type code picks how the ANY_INT value is read. Wider and unsigned values
             // saturate to the INT range before the checks below. Negative out-of-range values
@@ -56,7 +56,7 @@ namespace ProConOS_eCLR
 
                 // Any type code not listed here is rejected as an unsupported integer type.
                 default:
-                    errorSocketDevice = 0x8000;
+                    errorType = conErrType.ERR_GENERIC;
                     errorCode = 0x17;
                     break;
             }
@@ -64,17 +64,17 @@ namespace ProConOS_eCLR
             {
                 if (length > LEFT.maximumLength)
                 {
-                    errorSocketDevice = 0x8000;
+                    errorType = conErrType.ERR_GENERIC;
                     errorCode = 0x12;
                 }
                 else if (length > IN1.currentLength)
                 {
-                    errorSocketDevice = 0x8000;
+                    errorType = conErrType.ERR_GENERIC;
                     errorCode = 0x13;
                 }
                 else if (length < 0)
                 {
-                    errorSocketDevice = 0x8000;
+                    errorType = conErrType.ERR_GENERIC;
                     errorCode = 20;
                 }
                 else
@@ -94,7 +94,7 @@ namespace ProConOS_eCLR
             {
                 LEFT.currentLength = 0;
                 iecString[0] = 0;
-                Eclr.ErrorLog.SetError(errorSocketDevice, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
+                Eclr.ErrorLog.SetError(errorType, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
                 Eclr.Pcos.PcosDomain.Abort(9);
             }
         }

@@ -15,7 +15,7 @@ namespace ProConOS_eCLR
         public unsafe static void __Process(ref IecStringEx LIMIT_STRING, [VAR_INPUT("STRING", true)] ref IecStringEx MN, [VAR_INPUT("STRING", true)] ref IecStringEx IN, [VAR_INPUT("STRING", true)] ref IecStringEx MX)
         {
             ushort errorCode = 0;
-            ushort errorSocketDevice = 0;
+            ushort errorType = 0;
             byte* iecString = LIMIT_STRING.GetIecString();
             byte* bufferToCopy = IN.GetIecString();
             short length = IN.currentLength;
@@ -34,12 +34,12 @@ namespace ProConOS_eCLR
             // Only the length of the chosen string is checked against the result capacity.
             if (length > LIMIT_STRING.maximumLength)
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 0x12;
             }
             else if (length < 0)
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 0x13;
             }
             else
@@ -52,7 +52,7 @@ namespace ProConOS_eCLR
             {
                 LIMIT_STRING.currentLength = 0;
                 iecString[0] = 0;
-                Eclr.ErrorLog.SetError(errorSocketDevice, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
+                Eclr.ErrorLog.SetError(errorType, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
                 Eclr.Pcos.PcosDomain.Abort(9);
             }
         }

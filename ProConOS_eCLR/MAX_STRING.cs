@@ -18,19 +18,19 @@ namespace ProConOS_eCLR
             byte* bufferToCopy = IN1.GetIecString();
             byte* otherBuffer = IN2.GetIecString();
             ushort errorCode = 0;
-            ushort errorSocketDevice = 0;
+            ushort errorType = 0;
             // Only the chosen string's length is checked, so the other input may exceed the result
             // capacity without causing a fault.
             if (FWUtils.StringCompare(bufferToCopy, otherBuffer) > 0)
             {
                 if (IN1.currentLength > MAX_STRING.maximumLength)
                 {
-                    errorSocketDevice = 0x8000;
+                    errorType = conErrType.ERR_GENERIC;
                     errorCode = 0x12;
                 }
                 else if (IN1.currentLength < 0)
                 {
-                    errorSocketDevice = 0x8000;
+                    errorType = conErrType.ERR_GENERIC;
                     errorCode = 0x13;
                 }
                 else
@@ -42,12 +42,12 @@ namespace ProConOS_eCLR
             }
             else if (IN2.currentLength > MAX_STRING.maximumLength)
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 0x12;
             }
             else if (IN2.currentLength < 0)
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 0x13;
             }
             else
@@ -60,7 +60,7 @@ namespace ProConOS_eCLR
             {
                 MAX_STRING.currentLength = 0;
                 iecString[0] = 0;
-                Eclr.ErrorLog.SetError(errorSocketDevice, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
+                Eclr.ErrorLog.SetError(errorType, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
                 Eclr.Pcos.PcosDomain.Abort(9);
             }
         }

@@ -15,32 +15,32 @@ namespace ProConOS_eCLR
         {
             byte* iecString = MID.GetIecString();
             ushort errorCode = 0;
-            ushort errorSocketDevice = 0;
+            ushort errorType = 0;
             short length;
             short position;
             if (!FWUtils.CheckAnyIntLimited(ref L, out length) || !FWUtils.CheckAnyIntLimited(ref P, out position))
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 0x17;
             }
             else if (length > MID.maximumLength)
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 0x12;
             }
             else if (((position + length) - 1) > IN.currentLength)
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 0x13;
             }
             else if (position <= 0)
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 20;
             }
             else if (length < 0)
             {
-                errorSocketDevice = 0x8000;
+                errorType = conErrType.ERR_GENERIC;
                 errorCode = 20;
             }
             else
@@ -63,7 +63,7 @@ namespace ProConOS_eCLR
             {
                 MID.currentLength = 0;
                 iecString[0] = 0;
-                Eclr.ErrorLog.SetError(errorSocketDevice, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
+                Eclr.ErrorLog.SetError(errorType, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
                 Eclr.Pcos.PcosDomain.Abort(9);
             }
         }
