@@ -23,7 +23,7 @@ namespace ProConOS_eCLR
                 if (CONCAT.maximumLength < (lenA + lenB))
                 {
                     Eclr.ErrorLog.SetError((UInt16)Eclr.Pcos.IecComponentError.IndexOutOfBounds, (UInt16)Eclr.Pcos.LoggingComponents.Runtime, Eclr.Pcos.PcosDomain.GetHandle());
-                    Eclr.Pcos.PcosDomain.Abort(9);				
+                    Eclr.Pcos.PcosDomain.Abort(conErrType.ERR_APPLICATION);				
                     return;
                 }
                 

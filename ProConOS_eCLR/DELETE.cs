@@ -28,27 +28,27 @@ namespace ProConOS_eCLR
 			if(!FWUtils.CheckAnyIntLimited(ref L, out nL) || !FWUtils.CheckAnyIntLimited(ref P, out nP))
 			{
 				nErrorType = conErrType.ERR_GENERIC;
-				nError = 23;
+				nError = conErr.ERR_GENERIC_OUTOFRANGE;
 			}
 			else if((nLen = (short)(IN.currentLength - nL)) > DELETE.maximumLength)
 			{
 				nErrorType = conErrType.ERR_GENERIC;
-				nError = 18;
+				nError = conErr.ERR_GENERIC_STRINGOVERFLOW;
 			}
 			else if(IN.currentLength < nL + nP - 1)
 			{
 				nErrorType = conErrType.ERR_GENERIC;
-				nError = 19;
+				nError = conErr.ERR_GENERIC_NOCONTENT;
 			}
 			else if(nP <= 0)
 			{
 				nErrorType = conErrType.ERR_GENERIC;
-				nError = 20;
+				nError = conErr.ERR_GENERIC_BADCALLPARA;
 			}
 			else if(nL < 0)
 			{
 				nErrorType = conErrType.ERR_GENERIC;
-				nError = 20;
+				nError = conErr.ERR_GENERIC_BADCALLPARA;
 			}
 			else
 			{

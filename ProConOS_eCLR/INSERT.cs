@@ -21,27 +21,27 @@ namespace ProConOS_eCLR
             if (!FWUtils.CheckAnyIntLimited(ref P, out position))
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 0x17;
+                errorCode = conErr.ERR_GENERIC_OUTOFRANGE;
             }
             else if ((totalLength = (short) (IN1.currentLength + IN2.currentLength)) > INSERT.maximumLength)
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 0x12;
+                errorCode = conErr.ERR_GENERIC_STRINGOVERFLOW;
             }
             else if (iecString == bufferToInsert)
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 0x15;
+                errorCode = conErr.ERR_GENERIC_SELFREFERENCE;
             }
             else if (IN1.currentLength < position)
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 0x13;
+                errorCode = conErr.ERR_GENERIC_NOCONTENT;
             }
             else if (position < 0)
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 20;
+                errorCode = conErr.ERR_GENERIC_BADCALLPARA;
             }
             else
             {
@@ -70,7 +70,7 @@ namespace ProConOS_eCLR
                 INSERT.currentLength = 0;
                 iecString[0] = 0;
                 Eclr.ErrorLog.SetError(errorType, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
-                Eclr.Pcos.PcosDomain.Abort(9);
+                Eclr.Pcos.PcosDomain.Abort(conErrType.ERR_APPLICATION);
             }
         }
     }

@@ -57,7 +57,7 @@ namespace ProConOS_eCLR
                 // Any type code not listed here is rejected as an unsupported integer type.
                 default:
                     errorType = conErrType.ERR_GENERIC;
-                    errorCode = 0x17;
+                    errorCode = conErr.ERR_GENERIC_OUTOFRANGE;
                     break;
             }
             if (errorCode == 0)
@@ -65,17 +65,17 @@ namespace ProConOS_eCLR
                 if (length > LEFT.maximumLength)
                 {
                     errorType = conErrType.ERR_GENERIC;
-                    errorCode = 0x12;
+                    errorCode = conErr.ERR_GENERIC_STRINGOVERFLOW;
                 }
                 else if (length > IN1.currentLength)
                 {
                     errorType = conErrType.ERR_GENERIC;
-                    errorCode = 0x13;
+                    errorCode = conErr.ERR_GENERIC_NOCONTENT;
                 }
                 else if (length < 0)
                 {
                     errorType = conErrType.ERR_GENERIC;
-                    errorCode = 20;
+                    errorCode = conErr.ERR_GENERIC_BADCALLPARA;
                 }
                 else
                 {
@@ -95,7 +95,7 @@ namespace ProConOS_eCLR
                 LEFT.currentLength = 0;
                 iecString[0] = 0;
                 Eclr.ErrorLog.SetError(errorType, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
-                Eclr.Pcos.PcosDomain.Abort(9);
+                Eclr.Pcos.PcosDomain.Abort(conErrType.ERR_APPLICATION);
             }
         }
     }

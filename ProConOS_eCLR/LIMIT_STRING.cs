@@ -35,12 +35,12 @@ namespace ProConOS_eCLR
             if (length > LIMIT_STRING.maximumLength)
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 0x12;
+                errorCode = conErr.ERR_GENERIC_STRINGOVERFLOW;
             }
             else if (length < 0)
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 0x13;
+                errorCode = conErr.ERR_GENERIC_NOCONTENT;
             }
             else
             {
@@ -53,7 +53,7 @@ namespace ProConOS_eCLR
                 LIMIT_STRING.currentLength = 0;
                 iecString[0] = 0;
                 Eclr.ErrorLog.SetError(errorType, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
-                Eclr.Pcos.PcosDomain.Abort(9);
+                Eclr.Pcos.PcosDomain.Abort(conErrType.ERR_APPLICATION);
             }
         }
     }

@@ -26,12 +26,12 @@ namespace ProConOS_eCLR
                 if (IN1.currentLength > MAX_STRING.maximumLength)
                 {
                     errorType = conErrType.ERR_GENERIC;
-                    errorCode = 0x12;
+                    errorCode = conErr.ERR_GENERIC_STRINGOVERFLOW;
                 }
                 else if (IN1.currentLength < 0)
                 {
                     errorType = conErrType.ERR_GENERIC;
-                    errorCode = 0x13;
+                    errorCode = conErr.ERR_GENERIC_NOCONTENT;
                 }
                 else
                 {
@@ -43,12 +43,12 @@ namespace ProConOS_eCLR
             else if (IN2.currentLength > MAX_STRING.maximumLength)
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 0x12;
+                errorCode = conErr.ERR_GENERIC_STRINGOVERFLOW;
             }
             else if (IN2.currentLength < 0)
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 0x13;
+                errorCode = conErr.ERR_GENERIC_NOCONTENT;
             }
             else
             {
@@ -61,7 +61,7 @@ namespace ProConOS_eCLR
                 MAX_STRING.currentLength = 0;
                 iecString[0] = 0;
                 Eclr.ErrorLog.SetError(errorType, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
-                Eclr.Pcos.PcosDomain.Abort(9);
+                Eclr.Pcos.PcosDomain.Abort(conErrType.ERR_APPLICATION);
             }
         }
     }

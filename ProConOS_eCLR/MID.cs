@@ -21,27 +21,27 @@ namespace ProConOS_eCLR
             if (!FWUtils.CheckAnyIntLimited(ref L, out length) || !FWUtils.CheckAnyIntLimited(ref P, out position))
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 0x17;
+                errorCode = conErr.ERR_GENERIC_OUTOFRANGE;
             }
             else if (length > MID.maximumLength)
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 0x12;
+                errorCode = conErr.ERR_GENERIC_STRINGOVERFLOW;
             }
             else if (((position + length) - 1) > IN.currentLength)
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 0x13;
+                errorCode = conErr.ERR_GENERIC_NOCONTENT;
             }
             else if (position <= 0)
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 20;
+                errorCode = conErr.ERR_GENERIC_BADCALLPARA;
             }
             else if (length < 0)
             {
                 errorType = conErrType.ERR_GENERIC;
-                errorCode = 20;
+                errorCode = conErr.ERR_GENERIC_BADCALLPARA;
             }
             else
             {
@@ -64,7 +64,7 @@ namespace ProConOS_eCLR
                 MID.currentLength = 0;
                 iecString[0] = 0;
                 Eclr.ErrorLog.SetError(errorType, errorCode, Eclr.Pcos.PcosDomain.GetHandle());
-                Eclr.Pcos.PcosDomain.Abort(9);
+                Eclr.Pcos.PcosDomain.Abort(conErrType.ERR_APPLICATION);
             }
         }
     }
