@@ -22,35 +22,35 @@ namespace ProConOS_eCLR
             // become -32767 and fail the length < 0 check.
             switch (Eclr.Helper.GetType(IN2.pRuntimeTypeHandle))
             {
-                case 4:
+                case FWUtils.INT8:
                     length = *(((sbyte*) IN2.pValue));
                     break;
 
-                case 5:
+                case FWUtils.UINT8:
                     length = *(((byte*) IN2.pValue));
                     break;
 
-                case 6:
+                case FWUtils.INT16:
                     length = *(((short*) IN2.pValue));
                     break;
 
-                case 7:
+                case FWUtils.UINT16:
                     length = (*(((ushort*) IN2.pValue)) <= 0x7fff) ? ((short) (*(((ushort*) IN2.pValue)))) : ((short) 0x7fff);
                     break;
 
-                case 8:
+                case FWUtils.INT32:
                     length = (*(((int*) IN2.pValue)) <= 0x7fff) ? ((*(((int*) IN2.pValue)) >= -32768) ? ((short) (*(((int*) IN2.pValue)))) : ((short) -32767)) : ((short) 0x7fff);
                     break;
 
-                case 9:
+                case FWUtils.UINT32:
                     length = (*(((uint*) IN2.pValue)) <= 0x7fff) ? ((short) (*(((uint*) IN2.pValue)))) : ((short) 0x7fff);
                     break;
 
-                case 10:
+                case FWUtils.INT64:
                     length = (*(((long*) IN2.pValue)) <= 0x7fff) ? ((*(((long*) IN2.pValue)) >= -32768L) ? ((short) (*(((long*) IN2.pValue)))) : ((short) -32767)) : ((short) 0x7fff);
                     break;
 
-                case 11:
+                case FWUtils.UINT64:
                     length = (*(((ulong*) IN2.pValue)) <= 0x7fff) ? ((short) (*(((ulong*) IN2.pValue)))) : ((short) 0x7fff);
                     break;
 
