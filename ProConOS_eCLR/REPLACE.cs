@@ -44,40 +44,40 @@ namespace ProConOS_eCLR
             // output, logs the error and aborts the program cycle.
             if (bResult == false)
             {
-                usErrAddId  = (ushort) conErrType.ERR_GENERIC;
-                usErrBaseId = (ushort) conErr.ERR_GENERIC_OUTOFRANGE;
+                usErrAddId  = conErrType.ERR_GENERIC;
+                usErrBaseId = conErr.ERR_GENERIC_OUTOFRANGE;
             }
             else if ((iLength = (Int16) (IN1.currentLength - iL + IN2.currentLength)) > REPLACE.maximumLength)
             {
                 // exception: string overflow
-                usErrAddId  = (ushort) conErrType.ERR_GENERIC;
+                usErrAddId  = conErrType.ERR_GENERIC;
                 // The result length is IN1 length minus L plus IN2 length, e.g. 6 - 2 + 3 = 7, and
                 // it must fit the output's maximum length.
-                usErrBaseId = (ushort) conErr.ERR_GENERIC_STRINGOVERFLOW;
+                usErrBaseId = conErr.ERR_GENERIC_STRINGOVERFLOW;
             }
             else if (pValue == pIN2)
             {
                 // in STRING REPLACE cannot be IN2.
-                usErrAddId  = (ushort) conErrType.ERR_GENERIC;
+                usErrAddId  = conErrType.ERR_GENERIC;
                 // The output may not share IN2's buffer, because moving IN1's tail would overwrite
                 // IN2 before it is copied in.
-                usErrBaseId = (ushort) conErr.ERR_GENERIC_SELFREFERENCE;
+                usErrBaseId = conErr.ERR_GENERIC_SELFREFERENCE;
             }
             else if (IN1.currentLength < iL + iP - 1)
             {
-                usErrAddId  = (ushort) conErrType.ERR_GENERIC;
+                usErrAddId  = conErrType.ERR_GENERIC;
                 // The replaced span, 1-based positions P to P+L-1, must lie inside IN1.
-                usErrBaseId = (ushort) conErr.ERR_GENERIC_NOCONTENT;
+                usErrBaseId = conErr.ERR_GENERIC_NOCONTENT;
             }
             else if (iP <= 0)
             {
-                usErrAddId  = (ushort) conErrType.ERR_GENERIC;
-                usErrBaseId = (ushort) conErr.ERR_GENERIC_BADCALLPARA;
+                usErrAddId  = conErrType.ERR_GENERIC;
+                usErrBaseId = conErr.ERR_GENERIC_BADCALLPARA;
             }
             else if (iL < 0)
             {
-                usErrAddId  = (ushort) conErrType.ERR_GENERIC;
-                usErrBaseId = (ushort) conErr.ERR_GENERIC_BADCALLPARA;
+                usErrAddId  = conErrType.ERR_GENERIC;
+                usErrBaseId = conErr.ERR_GENERIC_BADCALLPARA;
             }
             else
             {
@@ -105,7 +105,7 @@ namespace ProConOS_eCLR
                 REPLACE.currentLength = iLength;
             }
 
-            if (usErrBaseId != (ushort) conErr.ERR_OK)
+            if (usErrBaseId != conErr.ERR_OK)
             {
                 // On error the output is left empty before logging and aborting.
                 REPLACE.currentLength = 0;

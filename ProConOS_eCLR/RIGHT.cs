@@ -32,26 +32,26 @@ namespace ProConOS_eCLR
             Boolean bResult = FWUtils.CheckAnyIntLimited(ref IN2, out iIN2);
             if (bResult == false)
             {
-                usErrAddId  = (ushort) conErrType.ERR_GENERIC;
-                usErrBaseId = (ushort) conErr.ERR_GENERIC_OUTOFRANGE;
+                usErrAddId  = conErrType.ERR_GENERIC;
+                usErrBaseId = conErr.ERR_GENERIC_OUTOFRANGE;
             }
             else if (iIN2 > RIGHT.maximumLength)
             {
                 // exception: string overflow
-                usErrAddId  = (ushort) conErrType.ERR_GENERIC;
+                usErrAddId  = conErrType.ERR_GENERIC;
                 // The requested count may not exceed the output's capacity.
-                usErrBaseId = (ushort) conErr.ERR_GENERIC_STRINGOVERFLOW;
+                usErrBaseId = conErr.ERR_GENERIC_STRINGOVERFLOW;
             }
             else if (iIN2 > IN1.currentLength)
             {
-                usErrAddId  = (ushort) conErrType.ERR_GENERIC;
+                usErrAddId  = conErrType.ERR_GENERIC;
                 // The count cannot exceed the characters IN1 holds.
-                usErrBaseId = (ushort) conErr.ERR_GENERIC_NOCONTENT;
+                usErrBaseId = conErr.ERR_GENERIC_NOCONTENT;
             }
             else if (iIN2 < 0)
             {
-                usErrAddId  = (ushort) conErrType.ERR_GENERIC;
-                usErrBaseId = (ushort) conErr.ERR_GENERIC_BADCALLPARA;
+                usErrAddId  = conErrType.ERR_GENERIC;
+                usErrBaseId = conErr.ERR_GENERIC_BADCALLPARA;
             }
             else   
             {
@@ -71,7 +71,7 @@ namespace ProConOS_eCLR
             }
 
             // stop IEC program cycle  
-            if (usErrBaseId != (ushort) conErr.ERR_OK)
+            if (usErrBaseId != conErr.ERR_OK)
             {
                 // error
                 RIGHT.currentLength = 0;

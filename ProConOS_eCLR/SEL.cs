@@ -240,7 +240,7 @@ namespace ProConOS_eCLR
 				{
 					// exception: string overflow
 					ErrorLog.SetError(conErr.ERR_FATAL, 
-						(ushort) conErr.ERR_GENERIC_STRINGOVERFLOW, Eclr.Pcos.PcosDomain.GetHandle()); 
+						conErr.ERR_GENERIC_STRINGOVERFLOW, Eclr.Pcos.PcosDomain.GetHandle()); 
 					Eclr.Pcos.PcosDomain.Abort(conErrType.ERR_APPLICATION);
 
 				}
@@ -255,7 +255,7 @@ namespace ProConOS_eCLR
 				{
 					// exception: string overflow
 					ErrorLog.SetError(conErr.ERR_FATAL, 
-						(ushort) conErr.ERR_GENERIC_STRINGOVERFLOW, Eclr.Pcos.PcosDomain.GetHandle()); 
+						conErr.ERR_GENERIC_STRINGOVERFLOW, Eclr.Pcos.PcosDomain.GetHandle()); 
 					Eclr.Pcos.PcosDomain.Abort(conErrType.ERR_APPLICATION);
 				}
 				else IecStringEx.Copy(ref IN0, ref SEL_STRING);
