@@ -20,7 +20,7 @@ namespace ProConOS_eCLR
             // 1234.
             while (IN != 0)
             {
-                intTemp = (UInt32)(IN & 0x0F);
+                intTemp = IN & 0x0F;
                 // A nibble of A to F is not a decimal digit, so the whole input is rejected.
                 if (intTemp > 9)
                 {

@@ -14,8 +14,8 @@ namespace ProConOS_eCLR
         unsafe public static void __Process(ref IecStringEx BYTE_TO_STRING, [VAR_INPUT("BYTE")]	Byte IN, [VAR_INPUT("STRING", true)]		ref IecStringEx FORMAT)
         {
             // A local copy is taken so its address can be passed as a void pointer.
-            byte temp = (byte)IN;
-            FWUtils.ValueToString(ref BYTE_TO_STRING, FWUtils.IecType.BYTE, ref FORMAT, (void*)&temp);
+            byte temp = IN;
+            FWUtils.ValueToString(ref BYTE_TO_STRING, FWUtils.IecType.BYTE, ref FORMAT, &temp);
         }
     }
 }

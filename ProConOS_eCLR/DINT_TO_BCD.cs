@@ -26,7 +26,7 @@ namespace ProConOS_eCLR
 					// Each decimal digit fills one nibble from the low end, e.g. 1234 gives
 					// 0x1234.
 					res |= ((nIN % 10) << nShift);
-					nIN = (uint)(nIN/10);
+					nIN = nIN/10;
 					nShift += 4;
 				}while(nIN !=0);
 			}

@@ -30,7 +30,7 @@ namespace ProConOS_eCLR
 					// Each decimal digit fills one nibble from the low end, e.g. 2147483647 gives
 					// 0x2147483647.
 					res |= ((nIN % 10) << nShift);
-					nIN = (ulong)(nIN / 10);
+					nIN = nIN / 10;
 					nShift += 4;
 				} while (nIN != 0);
 			}

@@ -23,7 +23,7 @@ namespace ProConOS_eCLR
 				{
 					// Each decimal digit fills one nibble, so sixteen digits fill 64 bits.
 					res |= ((nIN % 10) << nShift);
-					nIN = (ulong)(nIN / 10);
+					nIN = nIN / 10;
 					nShift += 4;
 				}while(nIN !=0);
 			}

@@ -24,7 +24,7 @@ namespace ProConOS_eCLR
 				if(nTemp > 9) return res;
 				nRes += (nTemp * nExp); //multiply with exponent
 				nExp *= 10;
-				IN = (ulong)(IN >> 4);  //Bcd-digit done, next ...
+				IN = IN >> 4;  //Bcd-digit done, next ...
 			} 
 			
 			// A sixteen-digit value can exceed DINT, so larger results stay -1.

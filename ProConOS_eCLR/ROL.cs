@@ -52,7 +52,7 @@ namespace ProConOS_eCLR
 			else
 			{
                 // Shift counts on UInt32 use only the low five bits of the count.
-                a = (UInt32)(IN << N | IN >> (32 - N));
+                a = IN << N | IN >> (32 - N);
 			}
 			return a;
 		}

@@ -23,7 +23,7 @@ namespace ProConOS_eCLR
 			{
 				// C# masks a 64-bit shift count to its low six bits, so N = 0 or 64 returns IN
 				// unchanged.
-				res = (ulong) ((IN << N ) | (IN >> (64 - N)));
+				res = (IN << N ) | (IN >> (64 - N));
 			}
             return res;
 		}

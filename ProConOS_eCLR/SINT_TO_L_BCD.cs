@@ -22,7 +22,7 @@ namespace ProConOS_eCLR
 				do
 				{
 					res |= ((nIN % 10) << nShift);
-					nIN = (ulong)(nIN / 10);
+					nIN = nIN / 10;
 					nShift += 4;
 				} while (nIN != 0);
 			}
