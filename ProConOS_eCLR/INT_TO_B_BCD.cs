@@ -13,7 +13,7 @@ namespace ProConOS_eCLR
         public static byte __Process([VAR_INPUT("INT"), NameVisible(false)] short IN)
         {
             byte result = 0xff;
-            if ((IN < 0) || (IN > 0x63))
+            if ((IN < 0) || (IN > 99))
             {
                 return result;
             }

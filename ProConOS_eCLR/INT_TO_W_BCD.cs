@@ -13,7 +13,7 @@ namespace ProConOS_eCLR
         public static ushort __Process([VAR_INPUT("INT"), NameVisible(false)] short IN)
         {
             ushort result = 0xffff;
-            if ((IN < 0) || (IN > 0x270f))
+            if ((IN < 0) || (IN > 9999))
             {
                 return result;
             }
