@@ -94,7 +94,7 @@ namespace ProConOS_eCLR
         {
             #region FirstStart
             // This runs only on the first scan after start-up, because the flag is set immediately
-            // afterwards and nothing in the shown code clears it.
+            // afterwards and nothing else clears it.
             if (!bFirstStart)
             {
                 // Set Last Start Time to actual time
