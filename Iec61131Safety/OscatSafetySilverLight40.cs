@@ -885,7 +885,7 @@ namespace Iec61131Safety
 {
     using System.Iec61131Lib;
     /// <summary>
-    /// Extensible is the one marker that sets AND_S apart from the other generic safe functions
+    /// Extensible, which OR_S carries too, sets AND_S apart from the other generic safe functions
     /// here; dropping it leaves the block with exactly two inputs.
     /// </summary>
     [ExtensibleAttribute(true)]
@@ -973,7 +973,7 @@ namespace Iec61131Safety
     public static class SAFEANALOG_TO_ANALOG
     {
         /// <summary>
-        /// This is one of the few conversions here that goes from the safe type back to the
+        /// Like the other SAFE*_TO_* conversions, this one goes from the safe type back to the
         /// standard one.
         /// </summary>
         public static short __Process([NameVisibleAttribute(false)] [VAR_INPUT("SAFEANALOG")] short IN)
